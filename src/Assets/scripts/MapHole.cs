@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MapHole : MonoBehaviour
+{
+    public void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            LevelControl.isInHoleDead = true;
+            LevelControl.Instance.playerObj.setNewLifeState(1);
+            GameHUD.Instance.openLose((int)LevelLoseType.Dead);
+            other.transform.position = other.transform.position + Vector3.down * 3;
+        }
+        else if (other.CompareTag("Enemy"))
+        {
+            EnemySmall enemy = other.GetComponent<EnemySmall>();
+            enemy.Hit(enemy.maxHp, (List<BulletBuff>)null, EnemyHitType.Gun, false);
+        }
+    }
+}

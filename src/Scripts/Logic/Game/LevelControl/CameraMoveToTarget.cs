@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class CameraMoveToTarget : MonoBehaviour
+{
+
+    public Transform targetPoint;
+    StopType type = StopType.MoveTarget;
+
+    public void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            LevelControl.Instance.targetViewPoint = targetPoint;
+            LevelControl.Instance.setSotpCamera(type);
+
+
+            if (!LevelControl.Instance.targetViewPoint) 
+            {
+                LevelControl.Instance.setSotpCamera(StopType.move);
+            }
+             
+        }
+    }
+    public void OnTriggerExit(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            LevelControl.Instance.setSotpCamera(StopType.move);
+        }
+    }
+}
