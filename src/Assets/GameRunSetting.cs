@@ -4,7 +4,7 @@ public enum GameMode
      GameEndless         ,          //无尽模式
      GameBoss            ,          //boss模式
      GameTimeReal        ,          //限时挑战 
-     GameTryOn           ,          //试用模式
+     GameTryOnMap        ,          //试用模式
 }
 
 /**

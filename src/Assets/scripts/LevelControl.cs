@@ -15,12 +15,15 @@ public enum MapMode
 }
 public enum StopType
 {
+    move,
     StopLeft,
     MoveTarget,
     StopRight
 }
+public class LevelState { public const int Open = 0; }
 public class LevelControl : MonoBehaviour
 {
+    public class GameState { public const int gameIng = LevelState.Open; }
     public static LevelControl Instance;
     public static LevelData levelData;
     public static bool isInHoleDead = false;

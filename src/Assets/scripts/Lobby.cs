@@ -119,7 +119,7 @@ public class Lobby : MonoBehaviour
 	public Camera heroCamera;
 	public Transform dizuo;
 
-	private int heroID;
+	public int heroID;
 
 	public GameObject heroPanel1;
 	public GameObject heroPanel2;

@@ -1,4 +1,3 @@
-using pb;
 using UnityEngine;
 using System.Collections;
 

@@ -18,7 +18,9 @@ public enum BulletType {
     toxin = 11,//毒素
     laser = 12,//激光
     addAtk = 13, //攻击力增加
-    addHp = 14 //增加血量
+    addHp = 14, //增加血量
+    none = 15,
+    obusier = 16
 }
 
 /**

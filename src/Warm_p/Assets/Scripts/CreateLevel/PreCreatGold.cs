@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJson;
 
 
 //读取敌人掉落的金币的来源

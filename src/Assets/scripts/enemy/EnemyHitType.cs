@@ -1,0 +1,8 @@
+public enum EnemyHitType
+{
+    Gun,
+    Sword,
+    Fire,
+    Ice,
+    Laser,
+}

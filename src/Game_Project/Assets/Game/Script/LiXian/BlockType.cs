@@ -1,0 +1,4 @@
+public enum BlockType
+{
+    TNT = 0, // 无方向受击
+}

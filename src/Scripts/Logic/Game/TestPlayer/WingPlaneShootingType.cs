@@ -1,0 +1,7 @@
+public enum WingPlaneShootingType
+{
+    Normal,
+    Flame,
+    Laser,
+    Homing,
+}

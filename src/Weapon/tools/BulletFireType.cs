@@ -1,0 +1,5 @@
+public enum BulletFireType
+{
+    player,
+    liaoJi,
+}

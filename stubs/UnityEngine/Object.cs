@@ -1,0 +1,250 @@
+// Stand-in for Unity's object model (UnityEngine): Object with Unity's null, GameObject, Component, Behaviour, MonoBehaviour.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextID = 1;
+        internal int instanceID = nextID++;
+        internal bool destroyed;
+        string objName;
+        public virtual string name { get => objName; set => objName = value; }
+        public HideFlags hideFlags;
+
+        internal virtual bool alive => !destroyed;
+        static bool isNull(Object o) => ReferenceEquals(o, null) || !o.alive;
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = isNull(a), bn = isNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !isNull(o);
+        public override bool Equals(object o) => o is Object u ? this == u : o == null && isNull(this);
+        public override int GetHashCode() => instanceID;
+        public int GetInstanceID() => instanceID;
+        public override string ToString() => name;
+        internal Object shallowClone() => (Object)MemberwiseClone();
+
+        public static T Instantiate<T>(T original) where T : Object => (T)Engine.instantiate(original, null, false, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.instantiate(original, parent, false, null, null);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.instantiate(original, parent, worldPositionStays, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.instantiate(original, null, false, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.instantiate(original, parent, false, position, rotation);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.instantiate(original, null, false, position, rotation);
+        public static void Destroy(Object obj) => Destroy(obj, 0);
+        public static void Destroy(Object obj, float t) { if (obj) Engine.destroyLater(obj, t); }
+        public static void DestroyImmediate(Object obj) { if (obj) Engine.destroyNow(obj); }
+        public static void DontDestroyOnLoad(Object obj)
+        {
+            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            if (go) go.transform.root.gameObject.dontDestroy = true;
+        }
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.liveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+    }
+
+    [Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfFlag = true;
+        internal bool dontDestroy, asset, placeholder;
+        internal string sceneName;
+        public string tag = "Untagged";
+        public int layer;
+        public Transform transform { get; }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name)
+        {
+            this.name = name;
+            transform = new RectTransform();
+            transform.attach(this);
+            components.Add(transform);
+            Engine.register(this);
+        }
+        public GameObject(string name, params Type[] types) : this(name)
+        {
+            foreach (Type t in types) AddComponent(t);
+        }
+
+        public GameObject gameObject => this;
+        public bool activeSelf => activeSelfFlag;
+        public bool active { get => activeInHierarchy; set => SetActive(value); }
+        public bool activeInHierarchy => !asset && alive && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public void SetActive(bool value)
+        {
+            if (value == activeSelfFlag) return;
+            bool was = activeInHierarchy;
+            activeSelfFlag = value;
+            if (was != activeInHierarchy) Engine.activeChanged(this, !was);
+        }
+        public bool CompareTag(string t) => tag == t;
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type t)
+        {
+            var c = (Component)Activator.CreateInstance(t);
+            c.attach(this);
+            components.Add(c);
+            Engine.componentAdded(c);
+            return c;
+        }
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        public Component GetComponent(Type t)
+        {
+            if (!typeof(Component).IsAssignableFrom(t) && !t.IsInterface) return null;
+            foreach (Component c in components) if (t.IsInstanceOfType(c) && !c.destroyed) return c;
+            if (placeholder && !t.IsAbstract && Engine.isEngineType(t)) return AddComponent(t);
+            return null;
+        }
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var list = new List<T>();
+            collect(this, list, includeInactive);
+            return list.ToArray();
+        }
+        static void collect<T>(GameObject g, List<T> list, bool inactive)
+        {
+            if (!inactive && !g.activeSelfFlag) return;
+            list.AddRange(g.components.Where(c => !c.destroyed).OfType<T>());
+            foreach (Transform ch in g.transform.children.ToArray()) collect(ch.gameObject, list, inactive);
+        }
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T c = t.gameObject.components.Where(x => !x.destroyed).OfType<T>().FirstOrDefault();
+                if (c != null) return c;
+            }
+            return default;
+        }
+        public void SendMessage(string method) => SendMessage(method, null);
+        public void SendMessage(string method, object arg)
+        {
+            foreach (var mb in components.OfType<MonoBehaviour>().ToArray()) Engine.send(mb, method, arg);
+        }
+
+        public static GameObject Find(string name) => Engine.liveObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.liveObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.liveObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+    }
+
+    public class Component : Object
+    {
+        GameObject owner;
+        internal void attach(GameObject g) { owner = g; }
+        internal override bool alive => !destroyed && !ReferenceEquals(owner, null) && !owner.destroyed;
+        public GameObject gameObject => owner;
+        public Transform transform => owner?.transform;
+        public string tag { get => owner.tag; set => owner.tag = value; }
+        public override string name { get => owner?.name; set { if (owner != null) owner.name = value; } }
+        public bool CompareTag(string t) => owner.tag == t;
+        public T GetComponent<T>() => owner.GetComponent<T>();
+        public Component GetComponent(Type t) => owner.GetComponent(t);
+        public T[] GetComponents<T>() => owner.GetComponents<T>();
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
+        public void SendMessage(string method) => owner.SendMessage(method);
+        public void SendMessage(string method, object arg) => owner.SendMessage(method, arg);
+    }
+
+    public class Behaviour : Component
+    {
+        bool enabledFlag = true;
+        public bool enabled
+        {
+            get => enabledFlag;
+            set
+            {
+                if (value == enabledFlag) return;
+                enabledFlag = value;
+                if (this is MonoBehaviour mb && alive) Engine.enabledChanged(mb);
+            }
+        }
+        public bool isActiveAndEnabled => enabledFlag && alive && gameObject.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started, onEnabled;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.startCoroutine(this, routine);
+        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.call(this, method, null));
+        public void StopCoroutine(Coroutine routine) => Engine.stopCoroutines(c => c == routine);
+        public void StopCoroutine(IEnumerator routine) => Engine.stopCoroutines(c => c.owner == this && c.root == routine);
+        public void StopCoroutine(string method) => Engine.stopCoroutines(c => c.owner == this && c.method == method);
+        public void StopAllCoroutines() => Engine.stopCoroutines(c => c.owner == this);
+        public void Invoke(string method, float time) => Engine.invoke(this, method, time, -1);
+        public void InvokeRepeating(string method, float time, float repeatRate) => Engine.invoke(this, method, time, repeatRate);
+        public void CancelInvoke() => Engine.cancelInvoke(this, null);
+        public void CancelInvoke(string method) => Engine.cancelInvoke(this, method);
+        public bool IsInvoking(string method) => Engine.isInvoking(this, method);
+        public static void print(object message) => Debug.Log(message);
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator root;
+        internal string method;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal object waitingFor;
+        internal float waitUntil;
+        internal int yieldFrame;
+        internal bool done;
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
+        public bool allowSceneActivation = true;
+        internal string scene;
+        internal bool additive;
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
+}
