@@ -28,9 +28,10 @@ namespace Host
                     ETCInput.setAxis(w[1], v);
                     break;
                 case "button": ETCInput.setButton(w[1], w[2] == "down"); break;
+                case "mouse": Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0); break;
                 case "wait": Engine.run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
                 case "screen": return screen();
-                default: throw new ArgumentException("unknown command " + w[0] + " (click, set, key, axis, button, wait, screen, quit)");
+                default: throw new ArgumentException("unknown command " + w[0] + " (click, set, key, axis, button, mouse, wait, screen, quit)");
             }
             Engine.step();
             return result;

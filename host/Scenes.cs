@@ -12,7 +12,29 @@ namespace Host
         {
             Engine.registerScene("Launcher", launcher);
             Engine.registerScene("GameStart", gameStart);
+            Engine.registerScene("Start", () => startScreen());
+            Engine.registerScene("Lobby", () => lobby());
+            Engine.registerScene("Map", () => map());
+            Engine.registerScene("Loading", () => loading());
+            Engine.registerScene("Game_HUD", () => gameHud());
+            for (int chapter = 0; chapter < 4; chapter++)
+                for (int n = 0; n < 12; n++)
+                    Engine.registerScene("Level" + chapter + "_" + n, () => level());
+            Engine.registerScene("Level001", () => tutorial());
+            for (int n = 2; n <= 5; n++) Engine.registerScene("Level00" + n, () => level());
+            Engine.registerScene("WingPlaneTest", () => wingPlaneTest());
         }
+
+        // Each scene's set-up is in a file of its own.
+        static partial void startScreen();
+        static partial void lobby();
+        static partial void map();
+        static partial void loading();
+        static partial void gameHud();
+        static partial void level();
+        static partial void tutorial();
+        static partial void wingPlaneTest();
+        static partial void levelPrefabs(FrameworkInit fw, MyCommon common);
 
         /// <summary>A new object carrying T, under parent when given.</summary>
         public static T add<T>(string name, Transform parent = null) where T : Component
@@ -37,8 +59,9 @@ namespace Host
             add<GameBean>("GameBean", root);
             Music music = add<Music>("Music", root);
             music.ss = music.gameObject.AddComponent<SoundRes>();
-            add<MyCommon>("MyCommon", root);
+            levelPrefabs(fw, add<MyCommon>("MyCommon", root));
             add<SdkControl>("SdkControl", root);
+            add<FPS>("FPS", root);
         }
     }
 }

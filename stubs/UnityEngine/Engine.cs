@@ -83,6 +83,7 @@ namespace UnityEngine
                 MonoBehaviour mb = behaviours[i];
                 if (mb.alive && mb.onEnabled && !mb.started) { mb.started = true; send(mb, "Start", null); }
             }
+            Physics.sendMouseEvents();
             forRunning("FixedUpdate");
             forRunning("Update");
             Physics.step();
@@ -140,11 +141,12 @@ namespace UnityEngine
             objects = new List<GameObject>();
             behaviours = new List<MonoBehaviour>();
             coroutines = new List<Coroutine>();
-            invokes.Clear(); doomed.Clear(); asyncs.Clear(); completing.Clear(); sceneRequests.Clear(); errors.Clear();
+            invokes.Clear(); doomed.Clear(); leftEmpty.Clear(); asyncs.Clear(); completing.Clear(); sceneRequests.Clear(); errors.Clear();
             setups.Clear(); loadedScenes.Clear(); activeScene = "";
             batchDepth = 0; batchAdded = new List<Component>();
             Time.reset();
             Application.targetFrameRate = -1;
+            Application.quitRequested = false;
             Input.reset();
             Physics.reset();
             PlayerPrefs.reload();
@@ -167,6 +169,10 @@ namespace UnityEngine
             g.asset = true;
             return g;
         }
+
+        static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+        /// <summary>Leaves these serialized fields empty (None in the inspector) instead of giving them placeholders.</summary>
+        public static void empty(Component c, params string[] fields) { foreach (string f in fields) leftEmpty.Add((c, f)); }
 
         static void beginBatch() { batchDepth++; }
         static void endBatch(bool fill)
@@ -294,6 +300,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in fieldsOf(mb.GetType(), serialized))
             {
+                if (leftEmpty.Contains((mb, f.Name))) continue;
                 Type t = f.FieldType;
                 object v = f.GetValue(mb);
                 if (t.IsArray)

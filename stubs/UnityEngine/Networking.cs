@@ -1,4 +1,4 @@
-// Stand-in for Unity's web requests (UnityEngine.Networking): a real HTTP GET through HttpClient, done when the answer is in.
+// Stand-in for Unity's web requests (UnityEngine.Networking): a real HTTP GET through HttpClient, answered before the next frame.
 using System.Net.Http;
 
 namespace UnityEngine.Networking
@@ -34,7 +34,7 @@ namespace UnityEngine.Networking
                 }
                 op.progress = 1;
                 op.isDone = true;
-            });
+            }).Wait(); // frames run faster than real time, so the answer is waited for
             return op;
         }
         public void Dispose() { }

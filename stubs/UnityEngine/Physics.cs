@@ -135,7 +135,7 @@ namespace UnityEngine
                     if (!overlapsOther(b, o, axis)) continue;
                     float gap = d > 0 ? o.min[axis] - b.max[axis] : o.max[axis] - b.min[axis];
                     if (d > 0 && gap >= -1e-4f && gap < allowed) allowed = Math.Max(0, gap);
-                    if (d < 0 && gap <= 1e-4f && gap > allowed) allowed = Math.Min(0, gap);
+                    if (d < 0 && gap <= (axis == 1 ? skinWidth : 1e-4f) && gap > allowed) allowed = Math.Min(0, gap); // sunk into a floor by less than the skin: stands on it
                 }
                 if (allowed != d) flags |= axis == 1 ? (d < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
                 step[axis] = allowed;
@@ -199,7 +199,33 @@ namespace UnityEngine
         internal static IEnumerable<Collider> solids(Collider mover) =>
             all().Where(c => c != mover && !c.isTrigger && !ignores(mover, c) && !c.transform.IsChildOf(mover.transform) && !mover.transform.IsChildOf(c.transform));
 
-        internal static void reset() { ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); colliding.Clear(); }
+        internal static void reset() { ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); colliding.Clear(); mouseDown = null; }
+
+        static Collider mouseDown;
+        /// <summary>Before Update, as Unity does: OnMouseDown, OnMouseDrag (while held), OnMouseUp and OnMouseUpAsButton for the
+        /// left button and the nearest collider under the mouse seen from any enabled camera.</summary>
+        internal static void sendMouseEvents()
+        {
+            if (!Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0)) return;
+            Collider over = null;
+            float nearest = float.MaxValue;
+            foreach (GameObject g in Engine.liveObjects().Where(g => g.activeInHierarchy))
+                foreach (Camera cam in g.GetComponents<Camera>())
+                {
+                    if (!cam.enabled) continue;
+                    Vector3 p = Input.mousePosition, origin = cam.ScreenToWorldPoint(new Vector3(p.x, p.y, cam.orthographic ? 0 : 1e-3f));
+                    var hits = cast(origin, cam.ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - origin, cam.farClipPlane, cam.cullingMask & ~(1 << 2), 0, QueryTriggerInteraction.Collide);
+                    if (hits.Count > 0 && hits[0].distance < nearest) { nearest = hits[0].distance; over = hits[0].collider; }
+                }
+            if (Input.GetMouseButtonDown(0)) { mouseDown = over; if (over) tell(over, "OnMouseDown", null); }
+            else if (Input.GetMouseButton(0) && mouseDown) tell(mouseDown, "OnMouseDrag", null);
+            if (Input.GetMouseButtonUp(0) && mouseDown)
+            {
+                tell(mouseDown, "OnMouseUp", null);
+                if (over == mouseDown) tell(mouseDown, "OnMouseUpAsButton", null);
+                mouseDown = null;
+            }
+        }
 
         /// <summary>After Update: rigidbodies move, then trigger enter/stay/exit and collision enter are sent for overlapping pairs.</summary>
         internal static void step()

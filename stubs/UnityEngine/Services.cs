@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>The save folder; the host and tests point it at a folder of their own.</summary>
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-save");
         public static string dataPath => AppContext.BaseDirectory;
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }

@@ -60,7 +60,9 @@ public class SdkControl : MonoBehaviour
         }
         else if ((id == 10 || id == 11) && Map.Instance != null)
         {
-            Map.Instance.buyLibaoOK();
+            // 关卡前礼包: 发放套装后由Libao通知Map进入关卡
+            if (id == 10) Libao.Instance.buyLibaoOK3();
+            else Libao.Instance.buyLibaoOK4();
         }
         else if (id == 13 && Lobby.Instance != null)
         {

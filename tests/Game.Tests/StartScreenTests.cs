@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+public class StartScreenTests
+{
+    static StartHUD hud => StartHUD.Instance;
+
+    [Fact]
+    public void music_and_sound_toggles_switch_the_setting_the_music_and_the_save()
+    {
+        Play.start();
+        AudioSource music = Music.Instance().MusicSource;
+        Assert.True(music.isPlaying);
+        Play.run("set StartHUD.yinyue false", "set StartHUD.yinxiao false");
+        Assert.Equal((0, 0), (GameData.yinyue, GameData.yinxiao));
+        Assert.False(music.isPlaying);
+        Assert.Equal((0, 0), (PlayerPrefs.GetInt("Yinyue"), PlayerPrefs.GetInt("Yinxiao")));
+        Play.run("set StartHUD.yinyue true");
+        Assert.Equal(1, GameData.yinyue);
+        Assert.True(music.isPlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("Yinyue"));
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void sign_in_grants_the_days_reward_once_a_day_and_the_next_reward_on_another_day()
+    {
+        string save = Play.start();
+        int gold = GameData.gold, diamond = GameData.diamond;
+        Play.run("click StartHUD.qiandao");
+        Assert.Equal(gold + 500, GameData.gold);
+        Assert.Equal(1, GameData.qiandaoNum);
+        Play.run("click StartHUD.qiandao");
+        Assert.Contains("今日已领取", Play.screen());
+        Assert.Equal(gold + 500, GameData.gold);
+
+        Play.start("Launcher", save);
+        Play.run("click StartHUD.qiandao");
+        Assert.Equal((gold + 500, 1), (GameData.gold, GameData.qiandaoNum));
+
+        PlayerPrefs.SetString("QiandaoTime", System.DateTime.Now.AddDays(-1).ToShortDateString());
+        PlayerPrefs.Save();
+        Play.start("Launcher", save);
+        Play.run("click StartHUD.qiandao");
+        Assert.Equal((diamond + 10, 2), (GameData.diamond, GameData.qiandaoNum));
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void buy_all_sign_in_grants_nothing_unpaid_and_all_seven_days_when_paid()
+    {
+        Play.start();
+        int gold = GameData.gold, diamond = GameData.diamond, hp = GameData.itemData[0].num, bomb = GameData.itemData[2].num;
+        Play.run("click StartHUD.qiandaoBuyAll");
+        Assert.Contains("支付失败", Play.screen());
+        Assert.Equal((gold, diamond, hp), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
+        Billing.PaySdk.approveNextForTest();
+        Play.run("click StartHUD.qiandaoBuyAll");
+        Assert.Contains("购买成功", Play.screen());
+        Assert.Equal((gold + 1000, diamond + 20, hp + 2, bomb + 2), (GameData.gold, GameData.diamond, GameData.itemData[0].num, GameData.itemData[2].num));
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void mail_is_listed_opened_and_its_attachments_granted_once()
+    {
+        Play.start();
+        Play.run("click StartHUD.tabShezhiInfoPanel 3");
+        Assert.True(hud.zanwuyoujian.activeSelf);
+        GameData.mails.Add(new MailData { id = 7, type = 1, title = "补偿", fromName = "系统", context = "请查收", fujian = "0,100;1,5;2,3" });
+        GameData.mails.Add(new MailData { id = 8, type = 0, title = "公告", fromName = "系统", context = "欢迎" });
+        Play.run("click StartHUD.tabShezhiInfoPanel 3");
+        Assert.False(hud.zanwuyoujian.activeSelf);
+        Assert.Equal(2, hud.mailParent.childCount);
+        Assert.Contains("公告", Play.screen());
+
+        int gold = GameData.gold, diamond = GameData.diamond, hp = GameData.itemData[0].num;
+        Play.run("click Youjian.open");
+        Assert.Equal("请查收", hud.info.text);
+        Assert.Equal("5", hud.mailInfoNum[1].text);
+        Play.run("click StartHUD.closeMailInfoPanel", "click Youjian.open", "click StartHUD.closeMailInfoPanel");
+        Assert.Equal((gold + 100, diamond + 5, hp + 3), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
+        Assert.True(GameData.mails[0].lingqu);
+        Assert.Equal("7", PlayerPrefs.GetString("oldMailIDs"));
+        Play.noErrors();
+    }
+
+    static readonly string server = startServer();
+    static string startServer()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        Assert.True(GameServer.CdkServer.start(url));
+        return url;
+    }
+
+    [Fact]
+    public void gift_code_empty_asks_for_one_unknown_is_refused_registered_grants_its_reward()
+    {
+        Play.start();
+        MyHttp.server = server;
+        Play.run("click StartHUD.cdkDuihuan");
+        Assert.Contains("请输入兑换码！", Play.screen());
+        Play.run("set StartHUD.cdkText NOPE", "click StartHUD.cdkDuihuan", "wait 0.1");
+        Assert.Contains("兑换码无效或已使用", Play.screen());
+
+        GameServer.CdkServer.registerCodeForTest("GIFT-1", "0,200;4,2");
+        int gold = GameData.gold, bomb = GameData.itemData[2].num;
+        Play.run("set StartHUD.cdkText GIFT-1", "click StartHUD.cdkDuihuan", "wait 0.1");
+        Assert.Equal((gold + 200, bomb + 2), (GameData.gold, GameData.itemData[2].num));
+        Assert.Equal(gold + 200, PlayerPrefs.GetInt("Gold"));
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void more_games_about_and_exit()
+    {
+        Play.start();
+        var log = new List<string>();
+        System.Action<string> output = Debug.output;
+        Debug.output = s => { log.Add(s); output(s); };
+        try
+        {
+            Play.run("click StartHUD.showMoreGame", "click StartHUD.openGengduoyouxi", "click StartHUD.openTuichu");
+            Assert.True(hud.gengduoyouxi.activeSelf);
+            Assert.Contains("游戏版本：V1.0", hud.guanyu.text);
+            Assert.Contains("Application.OpenURL " + MyHttp.server + "/moregame", log);
+            Assert.True(hud.tuichuPanel.activeSelf);
+            Play.run("click StartHUD.exit");
+            Assert.True(Application.quitRequested);
+        }
+        finally { Debug.output = output; }
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void enter_loads_the_tutorial_until_guide_106_then_the_lobby()
+    {
+        Play.start();
+        Play.run("click StartHUD.enter", "wait 1");
+        Assert.Equal("Level001", Engine.activeScene);
+        Play.start();
+        GameData.guideProgress = 106;
+        Play.run("click StartHUD.enter");
+        Assert.Equal("Lobby", Engine.activeScene);
+    }
+}
