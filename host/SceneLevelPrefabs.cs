@@ -86,8 +86,7 @@ namespace Host
             GameObject grenade = lvPart("throwGrenades", t, new Vector3(0, 1.4f, 0.6f), false);
             grenade.layer = LayerMask.NameToLayer("Bullet");
             p.throwGrenades = grenade.AddComponent<Throw_Grenades>();
-            grenade.AddComponent<BoxCollider>().isTrigger = true;
-            grenade.GetComponent<BoxCollider>().size = Vector3.one * 0.3f;
+            lvTrigger(grenade, Vector3.one * 0.3f);
             p.throwGrenades.hitBox = lvPart("hitBox", grenade.transform, Vector3.zero, false);
             p.throwGrenades.hitBox.AddComponent<Throw_GrenadesHit>();
             lvTrigger(p.throwGrenades.hitBox, Vector3.one * 5);

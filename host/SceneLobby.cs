@@ -76,6 +76,9 @@ namespace Host
             lobby.qiangxiePanel = new GameObject("QiangxiePanel");
             lobby.qiangxiePanel.transform.SetParent(root, false);
             lobby.qiangxiePrefabsParent = lobbyChild("List", lobby.qiangxiePanel);
+            foreach (string f in new[] { "Shanghai", "Info", "BuyPrice", "RmbPrice", "UpPrice", "YijianmanjiPrice" })
+                foreach (string w in new[] { "jinzhan", "qiangxie" })
+                    typeof(Lobby).GetField(w + f).SetValue(lobby, add<Text>(f, (w == "jinzhan" ? lobby.jinzhanPanel : lobby.qiangxiePanel).transform));
             lobby.jiangliPanel = lobbyHidden("JiangliPanel", root);
             lobby.jiangliObj = lobbyChild("JiangliObj", lobby.jiangliPanel);
             Zaixianjiangli online = add<Zaixianjiangli>("Zaixianjiangli", lobby.jiangliObj);
@@ -100,6 +103,8 @@ namespace Host
             shop.toggle = new Toggle[3];
             shop.goldPrice = new Text[GameData.goldData.Count];
             shop.diamondPrice = new Text[GameData.diamondData.Count];
+            for (int i = 0; i < shop.goldPrice.Length; i++) shop.goldPrice[i] = add<Text>("GoldPrice" + i, shop.shangchengPlane.transform);
+            for (int i = 0; i < shop.diamondPrice.Length; i++) shop.diamondPrice[i] = add<Text>("DiamondPrice" + i, shop.shangchengPlane.transform);
             shop.huodeIconSprite = new Sprite[6];
 
             Libao libao = add<Libao>("Libao", root);
@@ -112,6 +117,8 @@ namespace Host
             libao.gonggaoPanel = lobbyHidden("GonggaoPanel", libao.transform);
             libao.gonggaoText = add<Text>("GonggaoText", libao.gonggaoPanel.transform);
             libao.payObj = lobbyHidden("PayObj", libao.transform);
+            libao.itemName = add<Text>("ItemName", libao.payObj.transform);
+            libao.itemPrice = add<Text>("ItemPrice", libao.payObj.transform);
             libao.buyType = new Sprite[4];
             libao.closeType = new Sprite[2];
             libao.buy = new Image[7];

@@ -16,7 +16,6 @@ namespace UnityEngine
         public bool Intersects(Bounds b) =>
             min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
         public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-        public Bounds expanded(float r) => new Bounds(center, size + Vector3.one * 2 * r);
     }
 
     public struct Ray
@@ -214,7 +213,7 @@ namespace UnityEngine
                 {
                     if (!cam.enabled) continue;
                     Vector3 p = Input.mousePosition, origin = cam.ScreenToWorldPoint(new Vector3(p.x, p.y, cam.orthographic ? 0 : 1e-3f));
-                    var hits = cast(origin, cam.ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - origin, cam.farClipPlane, cam.cullingMask & ~(1 << 2), 0, QueryTriggerInteraction.Collide);
+                    var hits = cast(origin, cam.ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - origin, cam.farClipPlane, cam.cullingMask & ~(1 << 2), Vector3.zero);
                     if (hits.Count > 0 && hits[0].distance < nearest) { nearest = hits[0].distance; over = hits[0].collider; }
                 }
             if (Input.GetMouseButtonDown(0)) { mouseDown = over; if (over) tell(over, "OnMouseDown", null); }
@@ -303,14 +302,17 @@ namespace UnityEngine
             t = tmin;
             return true;
         }
-        static List<RaycastHit> cast(Vector3 origin, Vector3 dir, float max, int mask, float grow, QueryTriggerInteraction q)
+        /// <summary>Hits along the ray against the boxes grown by grow (the cast shape's half size), nearest first.
+        /// As in Unity, triggers are hit, and a single cast misses what it starts inside; SphereCastAll returns those at distance 0.</summary>
+        static List<RaycastHit> cast(Vector3 origin, Vector3 dir, float max, int mask, Vector3 grow, bool startInside = false)
         {
             dir = dir.normalized;
             var hits = new List<RaycastHit>();
             foreach (Collider c in all())
             {
-                if ((mask & 1 << c.gameObject.layer) == 0 || c.isTrigger && q == QueryTriggerInteraction.Ignore) continue;
-                Bounds b = c.bounds.expanded(grow);
+                if ((mask & 1 << c.gameObject.layer) == 0) continue;
+                Bounds b = new Bounds(c.bounds.center, c.bounds.size + grow * 2);
+                if (b.Contains(origin) && !startInside) continue;
                 if (rayBox(origin, dir, b, out float t) && t <= max)
                     hits.Add(new RaycastHit { collider = c, distance = t, point = origin + dir * t, normal = -dir });
             }
@@ -318,12 +320,12 @@ namespace UnityEngine
         }
         public static bool Raycast(Vector3 origin, Vector3 dir) => Raycast(origin, dir, float.MaxValue, -1);
         public static bool Raycast(Vector3 origin, Vector3 dir, float max) => Raycast(origin, dir, max, -1);
-        public static bool Raycast(Vector3 origin, Vector3 dir, float max, int mask) => cast(origin, dir, max, mask, 0, QueryTriggerInteraction.Ignore).Count > 0;
+        public static bool Raycast(Vector3 origin, Vector3 dir, float max, int mask) => cast(origin, dir, max, mask, Vector3.zero).Count > 0;
         public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit) => Raycast(origin, dir, out hit, float.MaxValue, -1);
         public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max) => Raycast(origin, dir, out hit, max, -1);
         public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max, int mask)
         {
-            List<RaycastHit> hits = cast(origin, dir, max, mask, 0, QueryTriggerInteraction.Ignore);
+            List<RaycastHit> hits = cast(origin, dir, max, mask, Vector3.zero);
             hit = hits.FirstOrDefault();
             return hits.Count > 0;
         }
@@ -331,12 +333,12 @@ namespace UnityEngine
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, out RaycastHit hit, Quaternion orientation, float max) => BoxCast(center, halfExtents, dir, out hit, orientation, max, -1);
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, out RaycastHit hit, Quaternion orientation, float max, int mask)
         {
-            List<RaycastHit> hits = cast(center, dir, max, mask, Math.Max(halfExtents.x, Math.Max(halfExtents.y, halfExtents.z)), QueryTriggerInteraction.Ignore);
+            List<RaycastHit> hits = cast(center, dir, max, mask, halfExtents);
             hit = hits.FirstOrDefault();
             return hits.Count > 0;
         }
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, Quaternion orientation, float max) => BoxCast(center, halfExtents, dir, out _, orientation, max, -1);
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 dir, float max, int mask) => cast(origin, dir, max, mask, radius, QueryTriggerInteraction.Collide).ToArray();
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 dir, float max, int mask) => cast(origin, dir, max, mask, Vector3.one * radius, true).ToArray();
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 dir, float max) => SphereCastAll(origin, radius, dir, max, -1);
         public static Collider[] OverlapSphere(Vector3 p, float radius) => OverlapSphere(p, radius, -1);
         public static Collider[] OverlapSphere(Vector3 p, float radius, int mask) =>

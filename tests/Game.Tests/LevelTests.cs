@@ -1,15 +1,40 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 public class LevelTests
 {
-    readonly ITestOutputHelper o;
-    public LevelTests(ITestOutputHelper o) { this.o = o; }
+    /// <summary>An enemy of the tutorial kind that stands still (id 2) and notes each hit it takes.</summary>
+    public class Target : EnemyStudy
+    {
+        public List<(int atk, EnemyHitType type, bool crit, BulletType[] buffs)> hits = new List<(int, EnemyHitType, bool, BulletType[])>();
+        public override void Hit(int attack, List<BulletBuff> buff = null, EnemyHitType hitType = EnemyHitType.Gun, bool isCritical = false)
+        {
+            hits.Add((attack, hitType, isCritical, buff?.Select(b => b.type).ToArray() ?? new BulletType[0]));
+            base.Hit(attack, buff, hitType, isCritical);
+        }
+    }
 
-    static void enter(int guan = 0, int hero = 0, int[] guns = null, int pet = -1)
+    static Target target(float x)
+    {
+        var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
+        g.transform.position = new Vector3(x, 0, 0);
+        var box = g.AddComponent<BoxCollider>();
+        box.center = new Vector3(0, 1, 0);
+        box.size = new Vector3(1, 2, 1);
+        var e = g.AddComponent<Target>();
+        e.id = 2;
+        e.anim = g.AddComponent<Animation>();
+        e.centre = new GameObject("centre").transform;
+        e.centre.SetParent(g.transform, false);
+        e.centre.localPosition = Vector3.up;
+        Play.run("wait 0.1");
+        return e;
+    }
+
+    // The run as Map.settingGameDate sets it, for a player past the tutorial, then the level through Loading.
+    static LevelControl enter(int guan = 0, int[] guns = null, int pet = -1)
     {
         Play.start();
         GameData.guideProgress = 112;
@@ -18,60 +43,260 @@ public class LevelTests
         LevelControl.levelData = GameData.levelData[guan];
         GameRunSetting.Rest();
         GameRunSetting.setGameMode(GameMode.GameNormal);
-        GameRunSetting.setPlayer(hero, 0, 0, 0, guns ?? new[] { 0 });
+        GameRunSetting.setPlayer(0, 0, 0, 0, guns ?? new[] { 0 });
         GameRunSetting.setpet(pet, 0);
         LoadLevel.loadLevel("Level" + guan / 12 + "_" + guan % 12);
         Play.run("wait 2");
+        return LevelControl.Instance;
     }
 
-    public class Dummy : EnemyStudy
-    {
-        public System.Collections.Generic.List<string> hits = new System.Collections.Generic.List<string>();
-        public override void Hit(int attack, System.Collections.Generic.List<BulletBuff> buff = null, EnemyHitType hitType = EnemyHitType.Gun, bool isCritical = false)
-        {
-            hits.Add(attack + " " + hitType + " " + isCritical + " [" + string.Join(",", (buff ?? new System.Collections.Generic.List<BulletBuff>()).Select(b => b.type)) + "]");
-            base.Hit(attack, buff, hitType, isCritical);
-        }
-    }
+    static Vector3 at => LevelControl.Instance.player.position;
+    static bool gunOut(int gun) => LevelControl.Instance.playerObj.gun_action[1].allGun[gun].activeSelf;
 
-    static Dummy target(float x, float y = 0)
+    [Fact]
+    public void a_level_loads_with_camera_player_parallax_hud_and_the_chapters_music()
     {
-        var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
-        g.transform.position = new Vector3(x, y, 0);
-        var box = g.AddComponent<BoxCollider>();
-        box.center = new Vector3(0, 1, 0);
-        box.size = new Vector3(1, 2, 1);
-        var e = g.AddComponent<Dummy>();
-        e.id = 2;
-        e.anim = g.AddComponent<Animation>();
-        e.centre = new GameObject("centre").transform;
-        e.centre.SetParent(g.transform, false);
-        e.centre.localPosition = new Vector3(0, 1, 0);
-        return e;
+        LevelControl lc = enter(12);
+        Assert.Equal(new[] { "Level1_0", "Game_HUD" }, Engine.loadedScenes);
+        Camera cam = lc.getCamera();
+        Assert.Same(Camera.main, cam);
+        Assert.True(cam.transform.GetChild(1).gameObject.activeSelf);
+        Assert.False(cam.transform.GetChild(0).gameObject.activeSelf);
+        Assert.Equal(lc.startPoint.position, at);
+        Assert.Equal("middileMap1(Clone)", lc.middileMap.name);
+        Assert.Contains("GameHUD/mubiao: 还需消灭怪物<color=#0cff00ff>10</color>只", Play.screen());
+        Assert.Contains("GameHUD/itemNum0: " + GameData.itemData[0].num, Play.screen());
+        Assert.Equal("zhang2Music", Music.Instance().MusicSource.clip.name);
+        Assert.True(Music.Instance().MusicSource.isPlaying);
+
+        Play.run("axis Horizontal 1", "wait 2", "axis Horizontal 0", "wait 1");
+        Assert.InRange(at.x, 9, 11);
+        Assert.InRange(lc.gameCamera.position.x, at.x - 0.5f, at.x + 0.5f);
+        Assert.Equal(lc.gameCamera.position.x / 2, lc.middileMap.position.x, 1);
+        Play.noErrors();
     }
 
     [Fact]
-    public void scratch()
+    public void the_player_jumps_double_jumps_lands_on_a_one_way_platform_crouches_and_drops_through()
     {
-        enter(0, 0, new[] { 0, 2 }, 1);
-        var lc = LevelControl.Instance; var p = lc.playerObj;
-        o.WriteLine("pet " + lc.LiaoJi + " at " + lc.LiaoJi.transform.position + " hp " + GameHUD.Instance.hp.fillAmount);
-        p.setHit(-200, 1);
-        Play.run("wait 0.5"); o.WriteLine("hit hp " + GameHUD.Instance.hp.fillAmount);
-        Play.run("wait 5"); o.WriteLine("after 5s hp " + GameHUD.Instance.hp.fillAmount);
-        // reload
-        Play.run("click GameHUD.changeGun", "wait 0.2");
-        var gun = p.gun_action[1].allGun[2].GetComponent<BulletMaker>();
-        GameBean.qiangxieBean[2].zidanNum = 0; int dj = GameBean.qiangxieBean[2].danjiaNum;
+        enter();
+        Play.run("key Space down", "key Space up", "wait 0.3");
+        float single = at.y;
+        Play.run("key Space down", "key Space up", "wait 0.3");
+        Assert.True(LevelControl.Instance.playerObj.isjump2);
+        Assert.True(at.y > single + 1.5f);
+        Play.run("wait 1");
+        Assert.Equal(0, at.y, 2);
+
+        // walk under the platform (x 8-12, top 2), jump through it from below and land on it
+        Play.run("axis Horizontal 1", "wait 2", "axis Horizontal 0", "wait 0.2", "click GameHUD.jumpDown", "click GameHUD.jumpUp", "wait 1");
+        Assert.InRange(at.x, 8, 12);
+        Assert.Equal(2, at.y, 2);
+        Play.run("axis Vertical -1", "wait 0.3");
+        Assert.True(LevelControl.Instance.playerObj.animator.GetBool("crouch"));
+        Assert.Equal(2, at.y, 2);
+        Play.run("key Space down", "key Space up", "axis Vertical 0", "wait 1");
+        Assert.Equal(0, at.y, 2);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void bullets_reach_the_enemy_with_the_guns_attack_critical_hits_and_buffs_facing_either_way()
+    {
+        Random.InitState(3);
+        enter(0, new[] { 0, 2 });
+        Target e = target(5);
+        Play.run("button Att down", "wait 1.5", "button Att up", "wait 0.5");
+        int atk = (int)BulletData.gunATK[0][GameBean.qiangxieBean[0].lv];
+        Assert.True(e.hits.Count >= 4);
+        Assert.All(e.hits, h => Assert.True(h.type == EnemyHitType.Gun && h.atk == (h.crit ? 2 * atk : atk)));
+        Assert.Equal(GameData.enemyStyudyHpData[2] - e.hits.Sum(h => h.atk), e.hp);
+        Assert.True(LevelControl.Instance.GetComponentsInChildren<Playerbullet>(true).Count(b => b.name.EndsWith("(Clone)")) <= 2); // spent bullets are used again
+
+        GameRunSetting.setGameBuff(0, 100); // the critical-hit buff: every bullet critical, twice the attack
+        e.hits.Clear();
+        Play.run("button Att down", "wait 1", "button Att up", "wait 0.5");
+        Assert.All(e.hits, h => Assert.True(h.crit && h.atk == 2 * atk));
+
+        // the shotgun's five pellets each carry gunMakers' beatback at one chance in two
+        GameRunSetting.setGameBuff(-1, 0);
+        Target left = target(-6);
+        Play.run("click GameHUD.changeGun", "wait 0.2", "axis Horizontal -1", "wait 0.1", "axis Horizontal 0", "wait 0.2");
+        Assert.True(gunOut(2));
+        Play.run("button Att down", "wait 2", "button Att up", "wait 0.5");
+        Assert.True(left.hits.Count >= 10);
+        Assert.Contains(left.hits, h => h.buffs.SequenceEqual(new[] { BulletType.beatback }));
+        Assert.Contains(left.hits, h => h.buffs.Length == 0);
+        Assert.All(left.hits, h => Assert.Equal(h.crit ? 2 * BulletData.gunATK[2][0] : BulletData.gunATK[2][0], h.atk));
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void flame_and_laser_hit_over_time_change_gun_switches_and_reload_refills()
+    {
+        enter(0, new[] { 1, 6, 2 });
+        Target e = target(2.5f);
+        Play.run("button Att down", "wait 1", "button Att up", "wait 0.5");
+        Assert.InRange(e.hits.Count, 3, 4);
+        Assert.All(e.hits, h => Assert.True(h.atk == 8 && h.type == EnemyHitType.Fire && h.buffs.Single() == BulletType.fire));
+        Assert.Empty(Object.FindObjectsOfType<Playerbullet>());
+
+        Play.run("key E down", "key E up", "wait 0.2");
+        Assert.True(gunOut(6) && !gunOut(1));
+        Target far = target(7);
+        Play.run("button Att down", "wait 1", "button Att up", "wait 0.5");
+        Assert.InRange(far.hits.Count, 3, 4);
+        Assert.All(far.hits, h => Assert.True(h.atk == 12 && h.type == EnemyHitType.Laser));
+
+        Play.run("click GameHUD.huanqiang", "wait 0.2");
+        Assert.True(gunOut(2));
+        player p = LevelControl.Instance.playerObj;
+        GameBean.qiangxieBean[2].zidanNum = 0;
+        GameBean.qiangxieBean[2].danjiaNum = 3;
         Play.run("key R down", "key R up");
-        gun.gunReload();
-        Play.run("wait 0.5"); o.WriteLine("reloading canvas " + p.canvas.gameObject.activeSelf + " fill " + p.reload.fillAmount + " isReload " + p.getIsReload());
-        Play.run("wait 1.2"); o.WriteLine("after canvas " + p.canvas.gameObject.activeSelf + " zidan " + GameBean.qiangxieBean[2].zidanNum + " max " + GameData.qiangxieData[2].zidanMax + " danjia " + dj + "->" + GameBean.qiangxieBean[2].danjiaNum);
-        // knife
-        var e = target(1.2f); var behind = target(-1.5f); Play.run("wait 0.1");
-        Play.run("button Att down", "wait 0.1"); o.WriteLine("knife anim " + p.animator.GetBool("knife") + " obj " + p.allKnifeObj[0].activeSelf);
-        Play.run("click player.setKnifeAttack", "button Att up", "wait 0.5");
-        o.WriteLine("knife hits " + string.Join(";", e.hits) + " behind " + string.Join(";", behind.hits) + " hp " + e.hp);
-        o.WriteLine(string.Join("\n", Engine.errors));
+        p.gun_action[1].allGun[2].GetComponent<BulletMaker>().gunReload(); // the reload clip's event
+        Play.run("wait 0.5");
+        Assert.True(p.getIsReload() && p.canvas.gameObject.activeSelf);
+        Play.run("key E down", "key E up", "wait 0.1");
+        Assert.True(gunOut(2)); // no change of gun while reloading
+        Play.run("wait 1.2");
+        Assert.False(p.getIsReload() || p.canvas.gameObject.activeSelf);
+        Assert.Equal(GameData.qiangxieData[2].zidanMax, GameBean.qiangxieBean[2].zidanNum);
+        Assert.Equal(2, GameBean.qiangxieBean[2].danjiaNum);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void the_knife_hits_what_is_in_front_only()
+    {
+        enter();
+        Target front = target(1.2f), behind = target(-3);
+        Play.run("button Att down", "wait 0.1");
+        player p = LevelControl.Instance.playerObj;
+        Assert.True(p.animator.GetBool("knife") && p.allKnifeObj[0].activeSelf);
+        Play.run("click player.setKnifeAttack", "button Att up", "wait 0.5"); // the knife clip's event
+        int knife = GameData.jinzhanData[0].getAtk(0) * (100 + GameData.pifuData[0].getKnifeAddAtk_100(0)) / 100;
+        Assert.Equal((knife, EnemyHitType.Sword), (front.hits.Single().atk, front.hits.Single().type));
+        Assert.Empty(behind.hits);
+        Assert.Empty(Object.FindObjectsOfType<Playerbullet>());
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void grenade_missile_support_and_health_pack_each_use_an_item_and_act()
+    {
+        enter();
+        Target near = target(3.5f), offScreen = target(13);
+        int bombs = GameData.itemData[ItemData.ID_Bomb].num;
+        Play.run("click GameHUD.shouleiAtt", "click GameHUD.shouleiUp", "wait 1");
+        Assert.Equal(bombs - 1, GameData.itemData[ItemData.ID_Bomb].num);
+        Assert.Equal(LevelControl.Instance.playerObj.bombATK, near.hits.Single().atk);
+        Assert.Contains("GameHUD/guide_ShouLei/guide_ShouLei_0: " + (bombs - 1), Play.screen());
+
+        near.hits.Clear();
+        int missiles = GameData.itemData[ItemData.ID_Missile].num;
+        Play.run("key L down", "key L up", "wait 3.5");
+        Assert.Equal(missiles - 1, GameData.itemData[ItemData.ID_Missile].num);
+        Assert.True(near.hits.Count >= 8);
+        Assert.All(near.hits, h => Assert.Equal(near.maxHp * 5 / 100, h.atk));
+        Assert.Empty(offScreen.hits);
+
+        int packs = GameData.itemData[ItemData.ID_Hp].num;
+        Play.run("click GameHUD.useHpBox");
+        Assert.Contains("当前生命已满", Play.screen());
+        LevelControl.Instance.playerObj.setHit(-300);
+        Play.run("wait 0.5", "click GameHUD.useHpBox", "wait 0.5");
+        Assert.Equal(0.8f, GameHUD.Instance.hp.fillAmount, 2); // 500 - 300 + 40% of 500
+        Assert.Equal(packs - 1, GameData.itemData[ItemData.ID_Hp].num);
+
+        GameData.itemData[ItemData.ID_Bomb].num = 0;
+        Play.run("key K down", "key K up");
+        Assert.Contains("手雷已用完", Play.screen());
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void dropped_items_are_picked_up_when_the_player_reaches_them_and_coins_add_to_the_run()
+    {
+        enter();
+        int packs = GameData.itemData[ItemData.ID_Hp].num;
+        EffManager.Instance().addPropItem(PropType.item_addHpBox, new Vector3(4, 0.5f, 0));
+        EffManager.Instance().addMoney(30, new Vector3(4, 0.5f, 0), 3);
+        Play.run("wait 0.5");
+        Assert.Equal(packs, GameData.itemData[ItemData.ID_Hp].num);
+        Play.run("axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 0.1");
+        Assert.Equal(packs + 1, GameData.itemData[ItemData.ID_Hp].num);
+        Assert.Contains("GameHUD/itemNum0: " + (packs + 1), Play.screen());
+        Assert.Equal(30, GameRunSetting.getMoney());
+        Assert.Contains("GameHUD/fenshu: 30", Play.screen());
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void a_pet_burns_a_near_enemy_or_heals_the_player()
+    {
+        LevelControl lc = enter(0, null, 2);
+        Assert.Equal(lc.playerObj.petPoint[2].transform.position, lc.LiaoJi.transform.position);
+        Target near = target(1.8f), far = target(12);
+        Play.run("wait 1");
+        Assert.True(lc.LiaoJiObj.fireGun.isPlaying);
+        int atk = (int)BulletData.liaojiATK[2][0];
+        Assert.InRange(near.hits.Count, 3, 4);
+        Assert.All(near.hits, h => Assert.True(h.atk == atk + atk * lc.playerObj.petAddATK_100 / 100 && h.type == EnemyHitType.Fire));
+        Assert.Empty(far.hits);
+
+        lc = enter(0, null, 1);
+        lc.playerObj.setHit(-200);
+        Play.run("wait 0.5");
+        Assert.Equal(0.6f, GameHUD.Instance.hp.fillAmount, 2);
+        Play.run("wait 5");
+        Assert.Equal(0.65f, GameHUD.Instance.hp.fillAmount, 2); // liaoJiAtks: 5% every 5 s
+
+        Assert.Null(enter().LiaoJi);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void hit_numbers_and_the_critical_popups_show_where_the_enemy_was_hit()
+    {
+        LevelControl lc = enter();
+        target(3).Hit(25);
+        lc.addHitNum(1, 60, new Vector3(5, 2, 0));
+        lc.addHitNum(2, 60, new Vector3(5, 2, 0));
+        lc.addHitNum(3, 999, new Vector3(6, 2, 0));
+        Play.run("wait 0.2");
+        Assert.Contains("gameWorldCanvas(Clone)/hitNum1(Clone): 25", Play.screen());
+        Assert.Contains("gameWorldCanvas(Clone)/hitNum2(Clone): 60", Play.screen());
+        Transform baoji = lc.gameWorldCanvasTrans.Find("hitBaoji(Clone)"), bisha = lc.gameWorldCanvasTrans.Find("hitBisha(Clone)");
+        Assert.Equal((new Vector3(5, 2, 0), Vector3.one * 2), (baoji.position, baoji.localScale));
+        Assert.NotEqual(Vector3.zero, lc.getCamera().transform.localPosition); // the camera shakes
+        Play.run("wait 1.2");
+        Assert.False(baoji || bisha);
+        Assert.Equal(Vector3.zero, lc.getCamera().transform.localPosition);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void the_sound_settings_silence_the_music_and_the_sound_effects()
+    {
+        enter();
+        AudioSource[] effects = Music.Instance().ss.GetComponents<AudioSource>();
+        Play.run("key Space down", "key Space up", "button Att down", "wait 0.5", "button Att up", "wait 1");
+        Assert.Contains(effects, s => s.played.Contains("Jump"));
+        Assert.Contains(effects, s => s.played.Contains("Gun_Main"));
+
+        Play.run("click GameHUD.openPause", "set GameHUD.yinyue false", "click GameHUD.setYinyue", "set GameHUD.yinxiao false", "click GameHUD.setYinxiao", "click GameHUD.closePause");
+        Assert.False(Music.Instance().MusicSource.isPlaying);
+        Assert.Equal((0, 0), (GameData.yinyue, GameData.yinxiao));
+        int before = effects.Sum(s => s.played.Count);
+        Play.run("key Space down", "key Space up", "button Att down", "wait 0.5", "button Att up", "wait 1");
+        Assert.Equal(before, effects.Sum(s => s.played.Count));
+        LoadLevel.loadLevel("Level0_1");
+        Play.run("wait 2");
+        Assert.False(Music.Instance().MusicSource.isPlaying);
+
+        Play.run("set GameHUD.yinyue true", "click GameHUD.setYinyue");
+        Assert.True(Music.Instance().MusicSource.isPlaying);
+        Play.noErrors();
     }
 }

@@ -43,7 +43,7 @@ public class LobbyTests
         Play.run("click Lobby.upHero", "wait 1");
         Assert.Equal((1, 0), (GameBean.pifuBean[1].lv, GameData.gold));
         Assert.Contains("heroUpPrice: 1600", Play.screen());
-        Assert.Contains("power: " + (120 + 240 + 80 + 60), Play.screen());
+        Assert.Contains("power: " + (60 + 80 + 240), Play.screen());
         Play.noErrors();
     }
 
@@ -108,16 +108,22 @@ public class LobbyTests
         Assert.True(L.zhuangbeiqiangxie2StarObj.activeSelf);
         Play.run("click Lobby.tabQiangxie 5", "click Lobby.buyQiangxie", "click Lobby.upQiangxie");
         Assert.Equal((1, 1, 0), (GameBean.qiangxieBean[5].yongyou, GameBean.qiangxieBean[5].lv, GameData.diamond));
-        Play.run("click Lobby.upQiangxie");
+        Play.run("click Lobby.upQiangxie", "click Lobby.yijianmanjiQiangxie 0");
         Assert.Equal(1, GameBean.qiangxieBean[5].lv);
         Assert.True(shopOpenAt(2));
+        PaySdk.approveNextForTest();
+        Play.run("click Lobby.yijianmanjiQiangxie 0");
+        Assert.Equal(5, GameBean.qiangxieBean[5].lv);
         Play.noErrors();
     }
 
     [Fact]
     public void a_daily_task_advances_with_upgrades_and_is_claimed_once()
     {
-        enter(() => GameBean.renwuBean[0] = new RenwuBean { index = 2 });
+        enter(() =>
+        {
+            for (int i = 0; i < 3; i++) GameBean.renwuBean[i] = new RenwuBean { index = new[] { 2, 0, 1 }[i] };
+        });
         GameData.gold = 5000;
         Play.run("click Lobby.openXiangqing 0", "click Lobby.upJinzhan", "click Lobby.upJinzhan");
         Assert.False(L.renwuHongdian.activeSelf);
@@ -127,8 +133,10 @@ public class LobbyTests
         Assert.True(row.GetChild(6).gameObject.activeSelf);
         Assert.Contains("(3/3)", Play.screen());
         int gold = GameData.gold;
-        Play.run("click Lobby.lingquRenwu 0", "click Lobby.upQiangxie");
-        Assert.Equal((gold + 600 - 600, 1, 3), (GameData.gold, GameBean.renwuBean[0].lingqu, GameBean.renwuBean[0].jindu));
+        Play.run("click Lobby.lingquRenwu 0");
+        Assert.Equal(gold + 600, GameData.gold);
+        Play.run("click Lobby.upQiangxie");
+        Assert.Equal((1, 3), (GameBean.renwuBean[0].lingqu, GameBean.renwuBean[0].jindu));
         Assert.False(row.GetChild(6).gameObject.activeSelf);
         Assert.True(row.GetChild(7).gameObject.activeSelf);
         Assert.False(L.renwuHongdian.activeSelf);
@@ -291,7 +299,7 @@ public class LobbyTests
         Play.run("mouse 640 360", "key Mouse0 down", "mouse 540 360", "wait 0.3", "key Mouse0 up", "wait 0.2");
         Assert.Equal(280, model.rotation.eulerAngles.y, 1);
         Assert.NotEqual("Win", model.GetComponent<Animator>().state);
-        Play.run("key Mouse0 down", "key Mouse0 up");
+        Play.run("mouse 640 360", "key Mouse0 down", "key Mouse0 up");
         Assert.Equal("Win", model.GetComponent<Animator>().state);
         Assert.Contains("touch_yh", Music.Instance().ss.GetComponents<AudioSource>().SelectMany(a => a.played));
         Assert.Equal(280, model.rotation.eulerAngles.y, 1);

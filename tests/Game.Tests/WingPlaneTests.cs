@@ -50,7 +50,7 @@ public class WingPlaneTests
     public void the_plane_shoots_at_the_target_in_each_shooting_type()
     {
         Play.start("WingPlaneTest");
-        Bounds t6 = target("Target6").GetComponent<Collider>().bounds.expanded(1);
+        Bounds b6 = target("Target6").GetComponent<Collider>().bounds, t6 = new Bounds(b6.center, b6.size + Vector3.one * 2);
         // Normal: three bullets fly straight; the middle one ends on the target, the two at an angle fly on until they expire.
         var normal = volley();
         Assert.Equal(3, normal.Count);

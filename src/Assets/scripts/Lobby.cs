@@ -287,7 +287,7 @@ public class Lobby : MonoBehaviour
 		SaveData.saveOneTime();
 		DateTime time1 = DateTime.Parse(DateTime.Now.ToString());
 		DateTime time2 = DateTime.Parse(GameData.oneTime);
-		TimeSpan sub = time2.Subtract(time1);
+		TimeSpan sub = time1.Subtract(time2);
 		days = sub.Days;
 
 		if (GameData.qiandaoNum >= 30)
