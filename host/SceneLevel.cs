@@ -5,11 +5,16 @@ namespace Host
 {
     public static partial class Scenes
     {
-        static partial void level() => levelLayout();
+        static partial void level()
+        {
+            LevelControl lc = levelLayout();
+            placeEnemies(lc);
+            placeMapPieces(lc);
+        }
 
         // The plain level every Level{chapter}_{n} uses: LevelControl (with the bullet pool and the effects on its object)
         // and its start, end and boss view points, a floor from x -15 to 65 walled at both ends, a one-way platform at x 8-12
-        // (top 2), a camera zone that makes the camera follow the player, and the level's end at x 60.
+        // (top 2), and the level's end at x 60.
         // Other set-ups add their enemies and map pieces to what this returns.
         public static LevelControl levelLayout()
         {
@@ -46,10 +51,6 @@ namespace Host
             down.tag = "OneWayDown";
             lvTrigger(down, new Vector3(4, 1, 4));
 
-            CameraStop follow = add<CameraStop>("CameraZone");
-            follow.type = StopType.StopLeft;
-            follow.transform.position = new Vector3(25, 10, 0);
-            lvTrigger(follow.gameObject, new Vector3(82, 24, 4));
             LevelEnd end = add<LevelEnd>("LevelEnd");
             end.transform.position = lc.mapEndPoint.position + Vector3.up * 2;
             lvTrigger(end.gameObject, new Vector3(1, 4, 4));
@@ -80,6 +81,7 @@ namespace Host
             hud.shibaiItemNum = new Text[3];
 
             add<GuideControl>("GuideControl", root);
+            hudArrow(hud);
 
             Libao libao = add<Libao>("Libao", root);
             libao.buyType = new Sprite[4];

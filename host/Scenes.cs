@@ -35,6 +35,8 @@ namespace Host
         static partial void tutorial();
         static partial void wingPlaneTest();
         static partial void levelPrefabs(FrameworkInit fw, MyCommon common);
+        static partial void placeEnemies(LevelControl lc);
+        static partial void placeMapPieces(LevelControl lc);
 
         /// <summary>A new object carrying T, under parent when given.</summary>
         public static T add<T>(string name, Transform parent = null) where T : Component

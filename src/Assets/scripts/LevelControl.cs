@@ -231,7 +231,7 @@ public class LevelControl : MonoBehaviour
                     tempGameCameraVector3.Set(this.targetViewPoint.position.x, this.targetViewPoint.position.y, targetViewPoint.position.z);
                     gameCamera.position = Vector3.Lerp(this.gameCamera.position, tempGameCameraVector3, LevelControl.dTime);
                 }
-                else if (cameraMoveType == StopType.StopLeft)
+                else if (cameraMoveType == StopType.move)
                 {
                     if (this.isBossZone)
                     {
@@ -257,7 +257,7 @@ public class LevelControl : MonoBehaviour
                     {
                         tempGameCameraVector3.Set(this.gameCamera.position.x, this.player.position.y + 4, -10.0f);
                     }
-                    else if (cameraMoveType == StopType.StopLeft)
+                    else if (cameraMoveType == StopType.StopRight)
                     {
                         tempGameCameraVector3.Set(this.gameCamera.position.x, this.player.position.y + 4, -10.0f);
                     }
