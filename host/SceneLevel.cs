@@ -81,7 +81,7 @@ namespace Host
             hud.shibaiItemNum = new Text[3];
 
             add<GuideControl>("GuideControl", root);
-            hudArrow(hud);
+            hudPanels(hud);
 
             Libao libao = add<Libao>("Libao", root);
             libao.buyType = new Sprite[4];

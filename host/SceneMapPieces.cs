@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -10,7 +11,7 @@ namespace Host
         // chests (1) and wanted (3): walls at x 20 and 42 cut it into three sections, a door before each wall leads on,
         //   the HUD's arrow points at the section's chest (1) or wanted enemy (3);
         // survive (2): a mine at x -4, TNT at x 5, spikes at x 15;
-        // reach the end (4): a crate at x 4, a lift between x 15 and 21, a block at x 26, the treasure at x 30, a hole at x 34;
+        // reach the end (4): a crate at x 4, a block at x 15, the treasure at x 17, a hole at x 19, a lift between x -7 and -13;
         // boss (5): a camera zone at x 20-24 showing the arena, the boss zone at x 40.
         static partial void placeMapPieces(LevelControl lc)
         {
@@ -43,15 +44,15 @@ namespace Host
                     break;
                 case (int)MapMode.NormalEnd:
                     piece<MapMuxiangControl>("crate", 4, 0.75f, new Vector3(1, 1.5f, 4));
-                    LiftControl lift = piece<LiftControl>("lift", 15, 0.25f, new Vector3(3, 2, 4), false);
+                    BlockControl block = piece<BlockControl>("block", 15, 1.5f, new Vector3(1, 3, 4));
+                    block.tag = "Enemy"; // bullets hurt what is tagged Enemy, and a block by its BlockControl
+                    piece<Treasure>("treasure", 17, 0.5f, Vector3.one, false);
+                    piece<MapHole>("hole", 19, 0.25f, new Vector3(1.5f, 0.5f, 4), false);
+                    LiftControl lift = piece<LiftControl>("lift", -7, 0.25f, new Vector3(3, 2, 4), false);
                     lift.GetComponent<BoxCollider>().center = new Vector3(0, 0.75f, 0);
                     lvSolid("deck", lift.transform.position, new Vector3(3, 0.5f, 4)).transform.SetParent(lift.transform);
-                    lift.point_A = lvPart("point_A", lc.transform, new Vector3(15, 0.25f, 0)).transform;
-                    lift.point_B = lvPart("point_B", lc.transform, new Vector3(21, 0.25f, 0)).transform;
-                    BlockControl block = piece<BlockControl>("block", 26, 1.5f, new Vector3(1, 3, 4));
-                    block.tag = "Enemy"; // bullets hurt what is tagged Enemy, and a block by its BlockControl
-                    piece<Treasure>("treasure", 30, 0.5f, Vector3.one, false);
-                    piece<MapHole>("hole", 34, 0.25f, new Vector3(1.5f, 0.5f, 4), false);
+                    lift.point_A = lvPart("point_A", lc.transform, new Vector3(-7, 0.25f, 0)).transform;
+                    lift.point_B = lvPart("point_B", lc.transform, new Vector3(-13, 0.25f, 0)).transform;
                     break;
                 case (int)MapMode.NormalEnd2:
                     CameraMoveToTarget show = piece<CameraMoveToTarget>("cameraToArena", 22, 10, new Vector3(4, 24, 4), false);
@@ -78,7 +79,26 @@ namespace Host
 
         static void cameraStop(StopType type, float x, float width) => piece<CameraStop>("cameraStop", x, 10, new Vector3(width, 24, 4), false).type = type;
 
-        // The HUD's arrow (GameHUD.jiantou, shown in the chest and wanted modes): ArrawControl points it at the section's target.
-        static void hudArrow(GameHUD hud) => hud.jiantou = add<ArrawControl>("jiantou", hud.transform).gameObject;
+        // The HUD's arrow (GameHUD.jiantou, shown in the chest and wanted modes), which ArrawControl points at the section's target,
+        // and the panels the win, the loss, the pause, the gold grab, the card lottery and the boss keep hidden until they open.
+        static void hudPanels(GameHUD hud)
+        {
+            Transform root = hud.transform;
+            hud.jiantou = add<ArrawControl>("jiantou", root).gameObject;
+            GameObject hidden(string name) => lvPart(name, root, Vector3.zero, false);
+            hud.winPanel = hidden("winPanel");
+            hud.winObj = hidden("winObj").transform;
+            hud.star = new[] { 0, 1, 2 }.Select(i => hidden("star" + i).AddComponent<Image>()).ToArray();
+            hud.losePanel = hidden("losePanel");
+            hud.loseObj = hidden("loseObj").transform;
+            hud.fuhuoPanel = hidden("fuhuoPanel");
+            hud.pausePanel = hidden("pausePanel");
+            hud.goldPanel = hidden("goldPanel");
+            hud.choujiangPanel = hidden("choujiangPanel");
+            hud.quanbugoumai = hidden("quanbugoumai");
+            hud.bossHpImage = hidden("bossHpImage");
+            hud.jinggao = hidden("jinggao");
+            hud.FrontBack = hidden("FrontBack");
+        }
     }
 }

@@ -191,6 +191,16 @@ namespace UnityEngine
             if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
             else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
         }
+        // Colliders of one body never meet: under one root and the same Rigidbody or CharacterController, or neither (a
+        // character carried by a platform it is parented to still meets the platform).
+        static bool sameBody(Collider a, Collider b) => a.transform.root == b.transform.root && body(a) == body(b);
+        static Component body(Collider c)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent)
+                if (t.GetComponent<Rigidbody>() is Rigidbody rb) return rb;
+                else if (t.GetComponent<CharacterController>() is CharacterController cc) return cc;
+            return null;
+        }
         static bool ignores(Collider a, Collider b) => ignored.Contains((a, b)) || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer));
 
         internal static List<Collider> all() => Engine.liveObjects().Where(g => g.activeInHierarchy)
@@ -242,7 +252,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < cs.Count; j++)
                 {
                     Collider a = cs[i], b = cs[j];
-                    if (ignores(a, b) || a.transform.root == b.transform.root && (a.attachedRigidbody == b.attachedRigidbody)) continue;
+                    if (ignores(a, b) || sameBody(a, b)) continue;
                     if (!a.bounds.Intersects(b.bounds)) continue;
                     if (a.isTrigger || b.isTrigger) now.Add((a, b));
                     else if (moving(a) || moving(b)) hitting.Add((a, b));

@@ -28,6 +28,9 @@ public static class InLevel
     public static Vector3 at => LevelControl.Instance.player.position;
     public static float hp => GameHUD.Instance.hp.fillAmount;
     public static void walk(double seconds, int dir = 1) => Play.run("axis Horizontal " + dir, "wait " + seconds, "axis Horizontal 0", "wait 0.3");
+    public static void jump() => Play.run("key Space down", "key Space up");
+    /// <summary>Takes the enemies off the level, where a test looks at the pieces alone.</summary>
+    public static void noEnemies() { foreach (EnemyBase e in Object.FindObjectsOfType<EnemyBase>()) e.gameObject.SetActive(false); }
     public static void shoot(double seconds) => Play.run("button Att down", "wait " + seconds, "button Att up", "wait 0.3");
 }
 
@@ -36,34 +39,173 @@ public class MapPieceTests
     readonly ITestOutputHelper o;
     public MapPieceTests(ITestOutputHelper o) { this.o = o; }
 
+    static LevelTests.Target target(float x)
+    {
+        var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
+        g.transform.position = new Vector3(x, 0, 0);
+        var box = g.AddComponent<BoxCollider>();
+        (box.center, box.size, box.isTrigger) = (Vector3.up, new Vector3(1, 2, 1), true); // the player walks through it
+        var e = g.AddComponent<LevelTests.Target>();
+        e.id = 2;
+        e.anim = g.AddComponent<Animation>();
+        e.centre = new GameObject("centre").transform;
+        e.centre.SetParent(g.transform, false);
+        e.centre.localPosition = Vector3.up;
+        Play.run("wait 0.1");
+        return e;
+    }
+
     [Fact]
-    public void explore()
+    public void mines_and_tnt_hurt_what_is_near_and_spikes_hurt_while_touched()
+    {
+        enter(2);
+        noEnemies();
+        LevelTests.Target near = target(6.5f), far = target(9);
+        walk(0.5, -1); // the mine at x -4 goes off 0.3 s after the player comes within 2 of it: 30% of the player's HP
+        Play.run("wait 0.3");
+        Assert.Equal(0.7f, hp, 2);
+        Assert.Null(GameObject.Find("mine"));
+
+        walk(1.5); // up to the TNT at x 5, and shoot it: 30% off the player and the enemy beside it, nothing off the one further
+        shoot(0.1);
+        Assert.Equal(0.4f, hp, 2);
+        Assert.Equal(near.maxHp * 3 / 10, near.hits.Single().atk);
+        Assert.Empty(far.hits);
+        Assert.Null(GameObject.Find("tnt"));
+
+        walk(2.05); // onto the spikes at x 15: 50 at once and every 0.6 s, none once off them
+        float onSpikes = hp;
+        Assert.Equal(0.3f, onSpikes, 2);
+        Play.run("wait 0.6");
+        Assert.Equal(0.2f, hp, 2);
+        walk(1);
+        float off = hp;
+        Play.run("wait 1.5");
+        Assert.Equal(off, hp);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void crates_and_blocks_break_the_treasure_opens_the_free_pack_the_lift_carries_and_a_hole_offers_revive()
     {
         LevelControl lc = enter(4, () => GameData.kaiguan_6 = 1);
-        walk(0.5);
-        o.WriteLine("at " + at);
-        shoot(0.2);
-        o.WriteLine("crate " + (GameObject.Find("crate") != null));
-        walk(2.3);
-        o.WriteLine("at " + at + " lift " + GameObject.Find("lift").transform.position);
-        Play.run("axis Horizontal 1", "key Space down", "key Space up", "wait 0.5", "axis Horizontal 0", "wait 0.5");
-        o.WriteLine("at " + at + " parent " + lc.player.parent?.name);
-        Play.run("wait 4");
-        o.WriteLine("at " + at + " lift " + GameObject.Find("lift").transform.position + " parent " + lc.player.parent?.name);
-        walk(1);
-        o.WriteLine("at " + at + " parent " + lc.player.parent?.name);
-        BlockControl b = Object.FindObjectOfType<BlockControl>();
+        noEnemies();
+        GameRunSetting.setGameBuff(0, 100); // every bullet critical: twice the gun's attack
+        int atk = 2 * (int)BulletData.gunATK[0][GameBean.qiangxieBean[0].lv];
+
+        // the lift rests at x -7 for its first 4 s, then goes to x -13 and back
+        Transform lift = GameObject.Find("lift").transform;
+        walk(0.8, -1);
+        Play.run("axis Horizontal -1", "key Space down", "key Space up", "wait 0.5", "axis Horizontal 0", "wait 0.5");
+        Assert.Same(lift, lc.player.parent);
+        float on = at.x - lift.position.x, from = lift.position.x;
+        Play.run("wait 2");
+        Assert.True(lift.position.x < from - 2);
+        Assert.Equal(on, at.x - lift.position.x, 2);
+        Play.run("axis Horizontal 1", "key Space down", "key Space up", "wait 0.5");
+        Assert.Null(lc.player.parent);
+
+        walk(2.5); // to the crate at x 4
         shoot(0.1);
+        Assert.Null(GameObject.Find("crate"));
+
+        walk(2); // to the block at x 15, its HP from the Block table
+        BlockControl block = Object.FindObjectOfType<BlockControl>();
+        shoot(0.1);
+        Assert.Equal(1 - (float)atk / GameData.mBlock["level0_4"], block.hpSlider.value, 3);
+        shoot(3);
+        Assert.Null(GameObject.Find("block"));
+
+        int gold = GameData.gold, diamond = GameData.diamond, packs = GameData.itemData[0].num;
+        walk(1); // the treasure at x 17 opens the free pack and pauses the level
+        Assert.True(Libao.libaoOpen && LevelControl.isPause);
+        Assert.Null(GameObject.Find("treasure"));
+        Play.run("click Libao.buyLibao8", "click Libao.closeLibao6", "wait 0.2");
+        Assert.Equal((gold + 100, diamond + 10, packs + 1), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
+        Assert.False(LevelControl.isPause);
+
+        float y = at.y;
+        walk(0.6); // into the hole at x 19: the run ends with the revive offer
+        Assert.True(LevelControl.isInHoleDead && GameHUD.Instance.fuhuoPanel.activeSelf && LevelControl.isPause);
+        Assert.True(at.y < y - 2);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void a_chest_counts_the_door_opens_once_its_sections_chest_is_found_and_the_arrow_points_the_way()
+    {
+        LevelControl lc = enter(1);
+        noEnemies();
+        GameObject pointer = GameHUD.Instance.jiantou.GetComponent<ArrawControl>().array.gameObject;
+        ChuanSong[] doors = Object.FindObjectsOfType<ChuanSong>().OrderBy(d => d.transform.position.x).ToArray();
+        Assert.True(GameHUD.Instance.jiantou.activeSelf && pointer.activeSelf); // the chest at x 7 is more than 5 away
+        Assert.True(doors[0].eff_door_off.activeSelf && !doors[0].eff_door_open.activeSelf);
+        walk(1.3);
+        Assert.Equal(1, lc.mapCollect);
+        Assert.Contains("还需找到<color=#0cff00ff>2</color>个宝箱", GameHUD.Instance.mubiao.text);
+        Assert.False(pointer.activeSelf);
         Play.run("wait 0.5");
-        o.WriteLine("block " + b.hpSlider.value + " table " + GameData.mBlock["level0_4"]);
-        shoot(5);
-        o.WriteLine("block " + (b != null));
-        walk(1);
-        o.WriteLine("at " + at + " libao " + Libao.libaoOpen + " pause " + LevelControl.isPause);
-        Play.run("click Libao.buyLibao8", "wait 0.5");
-        o.WriteLine("gold " + GameData.gold + " d " + GameData.diamond + " pause " + LevelControl.isPause);
-        walk(1.5);
-        o.WriteLine("at " + at + " hole " + LevelControl.isInHoleDead + " fuhuo " + GameHUD.Instance.fuhuoPanel.activeSelf);
-        o.WriteLine(string.Join("\n", Engine.errors));
+        Assert.True(doors[0].eff_door_open.activeSelf && !doors[0].eff_door_off.activeSelf);
+
+        walk(2); // through the door at x 17 to x 23, in the next section: the arrow points at its chest
+        Play.run("wait 1.5");
+        Assert.Equal(new Vector3(23, 0, 0), at);
+        Assert.Equal(1, lc.mapProgress);
+        Assert.Null(GameObject.Find("door"));
+        Assert.True(pointer.activeSelf);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void camera_stops_hold_the_camera_and_the_boss_zone_runs_its_intro()
+    {
+        LevelControl lc = enter(11);
+        noEnemies();
+        Transform cam = lc.gameCamera;
+        walk(1.8, -1); // into the left stop (x -15..-6): the camera stays, only rising with a jump
+        float held = cam.position.x;
+        walk(0.6, -1);
+        Assert.Equal(held, cam.position.x, 1);
+        Assert.True(at.x < held - 7);
+        jump();
+        Play.run("wait 0.3");
+        Assert.True(cam.position.y > 5);
+
+        Play.run("wait 1");
+        walk(7); // out of it the camera follows again, into the zone at x 20-24 it turns to the arena view
+        Assert.InRange(at.x, 20, 24);
+        Play.run("wait 2");
+        Assert.True(cam.position.x > at.x + 4 && cam.position.z < -13);
+        walk(3);
+        Assert.InRange(cam.position.x, at.x - 0.5f, at.x + 0.5f);
+
+        Play.run("axis Horizontal 1"); // the boss zone at x 40: the player walks on alone, stops, the camera takes the boss view
+        while (lc.bossState == -1) Play.run("wait 0.1");
+        Play.run("axis Horizontal 0");
+        float x = at.x;
+        Play.run("wait 0.8");
+        Assert.Equal(-2, lc.bossState);
+        Assert.True(at.x > x + 2);
+        Play.run("wait 0.5");
+        Assert.Equal(-3, lc.bossState);
+        x = at.x;
+        Play.run("wait 2.5");
+        Assert.Equal((true, 0, x), (lc.isBossZone, lc.bossState, at.x));
+        Assert.True(Vector3.Distance(new Vector3(50, 6, -15), cam.position) < 0.1f);
+        lc.bossState = 1; // the boss starts its fight
+        Play.run("wait 0.1");
+        Assert.Equal(-1, lc.bossState);
+        Assert.True(GameHUD.Instance.bossHpImage.activeSelf);
+
+        walk(2.5); // into the right stop (x 55..65)
+        held = cam.position.x;
+        walk(0.5);
+        Assert.True(at.x > held + 8);
+        Assert.Equal(held, cam.position.x, 1);
+        float y = cam.position.y;
+        jump();
+        Play.run("wait 0.3");
+        Assert.True(cam.position.y > y + 1);
+        Play.noErrors();
     }
 }
