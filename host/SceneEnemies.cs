@@ -43,6 +43,7 @@ namespace Host
             ball.localPosition = Vector3.up * 3;
             ball.localRotation = Quaternion.Euler(-90, 0, 0); // flies up first
             ball.gameObject.AddComponent<FireBallFly>();
+            lvPart("model", ball, Vector3.zero);
             lvPart("trail", ball, Vector3.zero);
             lvPart("boom", ball, Vector3.zero, false);
         }
@@ -69,8 +70,8 @@ namespace Host
                     e.bullet = projectile("bullet", 0.5f, e.transform).gameObject;
                     e.bullet.SetActive(false);
                     e.bullet.AddComponent<Rigidbody>();
-                    Engine.empty(e.bullet.AddComponent<EnemyAtkBox>(), "BulletEffect1007");
-                    e.bullet.GetComponent<EnemyAtkBox>().enemy = e;
+                    e.bullet.AddComponent<EnemyAtkBox>().enemy = e;
+                    Engine.empty(e.bullet.GetComponent<EnemyAtkBox>(), "BulletEffect1007");
                     break;
                 case 1012:
                     e.gunTank_eff = lvPart("gunTank_eff", e.transform, new Vector3(0, 1, 1), false);

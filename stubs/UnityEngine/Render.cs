@@ -143,9 +143,12 @@ namespace UnityEngine
     public class AnimationState
     {
         public string name;
-        public float speed = 1, time, length = 1, weight;
+        public float speed = 1, length = 1, weight;
         public WrapMode wrapMode;
         public AnimationClip clip;
+        internal float started = float.NaN;
+        /// <summary>Seconds into the clip since it was last played (0 when it has not been played).</summary>
+        public float time { get => float.IsNaN(started) ? 0 : (Time.time - started) * speed; set => started = Time.time - value / (speed == 0 ? 1 : speed); }
     }
 
     /// <summary>The legacy Animation: Play sets the clip playing; it plays for the clip's length (one second by default) unless looped.</summary>
@@ -161,7 +164,7 @@ namespace UnityEngine
         public bool isPlaying => current != "" && (wrapMode == WrapMode.Loop || this[current].wrapMode == WrapMode.Loop || Time.time < until);
         public bool IsPlaying(string n) => current == n && isPlaying;
         public bool Play() => Play(clip != null ? clip.name : current);
-        public bool Play(string n) { current = n; until = Time.time + this[n].length / Math.Max(0.01f, Math.Abs(this[n].speed)); return true; }
+        public bool Play(string n) { current = n; this[n].started = Time.time; until = Time.time + this[n].length / Math.Max(0.01f, Math.Abs(this[n].speed)); return true; }
         public bool Play(string n, PlayMode mode) => Play(n);
         public bool Play(PlayMode mode) => Play();
         public void CrossFade(string n) => Play(n);

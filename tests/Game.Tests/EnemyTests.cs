@@ -191,6 +191,16 @@ public class EnemyTests
             Assert.Equal(guide < 107 ? 0 : 1, Object.FindObjectsOfType<Transform>().Count(t => t.name == "propItem1(Clone)"));
         }
         Play.noErrors();
+
+        // 1-4, the wanted mode: one wanted enemy in each section, each kill counts towards the objective
+        lc = enter(3);
+        EnemySmall[] wanted = enemies.Where(x => x.isWanted).OrderBy(x => x.transform.position.x).ToArray();
+        Assert.Equal(new[] { 12f, 40, 57 }, wanted.Select(x => x.transform.position.x));
+        Assert.True(wanted[0].canvas.transform.Find("Wanted").gameObject.activeSelf);
+        wanted[0].Hit(wanted[0].hp);
+        Play.run("wait 1.2");
+        Assert.Equal(1, lc.mapCollect);
+        Play.noErrors();
     }
 
     [Fact]

@@ -1,16 +1,17 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 using static InLevel;
 
 /// <summary>A level entered as the map enters it, and a player's moves in it.</summary>
 public static class InLevel
 {
     // The level as the map enters it, for a player past the tutorial; before runs after the boot, before the level loads.
+    public static string save;
     public static LevelControl enter(int guan, System.Action before = null)
     {
-        Play.start();
+        save = Play.start();
+        Random.InitState(guan);
         GameData.guideProgress = 112;
         GameData.guanID = guan;
         GameData.zhangID = guan / 12;
@@ -28,6 +29,21 @@ public static class InLevel
     public static Vector3 at => LevelControl.Instance.player.position;
     public static float hp => GameHUD.Instance.hp.fillAmount;
     public static void walk(double seconds, int dir = 1) => Play.run("axis Horizontal " + dir, "wait " + seconds, "axis Horizontal 0", "wait 0.3");
+    /// <summary>Walks to x (stops when blocked a while).</summary>
+    public static void walkTo(float x)
+    {
+        int dir = x > at.x ? 1 : -1;
+        Play.run("axis Horizontal " + dir);
+        for (int i = 0; i < 300 && (x - at.x) * dir > 0.2f; i++) Play.run("wait 0.05");
+        Play.run("axis Horizontal 0", "wait 0.2");
+    }
+    /// <summary>Fires until the enemy dies (or 10 s), then lets it fall.</summary>
+    public static void shootDown(EnemyBase e)
+    {
+        Play.run("button Att down");
+        for (int i = 0; i < 100 && !e.IsDeath(); i++) Play.run("wait 0.1");
+        Play.run("button Att up", "wait 1.5");
+    }
     public static void jump() => Play.run("key Space down", "key Space up");
     /// <summary>Takes the enemies off the level, where a test looks at the pieces alone.</summary>
     public static void noEnemies() { foreach (EnemyBase e in Object.FindObjectsOfType<EnemyBase>()) e.gameObject.SetActive(false); }
@@ -36,9 +52,6 @@ public static class InLevel
 
 public class MapPieceTests
 {
-    readonly ITestOutputHelper o;
-    public MapPieceTests(ITestOutputHelper o) { this.o = o; }
-
     static LevelTests.Target target(float x)
     {
         var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
@@ -96,13 +109,17 @@ public class MapPieceTests
         // the lift rests at x -7 for its first 4 s, then goes to x -13 and back
         Transform lift = GameObject.Find("lift").transform;
         walk(0.8, -1);
-        Play.run("axis Horizontal -1", "key Space down", "key Space up", "wait 0.5", "axis Horizontal 0", "wait 0.5");
+        Play.run("axis Horizontal -1");
+        jump(); // onto it
+        Play.run("wait 0.5", "axis Horizontal 0", "wait 0.5");
         Assert.Same(lift, lc.player.parent);
         float on = at.x - lift.position.x, from = lift.position.x;
         Play.run("wait 2");
         Assert.True(lift.position.x < from - 2);
         Assert.Equal(on, at.x - lift.position.x, 2);
-        Play.run("axis Horizontal 1", "key Space down", "key Space up", "wait 0.5");
+        Play.run("axis Horizontal 1");
+        jump(); // off it
+        Play.run("wait 0.5");
         Assert.Null(lc.player.parent);
 
         walk(2.5); // to the crate at x 4
@@ -132,7 +149,7 @@ public class MapPieceTests
     }
 
     [Fact]
-    public void a_chest_counts_the_door_opens_once_its_sections_chest_is_found_and_the_arrow_points_the_way()
+    public void chests_count_a_door_opens_once_its_sections_chest_is_found_the_arrow_points_the_way_and_all_three_win()
     {
         LevelControl lc = enter(1);
         noEnemies();
@@ -151,8 +168,15 @@ public class MapPieceTests
         Play.run("wait 1.5");
         Assert.Equal(new Vector3(23, 0, 0), at);
         Assert.Equal(1, lc.mapProgress);
-        Assert.Null(GameObject.Find("door"));
+        Assert.False(doors[0]); // the door is gone once used
         Assert.True(pointer.activeSelf);
+
+        walkTo(39); // past the second chest at x 30 into the next door, to x 45; the last chest at x 55 wins the level
+        Play.run("wait 1.5");
+        Assert.Equal((2, 2), (lc.mapCollect, lc.mapProgress));
+        Assert.False(GameHUD.Instance.win);
+        walkTo(55);
+        Assert.True(GameHUD.Instance.win);
         Play.noErrors();
     }
 
@@ -180,7 +204,7 @@ public class MapPieceTests
         Assert.InRange(cam.position.x, at.x - 0.5f, at.x + 0.5f);
 
         Play.run("axis Horizontal 1"); // the boss zone at x 40: the player walks on alone, stops, the camera takes the boss view
-        while (lc.bossState == -1) Play.run("wait 0.1");
+        for (int i = 0; i < 50 && lc.bossState == -1; i++) Play.run("wait 0.1");
         Play.run("axis Horizontal 0");
         float x = at.x;
         Play.run("wait 0.8");

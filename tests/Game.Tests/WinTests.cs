@@ -1,0 +1,124 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static InLevel;
+
+public class WinTests
+{
+    [Fact]
+    public void surviving_the_time_wins_with_stars_gold_times_three_and_the_next_level_opened_and_saved()
+    {
+        LevelControl lc = enter(2); // 1-3: survive 60 s
+        noEnemies();
+        EffManager.Instance().addMoney(30, new Vector3(2, 0.5f, 0), 3);
+        walk(0.6);
+        Assert.Equal(30, GameRunSetting.getMoney());
+        int gold = GameData.gold;
+        Assert.Equal(-1, GameBean.levelBean[3].star);
+        lc.mapTime = 3; // the last 3 s: won when under 1 s is left
+        Play.run("wait 1.5");
+        Assert.False(GameHUD.Instance.win);
+        Play.run("wait 1");
+        Assert.True(GameHUD.Instance.win);
+        Play.run("wait 2.5");
+        Assert.True(GameHUD.Instance.winPanel.activeSelf && LevelControl.isPause);
+        Assert.Equal(3, GameHUD.Instance.star.Count(s => s.gameObject.activeSelf)); // full HP
+        Assert.Equal("90", GameHUD.Instance.winGold.text);
+        Assert.Equal((3, 0, gold + 90), (GameBean.levelBean[2].star, GameBean.levelBean[3].star, GameData.gold));
+        Play.noErrors();
+
+        Play.start("Launcher", save);
+        Assert.Equal((3, 0, gold + 90), (GameBean.levelBean[2].star, GameBean.levelBean[3].star, GameData.gold));
+    }
+
+    [Fact]
+    public void killing_the_count_the_wanted_through_the_sections_or_reaching_the_end_wins_with_stars_by_hp()
+    {
+        LevelControl lc = enter(0); // 1-1: kill 10, the ground enemies one by one
+        GameRunSetting.setGameBuff(0, 100);
+        EnemySmall[] ground = Object.FindObjectsOfType<EnemySmall>().Where(e => e.flyFloor != EnemySmall.FlyFloor.Fly).OrderBy(e => e.transform.position.x).ToArray();
+        noEnemies();
+        for (int i = 0; i < 10; i++)
+        {
+            Assert.False(GameHUD.Instance.win);
+            ground[i].gameObject.SetActive(true);
+            walkTo(ground[i].transform.position.x - 4);
+            shootDown(ground[i]);
+        }
+        Assert.Equal(0, lc.killEnmeyNumMax);
+        Assert.True(GameHUD.Instance.win);
+
+        lc = enter(3); // 1-4: a wanted enemy in each section, the door on once it is down
+        GameRunSetting.setGameBuff(0, 100);
+        EnemySmall[] wanted = Object.FindObjectsOfType<EnemySmall>().Where(e => e.isWanted).OrderBy(e => e.transform.position.x).ToArray();
+        noEnemies();
+        Assert.Equal(wanted.Select(e => e.transform), lc.targetList); // what the arrow points at
+        for (int i = 0; i < 3; i++)
+        {
+            wanted[i].gameObject.SetActive(true);
+            walkTo(wanted[i].transform.position.x - 4);
+            Assert.Equal(i, lc.mapProgress);
+            shootDown(wanted[i]);
+            Assert.Equal(i + 1, lc.mapCollect);
+            if (i < 2) { walkTo(i == 0 ? 17 : 39); Play.run("wait 1.5"); }
+        }
+        Assert.True(GameHUD.Instance.win);
+
+        enter(4); // 1-5: reach the end within 120 s, hurt to 60%: two stars
+        noEnemies();
+        LevelControl.Instance.playerObj.setHit(-200);
+        LevelControl.Instance.player.position = new Vector3(52, 0, 0);
+        walkTo(60);
+        Assert.True(GameHUD.Instance.win);
+        Play.run("wait 2.5");
+        Assert.Equal(2, GameHUD.Instance.star.Count(s => s.gameObject.activeSelf));
+        Assert.Equal(2, GameBean.levelBean[4].star);
+        Play.noErrors();
+    }
+
+    static T hud<T>(string name) => (T)typeof(GameHUD).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameHUD.Instance);
+    static int[] wealth() => new[] { GameData.gold, GameData.diamond, GameData.itemData[0].num, GameData.itemData[1].num, GameData.itemData[2].num };
+
+    [Fact]
+    public void the_gold_grab_and_the_card_lottery_grant_their_rewards_and_buyAll_answers_unpaid()
+    {
+        LevelControl lc = enter(7, () => GameData.kaiguan_qiangjinbi_20 = GameData.kaiguan_11 = 1); // 1-8, an even level: the lottery
+        noEnemies();
+        lc.mapTime = 1;
+        Play.run("wait 2");
+        GameHUD h = GameHUD.Instance;
+        Assert.True(h.win && h.goldPanel.activeSelf && !h.goldClose.activeSelf);
+        Play.run("click GameHUD.qiangjinbi", "wait 5"); // one tap: 50 gold when the pointer has gone round
+        Assert.True(h.goldClose.activeSelf && h.goldStr2.activeSelf);
+        Assert.Equal("x50", h.goldNumText.text);
+        int gold = GameData.gold;
+        Play.run("click GameHUD.buyGold", "wait 0.1");
+        Assert.Equal(gold + 50, GameData.gold);
+        Assert.False(h.goldPanel.activeSelf);
+        Assert.True(h.choujiangPanel.activeSelf);
+
+        // a card turns over once the lottery lets it (2 s), and its reward is given at once
+        int[] before = wealth();
+        Play.run("click GameHUD.chouqu 0", "wait 0.1");
+        Assert.Equal(-1, hud<int>("choujiangID1"));
+        Play.run("wait 2", "click GameHUD.chouqu 0", "wait 0.1");
+        int[] type = hud<int[]>("zhongjiangType"), num = hud<int[]>("zhongjiangNum");
+        before[type[0]] += num[0];
+        Assert.Equal(before, wealth());
+        Play.run("wait 2.5");
+        Assert.True(h.quanbugoumai.activeSelf);
+
+        Play.run("click GameHUD.buyAll", "wait 0.1"); // the others for a payment: unpaid, nothing
+        Assert.Contains("支付失败", Play.screen());
+        Assert.Equal(before, wealth());
+        Billing.PaySdk.approveNextForTest();
+        Play.run("click GameHUD.buyAll", "wait 0.5");
+        for (int i = 1; i < 6; i++)
+            if (type[i] < 5) before[type[i]] += num[i];
+            else Assert.Equal(1, type[i] < 7 ? GameBean.jinzhanBean[type[i] - 4].yongyou : type[i] < 13 ? GameBean.qiangxieBean[type[i] - 6].yongyou : GameBean.pifuBean[type[i] - 12].yongyou);
+        Assert.Equal(before, wealth());
+        Assert.Contains("奖励已全部获取", Play.screen());
+        Assert.False(h.choujiangPanel.activeSelf);
+        Play.noErrors();
+    }
+}
