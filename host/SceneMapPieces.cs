@@ -47,7 +47,7 @@ namespace Host
                     BlockControl block = piece<BlockControl>("block", 15, 1.5f, new Vector3(1, 3, 4));
                     block.tag = "Enemy"; // bullets hurt what is tagged Enemy, and a block by its BlockControl
                     piece<Treasure>("treasure", 17, 0.5f, Vector3.one, false);
-                    piece<MapHole>("hole", 19, 0.25f, new Vector3(1.5f, 0.5f, 4), false);
+                    piece<MapHole>("hole", 19, 0.25f, new Vector3(1.5f, 0.5f, 4), false).newLifePoint = lvPart("newLifePoint", lc.transform, new Vector3(16, 0, 0)).transform;
                     LiftControl lift = piece<LiftControl>("lift", -7, 0.25f, new Vector3(3, 2, 4), false);
                     lift.GetComponent<BoxCollider>().center = new Vector3(0, 0.75f, 0);
                     lvSolid("deck", lift.transform.position, new Vector3(3, 0.5f, 4)).transform.SetParent(lift.transform);

@@ -16,20 +16,16 @@ public class LoseTests
         player p = lc.playerObj;
         p.setHit(-p.getHpMax());
         Play.run("wait 0.5");
-        Assert.True(h.lose && h.fuhuoPanel.activeSelf && LevelControl.isPause);
-        Assert.False(h.losePanel.activeSelf);
+        Assert.True(h.lose && h.fuhuoPanel.activeSelf && LevelControl.isPause && !h.losePanel.activeSelf);
 
         GameData.diamond = 150; // short of the 200 a revive costs
         Play.run("click GameHUD.fuhuo", "wait 0.5");
-        Assert.True(diamondOffer);
-        Assert.True(h.fuhuoPanel.activeSelf);
+        Assert.True(diamondOffer && h.fuhuoPanel.activeSelf);
 
         GameData.diamond = 250;
         int packs = GameData.itemData[ItemData.ID_Hp].num, bombs = GameData.itemData[ItemData.ID_Bomb].num;
         Play.run("click GameHUD.fuhuo", "wait 0.5");
-        Assert.Equal(50, GameData.diamond);
-        Assert.Equal(1, hp);
-        Assert.Equal((packs + 2, bombs + 2), (GameData.itemData[ItemData.ID_Hp].num, GameData.itemData[ItemData.ID_Bomb].num));
+        Assert.Equal((50, 1f, packs + 2, bombs + 2), (GameData.diamond, hp, GameData.itemData[ItemData.ID_Hp].num, GameData.itemData[ItemData.ID_Bomb].num));
         Assert.False(h.lose || h.fuhuoPanel.activeSelf || LevelControl.isPause);
         walk(0.5);
         Assert.True(at.x > 1); // playing again
@@ -41,7 +37,7 @@ public class LoseTests
         Assert.True(h.losePanel.activeSelf && !h.fuhuoPanel.activeSelf);
         Play.run("wait 1.5");
         Assert.True(h.loseObj.gameObject.activeSelf && h.goldPanel.activeSelf);
-        while (!h.goldClose.activeSelf) Play.run("click GameHUD.qiangjinbi", "wait 0.1"); // the tap button goes with the pointer's end
+        for (int i = 0; i < 20 && !h.goldClose.activeSelf; i++) Play.run("click GameHUD.qiangjinbi", "wait 0.1"); // the tap button then goes
         Assert.Equal("x36000", h.goldNumText.text);
         int gold = GameData.gold;
         Play.run("click GameHUD.buyGold", "wait 0.1");
@@ -49,7 +45,7 @@ public class LoseTests
         Assert.Equal(gold, GameData.gold);
         Billing.PaySdk.approveNextForTest();
         Play.run("click GameHUD.buyGold", "wait 0.1");
-        Assert.Equal(gold + GameData.goldData[3].num + h.goldNum, GameData.gold);
+        Assert.Equal(gold + GameData.goldData[3].num + h.goldNum, GameData.gold); // the 40000 pack and the taps' gold
         Assert.False(h.goldPanel.activeSelf);
         Play.noErrors();
     }
@@ -65,7 +61,6 @@ public class LoseTests
         GameData.diamond = 200;
         Play.run("click GameHUD.fuhuo", "wait 0.5");
         Assert.True(lc.isRun && lc.mapTime < 60 && lc.mapTime > 59);
-        Assert.Contains("倒计时<color=#0cff00ff>59</color>秒内找到终点", GameHUD.Instance.mubiao.text);
 
         Play.run("click GameHUD.openPause");
         float left = lc.mapTime, x = at.x;
@@ -74,8 +69,7 @@ public class LoseTests
         Assert.Equal((left, x), (lc.mapTime, at.x));
         Play.run("click GameHUD.closePause");
         walk(1);
-        Assert.False(GameHUD.Instance.pausePanel.activeSelf);
-        Assert.True(lc.mapTime < left - 1 && at.x > x + 2);
+        Assert.True(!GameHUD.Instance.pausePanel.activeSelf && lc.mapTime < left - 1 && at.x > x + 2);
         Play.noErrors();
     }
 

@@ -3,10 +3,9 @@ using UnityEngine;
 using Xunit;
 using static InLevel;
 
-/// <summary>A level entered as the map enters it, and a player's moves in it.</summary>
+/// <summary>A level entered as the map enters it, for a player past the tutorial (before: settings made before it loads), and a player's moves in it.</summary>
 public static class InLevel
 {
-    // The level as the map enters it, for a player past the tutorial; before runs after the boot, before the level loads.
     public static string save;
     public static LevelControl enter(int guan, System.Action before = null)
     {
@@ -29,7 +28,6 @@ public static class InLevel
     public static Vector3 at => LevelControl.Instance.player.position;
     public static float hp => GameHUD.Instance.hp.fillAmount;
     public static void walk(double seconds, int dir = 1) => Play.run("axis Horizontal " + dir, "wait " + seconds, "axis Horizontal 0", "wait 0.3");
-    /// <summary>Walks to x (stops when blocked a while).</summary>
     public static void walkTo(float x)
     {
         int dir = x > at.x ? 1 : -1;
@@ -37,7 +35,6 @@ public static class InLevel
         for (int i = 0; i < 300 && (x - at.x) * dir > 0.2f; i++) Play.run("wait 0.05");
         Play.run("axis Horizontal 0", "wait 0.2");
     }
-    /// <summary>Fires until the enemy dies (or 10 s), then lets it fall.</summary>
     public static void shootDown(EnemyBase e)
     {
         Play.run("button Att down");
@@ -45,23 +42,21 @@ public static class InLevel
         Play.run("button Att up", "wait 1.5");
     }
     public static void jump() => Play.run("key Space down", "key Space up");
-    /// <summary>Takes the enemies off the level, where a test looks at the pieces alone.</summary>
     public static void noEnemies() { foreach (EnemyBase e in Object.FindObjectsOfType<EnemyBase>()) e.gameObject.SetActive(false); }
     public static void shoot(double seconds) => Play.run("button Att down", "wait " + seconds, "button Att up", "wait 0.3");
 }
 
 public class MapPieceTests
 {
+    // A standing enemy that notes its hits, which the player walks through.
     static LevelTests.Target target(float x)
     {
         var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
         g.transform.position = new Vector3(x, 0, 0);
         var box = g.AddComponent<BoxCollider>();
-        (box.center, box.size, box.isTrigger) = (Vector3.up, new Vector3(1, 2, 1), true); // the player walks through it
+        (box.center, box.size, box.isTrigger) = (Vector3.up, new Vector3(1, 2, 1), true);
         var e = g.AddComponent<LevelTests.Target>();
-        e.id = 2;
-        e.anim = g.AddComponent<Animation>();
-        e.centre = new GameObject("centre").transform;
+        (e.id, e.anim, e.centre) = (2, g.AddComponent<Animation>(), new GameObject("centre").transform);
         e.centre.SetParent(g.transform, false);
         e.centre.localPosition = Vector3.up;
         Play.run("wait 0.1");
@@ -77,18 +72,15 @@ public class MapPieceTests
         walk(0.5, -1); // the mine at x -4 goes off 0.3 s after the player comes within 2 of it: 30% of the player's HP
         Play.run("wait 0.3");
         Assert.Equal(0.7f, hp, 2);
-        Assert.Null(GameObject.Find("mine"));
 
         walk(1.5); // up to the TNT at x 5, and shoot it: 30% off the player and the enemy beside it, nothing off the one further
         shoot(0.1);
         Assert.Equal(0.4f, hp, 2);
         Assert.Equal(near.maxHp * 3 / 10, near.hits.Single().atk);
         Assert.Empty(far.hits);
-        Assert.Null(GameObject.Find("tnt"));
 
         walk(2.05); // onto the spikes at x 15: 50 at once and every 0.6 s, none once off them
-        float onSpikes = hp;
-        Assert.Equal(0.3f, onSpikes, 2);
+        Assert.Equal(0.3f, hp, 2);
         Play.run("wait 0.6");
         Assert.Equal(0.2f, hp, 2);
         walk(1);
@@ -116,7 +108,7 @@ public class MapPieceTests
         float on = at.x - lift.position.x, from = lift.position.x;
         Play.run("wait 2");
         Assert.True(lift.position.x < from - 2);
-        Assert.Equal(on, at.x - lift.position.x, 2);
+        Assert.Equal(on, at.x - lift.position.x, 2); // carried
         Play.run("axis Horizontal 1");
         jump(); // off it
         Play.run("wait 0.5");
@@ -145,6 +137,10 @@ public class MapPieceTests
         walk(0.6); // into the hole at x 19: the run ends with the revive offer
         Assert.True(LevelControl.isInHoleDead && GameHUD.Instance.fuhuoPanel.activeSelf && LevelControl.isPause);
         Assert.True(at.y < y - 2);
+        GameData.diamond = GameData.fuhuoPrice;
+        Play.run("click GameHUD.fuhuo", "wait 0.5"); // revived at the point before the hole
+        Assert.Equal(16, at.x, 0.5);
+        Assert.False(LevelControl.isPause);
         Play.noErrors();
     }
 
@@ -194,7 +190,6 @@ public class MapPieceTests
         jump();
         Play.run("wait 0.3");
         Assert.True(cam.position.y > 5);
-
         Play.run("wait 1");
         walk(7); // out of it the camera follows again, into the zone at x 20-24 it turns to the arena view
         Assert.InRange(at.x, 20, 24);

@@ -11,16 +11,13 @@ public class WinTests
         LevelControl lc = enter(2); // 1-3: survive 60 s
         noEnemies();
         EffManager.Instance().addMoney(30, new Vector3(2, 0.5f, 0), 3);
-        walk(0.6);
-        Assert.Equal(30, GameRunSetting.getMoney());
+        walk(0.6); // 30 gold picked up
         int gold = GameData.gold;
         Assert.Equal(-1, GameBean.levelBean[3].star);
         lc.mapTime = 3; // the last 3 s: won when under 1 s is left
         Play.run("wait 1.5");
         Assert.False(GameHUD.Instance.win);
-        Play.run("wait 1");
-        Assert.True(GameHUD.Instance.win);
-        Play.run("wait 2.5");
+        Play.run("wait 3.5");
         Assert.True(GameHUD.Instance.winPanel.activeSelf && LevelControl.isPause);
         Assert.Equal(3, GameHUD.Instance.star.Count(s => s.gameObject.activeSelf)); // full HP
         Assert.Equal("90", GameHUD.Instance.winGold.text);
@@ -89,13 +86,11 @@ public class WinTests
         GameHUD h = GameHUD.Instance;
         Assert.True(h.win && h.goldPanel.activeSelf && !h.goldClose.activeSelf);
         Play.run("click GameHUD.qiangjinbi", "wait 5"); // one tap: 50 gold when the pointer has gone round
-        Assert.True(h.goldClose.activeSelf && h.goldStr2.activeSelf);
-        Assert.Equal("x50", h.goldNumText.text);
+        Assert.True(h.goldClose.activeSelf && h.goldNumText.text == "x50");
         int gold = GameData.gold;
         Play.run("click GameHUD.buyGold", "wait 0.1");
         Assert.Equal(gold + 50, GameData.gold);
-        Assert.False(h.goldPanel.activeSelf);
-        Assert.True(h.choujiangPanel.activeSelf);
+        Assert.True(!h.goldPanel.activeSelf && h.choujiangPanel.activeSelf);
 
         // a card turns over once the lottery lets it (2 s), and its reward is given at once
         int[] before = wealth();

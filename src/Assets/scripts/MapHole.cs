@@ -3,11 +3,14 @@ using System.Collections.Generic;
 
 public class MapHole : MonoBehaviour
 {
+    public Transform newLifePoint;
+
     public void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Player"))
         {
             LevelControl.isInHoleDead = true;
+            LevelControl.Instance.playerObj.setNewLifePoint(newLifePoint);
             LevelControl.Instance.playerObj.setNewLifeState(1);
             GameHUD.Instance.openLose((int)LevelLoseType.Dead);
             other.transform.position = other.transform.position + Vector3.down * 3;
