@@ -83,15 +83,7 @@ namespace Host
             add<GuideControl>("GuideControl", root);
             hudPanels(hud);
 
-            Libao libao = add<Libao>("Libao", root);
-            libao.buyType = new Sprite[4];
-            libao.closeType = new Sprite[2];
-            libao.buy = new Image[8];
-            libao.close = new Image[8];
-            libao.price = new Text[8];
-            libao.shou = new GameObject[8];
-            libao.libao = new Transform[8];
-            libao.xuanzhong = new GameObject[2];
+            packs(root);
 
             Shop shop = add<Shop>("Shop", root);
             shop.toggle = new Toggle[3];

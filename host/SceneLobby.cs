@@ -59,28 +59,28 @@ namespace Host
             lobby.yijianmanjiType = new Sprite[2];
 
             // The panels, each holding its list: task rows (name, progress, -, -, reward, running / claim / claimed).
-            lobby.renwuPanel = lobbyHidden("RenwuPanel", root);
+            lobby.renwuPanel = part("RenwuPanel", root, false);
             lobby.renwuList = new Transform[3];
             for (int i = 0; i < 3; i++)
             {
                 lobby.renwuList[i] = lobbyRow(typeof(Text), typeof(Text), null, null, typeof(Text), null, null, null).transform;
                 lobby.renwuList[i].SetParent(lobby.renwuPanel.transform, false);
             }
-            lobby.chengjiuPanel = lobbyHidden("ChengjiuPanel", root);
-            lobby.chengjiuPrefabsParent = lobbyChild("List", lobby.chengjiuPanel);
-            lobby.qiandaoPanel = lobbyHidden("QiandaoPanel", root);
-            lobby.qiandaoPrefabsParent = lobbyChild("List", lobby.qiandaoPanel);
+            lobby.chengjiuPanel = part("ChengjiuPanel", root, false);
+            lobby.chengjiuPrefabsParent = part("List", lobby.chengjiuPanel.transform).transform;
+            lobby.qiandaoPanel = part("QiandaoPanel", root, false);
+            lobby.qiandaoPrefabsParent = part("List", lobby.qiandaoPanel.transform).transform;
             lobby.jinzhanPanel = new GameObject("JinzhanPanel");
             lobby.jinzhanPanel.transform.SetParent(root, false);
-            lobby.jinzhanPrefabsParent = lobbyChild("List", lobby.jinzhanPanel);
+            lobby.jinzhanPrefabsParent = part("List", lobby.jinzhanPanel.transform).transform;
             lobby.qiangxiePanel = new GameObject("QiangxiePanel");
             lobby.qiangxiePanel.transform.SetParent(root, false);
-            lobby.qiangxiePrefabsParent = lobbyChild("List", lobby.qiangxiePanel);
+            lobby.qiangxiePrefabsParent = part("List", lobby.qiangxiePanel.transform).transform;
             foreach (string f in new[] { "Shanghai", "Info", "BuyPrice", "RmbPrice", "UpPrice", "YijianmanjiPrice" })
                 foreach (string w in new[] { "jinzhan", "qiangxie" })
                     typeof(Lobby).GetField(w + f).SetValue(lobby, add<Text>(f, (w == "jinzhan" ? lobby.jinzhanPanel : lobby.qiangxiePanel).transform));
-            lobby.jiangliPanel = lobbyHidden("JiangliPanel", root);
-            lobby.jiangliObj = lobbyChild("JiangliObj", lobby.jiangliPanel);
+            lobby.jiangliPanel = part("JiangliPanel", root, false);
+            lobby.jiangliObj = part("JiangliObj", lobby.jiangliPanel.transform).transform;
             Zaixianjiangli online = add<Zaixianjiangli>("Zaixianjiangli", lobby.jiangliObj);
             online.iconSprite = new Sprite[2];
             online.icon = new Image[GameData.zaixianTime.Length];
@@ -99,7 +99,7 @@ namespace Host
             new GameObject("1", typeof(Text)).transform.SetParent(bar, false);
 
             Shop shop = add<Shop>("Shop", root);
-            shop.shangchengPlane = lobbyHidden("ShangchengPlane", shop.transform);
+            shop.shangchengPlane = part("ShangchengPlane", shop.transform, false);
             shop.toggle = new Toggle[3];
             shop.goldPrice = new Text[GameData.goldData.Count];
             shop.diamondPrice = new Text[GameData.diamondData.Count];
@@ -107,43 +107,14 @@ namespace Host
             for (int i = 0; i < shop.diamondPrice.Length; i++) shop.diamondPrice[i] = add<Text>("DiamondPrice" + i, shop.shangchengPlane.transform);
             shop.huodeIconSprite = new Sprite[6];
 
-            Libao libao = add<Libao>("Libao", root);
-            libao.libaoPlane = lobbyHidden("LibaoPlane", libao.transform);
-            libao.libao = new Transform[8];
-            for (int i = 0; i < 8; i++) libao.libao[i] = lobbyHidden("Libao" + (i + 1), libao.libaoPlane.transform).transform;
-            libao.yiliaolibao = lobbyHidden("Yiliaolibao", libao.libaoPlane.transform);
-            libao.zhiyuanlibao = lobbyHidden("Zhiyuanlibao", libao.libaoPlane.transform);
-            libao.shouleilibao = lobbyHidden("Shouleilibao", libao.libaoPlane.transform);
-            libao.gonggaoPanel = lobbyHidden("GonggaoPanel", libao.transform);
-            libao.gonggaoText = add<Text>("GonggaoText", libao.gonggaoPanel.transform);
-            libao.payObj = lobbyHidden("PayObj", libao.transform);
-            libao.itemName = add<Text>("ItemName", libao.payObj.transform);
-            libao.itemPrice = add<Text>("ItemPrice", libao.payObj.transform);
-            libao.buyType = new Sprite[4];
-            libao.closeType = new Sprite[2];
-            libao.buy = new Image[7];
-            libao.close = new Image[7];
-            libao.price = new Text[7];
-            libao.xuanzhong = new GameObject[2];
+            Libao libao = packs(root, 7);
+            libao.yiliaolibao = part("Yiliaolibao", libao.libaoPlane.transform, false);
+            libao.zhiyuanlibao = part("Zhiyuanlibao", libao.libaoPlane.transform, false);
+            libao.shouleilibao = part("Shouleilibao", libao.libaoPlane.transform, false);
 
             add<GuideControl>("GuideControl", root);
             add<Gold>("Gold", root);
             add<Diamond>("Diamond", root);
-        }
-
-        static GameObject lobbyHidden(string name, Transform parent)
-        {
-            var g = new GameObject(name);
-            g.transform.SetParent(parent, false);
-            g.SetActive(false);
-            return g;
-        }
-
-        static Transform lobbyChild(string name, GameObject parent)
-        {
-            var t = new GameObject(name).transform;
-            t.SetParent(parent.transform, false);
-            return t;
         }
 
         // A row with an Image, one child per type given (null: a bare child).

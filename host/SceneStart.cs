@@ -39,15 +39,7 @@ namespace Host
             add<Gold>("Gold", hud.transform);
             add<Diamond>("Diamond", hud.transform);
             add<Jiankangzhonggao>("Jiankangzhonggao", hud.transform);
-            Libao libao = add<Libao>("Libao", hud.transform);
-            libao.buyType = new Sprite[4];
-            libao.closeType = new Sprite[2];
-            libao.buy = new Image[8];
-            libao.shou = new GameObject[8];
-            libao.close = new Image[8];
-            libao.price = new Text[8];
-            libao.libao = new Transform[8];
-            libao.xuanzhong = new GameObject[2];
+            packs(hud.transform);
         }
     }
 }

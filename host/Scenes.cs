@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -37,6 +38,38 @@ namespace Host
         static partial void levelPrefabs(FrameworkInit fw, MyCommon common);
         static partial void placeEnemies(LevelControl lc);
         static partial void placeMapPieces(LevelControl lc);
+
+        /// <summary>A plain child object; a panel the code opens starts hidden (active false).</summary>
+        public static GameObject part(string name, Transform parent, bool active = true)
+        {
+            var g = new GameObject(name);
+            g.transform.SetParent(parent, false);
+            g.SetActive(active);
+            return g;
+        }
+
+        /// <summary>The gift packs as each screen that sells them holds them: the pack panels, the notice board and the pay dialog
+        /// hidden until opened, and the buttons the code indexes.</summary>
+        static Libao packs(Transform parent, int buttons = 8)
+        {
+            Libao libao = add<Libao>("Libao", parent);
+            libao.buyType = new Sprite[4];
+            libao.closeType = new Sprite[2];
+            libao.buy = new Image[buttons];
+            libao.close = new Image[buttons];
+            libao.price = new Text[buttons];
+            libao.shou = new GameObject[buttons];
+            libao.xuanzhong = new GameObject[2];
+            libao.libaoPlane = part("libaoPlane", libao.transform, false);
+            libao.libao = new Transform[8];
+            for (int i = 0; i < 8; i++) libao.libao[i] = part("libao" + i, libao.libaoPlane.transform, false).transform;
+            libao.gonggaoPanel = part("gonggaoPanel", libao.transform, false);
+            libao.gonggaoText = add<Text>("gonggaoText", libao.gonggaoPanel.transform);
+            libao.payObj = part("payObj", libao.transform, false);
+            libao.itemName = add<Text>("itemName", libao.payObj.transform);
+            libao.itemPrice = add<Text>("itemPrice", libao.payObj.transform);
+            return libao;
+        }
 
         /// <summary>A new object carrying T, under parent when given.</summary>
         public static T add<T>(string name, Transform parent = null) where T : Component

@@ -12,21 +12,9 @@ public class EnemyTests
     // A level as the map enters it, for a player past the tutorial unless guide says otherwise.
     static LevelControl enter(int guan = 0, int guanType = 0, int guide = 112)
     {
-        Play.start();
-        UnityEngine.Random.InitState(guan);
-        GameData.guideProgress = guide;
-        GameData.guanID = guan;
-        GameData.zhangID = guan / 12;
-        GameData.guanType = guanType;
-        LevelControl.levelData = GameData.levelData[guan];
-        GameRunSetting.Rest();
-        GameRunSetting.setGameMode(GameMode.GameNormal);
-        GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 0 });
-        GameRunSetting.setpet(-1, 0);
-        LoadLevel.loadLevel("Level" + guan / 12 + "_" + guan % 12);
-        Play.run("wait 2");
+        LevelControl lc = Play.enterLevel(guan, () => (GameData.guanType, GameData.guideProgress) = (guanType, guide));
         enemies = Object.FindObjectsOfType<EnemySmall>();
-        return LevelControl.Instance;
+        return lc;
     }
 
     // The enemy of that id alone in the level (the others put away), the player dx to its left on the floor.

@@ -34,21 +34,11 @@ public class LevelTests
     }
 
     // The run as Map.settingGameDate sets it, for a player past the tutorial, then the level through Loading.
-    static LevelControl enter(int guan = 0, int[] guns = null, int pet = -1)
+    static LevelControl enter(int guan = 0, int[] guns = null, int pet = -1) => Play.enterLevel(guan, () =>
     {
-        Play.start();
-        GameData.guideProgress = 112;
-        GameData.guanID = guan;
-        GameData.zhangID = guan / 12;
-        LevelControl.levelData = GameData.levelData[guan];
-        GameRunSetting.Rest();
-        GameRunSetting.setGameMode(GameMode.GameNormal);
         GameRunSetting.setPlayer(0, 0, 0, 0, guns ?? new[] { 0 });
         GameRunSetting.setpet(pet, 0);
-        LoadLevel.loadLevel("Level" + guan / 12 + "_" + guan % 12);
-        Play.run("wait 2");
-        return LevelControl.Instance;
-    }
+    });
 
     static Vector3 at => LevelControl.Instance.player.position;
     static bool gunOut(int gun) => LevelControl.Instance.playerObj.gun_action[1].allGun[gun].activeSelf;

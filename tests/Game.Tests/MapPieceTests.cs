@@ -6,24 +6,7 @@ using static InLevel;
 /// <summary>A level entered as the map enters it, for a player past the tutorial (before: settings made before it loads), and a player's moves in it.</summary>
 public static class InLevel
 {
-    public static string save;
-    public static LevelControl enter(int guan, System.Action before = null)
-    {
-        save = Play.start();
-        Random.InitState(guan);
-        GameData.guideProgress = 112;
-        GameData.guanID = guan;
-        GameData.zhangID = guan / 12;
-        LevelControl.levelData = GameData.levelData[guan];
-        GameRunSetting.Rest();
-        GameRunSetting.setGameMode(GameMode.GameNormal);
-        GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 0 });
-        GameRunSetting.setpet(-1, 0);
-        before?.Invoke();
-        LoadLevel.loadLevel("Level" + guan / 12 + "_" + guan % 12);
-        Play.run("wait 2");
-        return LevelControl.Instance;
-    }
+    public static LevelControl enter(int guan, System.Action before = null) => Play.enterLevel(guan, before);
 
     public static Vector3 at => LevelControl.Instance.player.position;
     public static float hp => GameHUD.Instance.hp.fillAmount;

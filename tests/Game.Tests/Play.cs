@@ -13,11 +13,34 @@ public static class Play
 {
     public static string newSave() => Directory.CreateTempSubdirectory("game-test-").FullName;
 
+    /// <summary>The save folder of the last start.</summary>
+    public static string save;
+
     public static string start(string scene = "Launcher", string save = null)
     {
-        save ??= newSave();
+        Play.save = save ??= newSave();
         GameHost.boot(save, scene);
         return save;
+    }
+
+    /// <summary>A level entered as the map enters it (the run Map.settingGameDate sets), for a player past the tutorial;
+    /// before: what differs from that run, set before the level loads.</summary>
+    public static LevelControl enterLevel(int guan, Action before = null)
+    {
+        start();
+        UnityEngine.Random.InitState(guan);
+        GameData.guideProgress = 112;
+        GameData.guanID = guan;
+        GameData.zhangID = guan / 12;
+        LevelControl.levelData = GameData.levelData[guan];
+        GameRunSetting.Rest();
+        GameRunSetting.setGameMode(GameMode.GameNormal);
+        GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 0 });
+        GameRunSetting.setpet(-1, 0);
+        before?.Invoke();
+        LoadLevel.loadLevel("Level" + guan / 12 + "_" + guan % 12);
+        run("wait 2");
+        return LevelControl.Instance;
     }
 
     public static void run(params string[] commands)

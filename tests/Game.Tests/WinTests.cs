@@ -24,7 +24,7 @@ public class WinTests
         Assert.Equal((3, 0, gold + 90), (GameBean.levelBean[2].star, GameBean.levelBean[3].star, GameData.gold));
         Play.noErrors();
 
-        Play.start("Launcher", save);
+        Play.start("Launcher", Play.save);
         Assert.Equal((3, 0, gold + 90), (GameBean.levelBean[2].star, GameBean.levelBean[3].star, GameData.gold));
     }
 
