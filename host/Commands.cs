@@ -72,7 +72,6 @@ namespace Host
             switch (f.GetValue(c))
             {
                 case Text text: text.text = value; break;
-                case InputField input: input.text = value; break;
                 case Toggle toggle: toggle.isOn = bool.Parse(value); break;
                 default: f.SetValue(c, parse(value, f.FieldType)); break;
             }

@@ -126,9 +126,8 @@ namespace Host
         // A trigger box on the default layer: under parent, or a prefab when none.
         static Transform projectile(string name, float size, Transform parent = null)
         {
-            var g = new GameObject(name);
+            GameObject g = part(name, parent);
             if (parent == null) Engine.asset(g);
-            else g.transform.SetParent(parent, false);
             lvTrigger(g, Vector3.one * size);
             return g.transform;
         }

@@ -17,7 +17,7 @@ namespace Host
             for (int z = 0; z < 4; z++) lvPart("background" + z, camera.transform, new Vector3(0, 0, 30), false);
 
             fw.gameWorldCanvas = Engine.asset(new GameObject("gameWorldCanvas"));
-            fw.gameWorldCanvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+            fw.gameWorldCanvas.AddComponent<Canvas>();
 
             // The tables are read after this set-up: 3 heroes (Pifu), 3 pets (liaoJiMaker), 3 knives (Jinzhan), 7 guns (gunMakers).
             fw.player = new GameObject[3];
@@ -143,10 +143,9 @@ namespace Host
 
         static GameObject lvPart(string name, Transform parent, Vector3 localPosition, bool active = true)
         {
-            var g = new GameObject(name) { layer = parent.gameObject.layer };
-            g.transform.SetParent(parent, false);
+            GameObject g = part(name, parent, active);
+            g.layer = parent.gameObject.layer;
             g.transform.localPosition = localPosition;
-            g.SetActive(active);
             return g;
         }
 

@@ -95,8 +95,8 @@ namespace Host
             lobby.chengjiuPrefabs = Engine.asset(lobbyRow(typeof(Text), null, null, typeof(Image), typeof(Text), null, null, null));
             lobby.chengjiuPrefabs.AddComponent<Chengjiulingqu>();
             Transform bar = lobby.chengjiuPrefabs.transform.GetChild(1);
-            new GameObject("0", typeof(Image)).transform.SetParent(bar, false);
-            new GameObject("1", typeof(Text)).transform.SetParent(bar, false);
+            add<Image>("0", bar);
+            add<Text>("1", bar);
 
             Shop shop = add<Shop>("Shop", root);
             shop.shangchengPlane = part("ShangchengPlane", shop.transform, false);
@@ -120,9 +120,12 @@ namespace Host
         // A row with an Image, one child per type given (null: a bare child).
         static GameObject lobbyRow(params Type[] children)
         {
-            var row = new GameObject("Row", typeof(Image));
+            GameObject row = add<Image>("Row").gameObject;
             for (int i = 0; i < children.Length; i++)
-                (children[i] == null ? new GameObject("" + i) : new GameObject("" + i, children[i])).transform.SetParent(row.transform, false);
+            {
+                GameObject child = part("" + i, row.transform);
+                if (children[i] != null) child.AddComponent(children[i]);
+            }
             return row;
         }
     }

@@ -30,9 +30,7 @@ namespace Host
             mail.AddComponent<Youjian>();
             for (int i = 0; i < 3; i++)
             {
-                Transform item = new GameObject("" + i).transform;
-                item.SetParent(mail.transform, false);
-                add<Text>("text", item);
+                add<Text>("text", part("" + i, mail.transform).transform);
             }
             hud.mail = mail;
 

@@ -72,12 +72,7 @@ namespace Host
         }
 
         /// <summary>A new object carrying T, under parent when given.</summary>
-        public static T add<T>(string name, Transform parent = null) where T : Component
-        {
-            var g = new GameObject(name);
-            if (parent != null) g.transform.SetParent(parent, false);
-            return g.AddComponent<T>();
-        }
+        public static T add<T>(string name, Transform parent = null) where T : Component => part(name, parent).AddComponent<T>();
 
         static void launcher()
         {

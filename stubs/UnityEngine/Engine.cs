@@ -13,7 +13,7 @@ namespace UnityEngine
         static List<GameObject> objects = new List<GameObject>();
         static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static List<Coroutine> coroutines = new List<Coroutine>();
-        static List<(MonoBehaviour mb, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static List<(MonoBehaviour mb, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static List<(Object obj, float at)> doomed = new List<(Object, float)>();
         static List<AsyncOperation> asyncs = new List<AsyncOperation>();
         static List<(string scene, bool additive)> sceneRequests = new List<(string, bool)>();
@@ -34,7 +34,6 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- scenes
         public static void registerScene(string name, Action setup) { setups[name] = setup; }
-        public static bool hasScene(string name) => setups.ContainsKey(name);
 
         /// <summary>Loads a scene now (the host's start). Game code goes through SceneManager, which loads at the end of the frame.</summary>
         public static void loadScene(string name, bool additive = false)
@@ -60,9 +59,9 @@ namespace UnityEngine
             finally { settingUpScene = null; endBatch(true); }
         }
         internal static void requestScene(string name, bool additive) => sceneRequests.Add((name, additive));
-        internal static AsyncOperation loadAsync(string name, bool additive)
+        internal static AsyncOperation loadAsync(string name)
         {
-            var op = new AsyncOperation { scene = name, additive = additive };
+            var op = new AsyncOperation { scene = name };
             asyncs.Add(op);
             return op;
         }
@@ -74,7 +73,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = 1f / fps;
             Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             Time.realtimeSinceStartup += Time.unscaledDeltaTime;
             Time.frameCount++;
 
@@ -92,10 +90,10 @@ namespace UnityEngine
             foreach (AsyncOperation op in asyncs.ToArray())
             {
                 op.progress = Math.Min(0.9f, op.progress + 0.3f);
-                if (op.progress >= 0.9f && op.allowSceneActivation)
+                if (op.progress >= 0.9f)
                 {
                     asyncs.Remove(op);
-                    sceneRequests.Add((op.scene, op.additive));
+                    sceneRequests.Add((op.scene, false));
                     completing.Add(op);
                 }
             }
@@ -159,8 +157,8 @@ namespace UnityEngine
             g.sceneName = settingUpScene ?? activeScene;
             objects.Add(g);
         }
-        internal static IEnumerable<GameObject> liveObjects() => objects.Where(g => g.alive && !g.asset).ToArray();
-        public static IEnumerable<GameObject> allObjects() => liveObjects();
+        /// <summary>Every live object of the loaded scenes (prefab assets aside).</summary>
+        public static IEnumerable<GameObject> allObjects() => objects.Where(g => g.alive && !g.asset).ToArray();
         internal static bool isEngineType(Type t) => t.Assembly == typeof(Engine).Assembly;
 
         /// <summary>Marks a host-built object as a prefab asset: it gets no messages and outlives scene loads.</summary>
@@ -287,8 +285,7 @@ namespace UnityEngine
         // ---------------------------------------------------------------- placeholders
         static readonly Type[] notFilled = { typeof(Collider), typeof(Rigidbody) };
         static bool serialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 &&
-            (f.IsPublic ? f.GetCustomAttribute<HideInInspector>() == null : f.GetCustomAttribute<SerializeField>() != null);
+            f.IsPublic && !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && f.GetCustomAttribute<HideInInspector>() == null;
         static IEnumerable<FieldInfo> fieldsOf(Type t, Func<FieldInfo, bool> which)
         {
             for (; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -334,7 +331,7 @@ namespace UnityEngine
             if (t == typeof(GameObject)) return child.gameObject;
             if (typeof(Transform).IsAssignableFrom(t)) return child;
             if (t == typeof(Renderer)) t = typeof(MeshRenderer);
-            if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Image);
+            if (t == typeof(UI.Graphic)) t = typeof(UI.Image);
             return t.IsAbstract ? null : child.gameObject.AddComponent(t);
         }
 
@@ -369,7 +366,6 @@ namespace UnityEngine
             map[src.transform] = g.transform;
             Transform st = src.transform, gt = g.transform;
             gt.localPosition = st.localPosition; gt.localRotation = st.localRotation; gt.localScale = st.localScale;
-            if (st is RectTransform sr && gt is RectTransform gr) { gr.sizeDelta = sr.sizeDelta; gr.pivot = sr.pivot; gr.anchorMin = sr.anchorMin; gr.anchorMax = sr.anchorMax; }
             if (parent != null) gt.SetParent(parent, false);
             foreach (Component c in src.components)
                 if (!(c is Transform) && !c.destroyed) map[c] = g.AddComponent(c.GetType());
@@ -380,7 +376,7 @@ namespace UnityEngine
         static void copyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             bool engine = isEngineType(from.GetType());
-            foreach (FieldInfo f in fieldsOf(from.GetType(), f => !f.IsStatic && (engine || serialized(f) || f.IsPublic)))
+            foreach (FieldInfo f in fieldsOf(from.GetType(), f => !f.IsStatic && (engine || f.IsPublic)))
                 f.SetValue(to, remap(f.GetValue(from), map));
             if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
             if (from is Collider fc) ((Collider)to).enabled = fc.enabled;
@@ -415,7 +411,6 @@ namespace UnityEngine
                      .Where(i => i.Name == name && i.GetParameters().Length <= 1).OrderByDescending(i => i.GetParameters().Length).FirstOrDefault();
             return methods[(t, name)] = m;
         }
-        internal static bool has(MonoBehaviour mb, string name) => find(mb.GetType(), name) != null;
 
         /// <summary>Calls a method by name, as Unity calls a message or Invoke does; exceptions are reported, not thrown.</summary>
         public static object call(MonoBehaviour mb, string name, object arg)
@@ -445,7 +440,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = mb, root = routine, method = routine.GetType().Name.Split('>')[0].TrimStart('<') };
+            var c = new Coroutine { owner = mb, root = routine };
             c.stack.Push(routine);
             coroutines.Add(c);
             advance(c);
@@ -469,7 +464,6 @@ namespace UnityEngine
                 c.waitingFor = cur;
                 c.yieldFrame = Time.frameCount;
                 if (cur is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
-                if (cur is WaitForSecondsRealtime wr) c.waitUntil = Time.realtimeSinceStartup + wr.seconds;
                 return;
             }
             c.done = true;
@@ -486,7 +480,6 @@ namespace UnityEngine
                     WaitForEndOfFrame _ => endOfFrame,
                     _ when endOfFrame => false,
                     WaitForSeconds _ => Time.time >= c.waitUntil,
-                    WaitForSecondsRealtime _ => Time.realtimeSinceStartup >= c.waitUntil,
                     AsyncOperation op => op.isDone,
                     Coroutine other => other.done,
                     _ => Time.frameCount > c.yieldFrame
@@ -495,17 +488,12 @@ namespace UnityEngine
             }
         }
 
-        internal static void invoke(MonoBehaviour mb, string method, float time, float repeat) => invokes.Add((mb, method, Time.time + time, repeat));
-        internal static void cancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
-        internal static bool isInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.mb == mb && i.method == method);
+        internal static void invoke(MonoBehaviour mb, string method, float time) => invokes.Add((mb, method, Time.time + time));
         static void runInvokes()
         {
             foreach (var i in invokes.ToArray())
             {
-                if (i.at > Time.time || !invokes.Contains(i)) continue;
-                invokes.Remove(i);
-                if (!i.mb.alive) continue;
-                if (i.repeat > 0) invokes.Add((i.mb, i.method, i.at + i.repeat, i.repeat));
+                if (i.at > Time.time || !invokes.Remove(i) || !i.mb.alive) continue;
                 call(i.mb, i.method, null);
             }
         }

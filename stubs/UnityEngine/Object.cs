@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool destroyed;
         string objName;
         public virtual string name { get => objName; set => objName = value; }
-        public HideFlags hideFlags;
 
         internal virtual bool alive => !destroyed;
         static bool isNull(Object o) => ReferenceEquals(o, null) || !o.alive;
@@ -26,7 +25,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !isNull(o);
         public override bool Equals(object o) => o is Object u ? this == u : o == null && isNull(this);
         public override int GetHashCode() => instanceID;
-        public int GetInstanceID() => instanceID;
         public override string ToString() => name;
         internal Object shallowClone() => (Object)MemberwiseClone();
 
@@ -46,10 +44,8 @@ namespace UnityEngine
         }
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.liveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+            Engine.allObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
-
-    [Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
 
     public sealed class GameObject : Object
     {
@@ -69,10 +65,6 @@ namespace UnityEngine
             transform.attach(this);
             components.Add(transform);
             Engine.register(this);
-        }
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type t in types) AddComponent(t);
         }
 
         public GameObject gameObject => this;
@@ -107,9 +99,6 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
@@ -131,16 +120,8 @@ namespace UnityEngine
             }
             return default;
         }
-        public void SendMessage(string method) => SendMessage(method, null);
-        public void SendMessage(string method, object arg)
-        {
-            foreach (var mb in components.OfType<MonoBehaviour>().ToArray()) Engine.send(mb, method, arg);
-        }
-
-        public static GameObject Find(string name) => Engine.liveObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.liveObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.liveObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        public static GameObject Find(string name) => Engine.allObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.allObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
     }
 
     public class Component : Object
@@ -154,15 +135,9 @@ namespace UnityEngine
         public override string name { get => owner?.name; set { if (owner != null) owner.name = value; } }
         public bool CompareTag(string t) => owner.tag == t;
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public Component GetComponent(Type t) => owner.GetComponent(t);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
-        public void SendMessage(string method) => owner.SendMessage(method);
-        public void SendMessage(string method, object arg) => owner.SendMessage(method, arg);
     }
 
     public class Behaviour : Component
@@ -178,7 +153,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb && alive) Engine.enabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled => enabledFlag && alive && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -186,17 +160,8 @@ namespace UnityEngine
         internal bool awoken, started, onEnabled;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.startCoroutine(this, routine);
-        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.call(this, method, null));
-        public void StopCoroutine(Coroutine routine) => Engine.stopCoroutines(c => c == routine);
         public void StopCoroutine(IEnumerator routine) => Engine.stopCoroutines(c => c.owner == this && c.root == routine);
-        public void StopCoroutine(string method) => Engine.stopCoroutines(c => c.owner == this && c.method == method);
-        public void StopAllCoroutines() => Engine.stopCoroutines(c => c.owner == this);
-        public void Invoke(string method, float time) => Engine.invoke(this, method, time, -1);
-        public void InvokeRepeating(string method, float time, float repeatRate) => Engine.invoke(this, method, time, repeatRate);
-        public void CancelInvoke() => Engine.cancelInvoke(this, null);
-        public void CancelInvoke(string method) => Engine.cancelInvoke(this, method);
-        public bool IsInvoking(string method) => Engine.isInvoking(this, method);
-        public static void print(object message) => Debug.Log(message);
+        public void Invoke(string method, float time) => Engine.invoke(this, method, time);
     }
 
     public class YieldInstruction { }
@@ -205,7 +170,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitingFor;
         internal float waitUntil;
@@ -219,32 +183,15 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation = true;
         internal string scene;
-        internal bool additive;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
 }

@@ -18,20 +18,12 @@ namespace UnityEngine
         public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-    }
-
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Vector3 normal { get; internal set; }
+        internal float distance;
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public struct LayerMask
@@ -47,13 +39,9 @@ namespace UnityEngine
             Array.Copy(fixedNames, names, fixedNames.Length);
         }
         public static int NameToLayer(string name) => Array.IndexOf(names, name);
-        public static string LayerToName(int layer) => names[layer] ?? "";
         public static int GetMask(params string[] layers) => layers.Aggregate(0, (m, n) => m | 1 << NameToLayer(n));
     }
 
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     public class Collider : Component
     {
@@ -86,40 +74,18 @@ namespace UnityEngine
         internal override Vector3 localSize => size;
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        internal override Vector3 localCenter => center;
-        internal override Vector3 localSize => Vector3.one * radius * 2;
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, height = 2;
-        public int direction = 1;
-        internal override Vector3 localCenter => center;
-        internal override Vector3 localSize { get { var v = Vector3.one * radius * 2; v[direction] = Math.Max(height, radius * 2); return v; } }
-    }
-
-    public class MeshCollider : BoxCollider { }
-
     public class CharacterController : Collider
     {
         public Vector3 center;
-        public float radius = 0.5f, height = 2, slopeLimit = 45, stepOffset = 0.3f, skinWidth = 0.08f;
+        public float radius = 0.5f, height = 2, skinWidth = 0.08f;
         public bool isGrounded { get; private set; }
-        public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
         internal override Vector3 localCenter => center;
         internal override Vector3 localSize => new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2);
 
         /// <summary>Moves axis by axis, stopping at solid colliders; a blocked downward move grounds it.</summary>
-        public CollisionFlags Move(Vector3 motion)
+        public void Move(Vector3 motion)
         {
-            CollisionFlags flags = CollisionFlags.None;
-            Vector3 start = transform.position;
+            isGrounded = false;
             foreach (int axis in new[] { 1, 0, 2 })
             {
                 float d = motion[axis];
@@ -136,14 +102,10 @@ namespace UnityEngine
                     if (d > 0 && gap >= -1e-4f && gap < allowed) allowed = Math.Max(0, gap);
                     if (d < 0 && gap <= (axis == 1 ? skinWidth : 1e-4f) && gap > allowed) allowed = Math.Min(0, gap); // sunk into a floor by less than the skin: stands on it
                 }
-                if (allowed != d) flags |= axis == 1 ? (d < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+                if (axis == 1 && d < 0 && allowed != d) isGrounded = true;
                 step[axis] = allowed;
                 transform.position += step;
             }
-            isGrounded = (flags & CollisionFlags.Below) != 0;
-            collisionFlags = flags;
-            velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
-            return flags;
         }
         static bool overlapsOther(Bounds a, Bounds b, int axis)
         {
@@ -157,17 +119,11 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true, isKinematic;
-        public float mass = 1, drag;
-        public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
-        public void AddForce(Vector3 f, ForceMode mode) => velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? f / (mode == ForceMode.Impulse ? mass : 1) : f * Time.deltaTime / mass;
     }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics
@@ -203,7 +159,7 @@ namespace UnityEngine
         }
         static bool ignores(Collider a, Collider b) => ignored.Contains((a, b)) || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer));
 
-        internal static List<Collider> all() => Engine.liveObjects().Where(g => g.activeInHierarchy)
+        internal static List<Collider> all() => Engine.allObjects().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Collider>()).Where(c => c.live).ToList();
         internal static IEnumerable<Collider> solids(Collider mover) =>
             all().Where(c => c != mover && !c.isTrigger && !ignores(mover, c) && !c.transform.IsChildOf(mover.transform) && !mover.transform.IsChildOf(c.transform));
@@ -218,12 +174,12 @@ namespace UnityEngine
             if (!Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0)) return;
             Collider over = null;
             float nearest = float.MaxValue;
-            foreach (GameObject g in Engine.liveObjects().Where(g => g.activeInHierarchy))
+            foreach (GameObject g in Engine.allObjects().Where(g => g.activeInHierarchy))
                 foreach (Camera cam in g.GetComponents<Camera>())
                 {
                     if (!cam.enabled) continue;
-                    Vector3 p = Input.mousePosition, origin = cam.ScreenToWorldPoint(new Vector3(p.x, p.y, cam.orthographic ? 0 : 1e-3f));
-                    var hits = cast(origin, cam.ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - origin, cam.farClipPlane, cam.cullingMask & ~(1 << 2), Vector3.zero);
+                    Vector3 p = Input.mousePosition, origin = cam.ScreenToWorldPoint(new Vector3(p.x, p.y, 1e-3f));
+                    var hits = cast(origin, cam.ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - origin, float.MaxValue, ~(1 << 2), Vector3.zero);
                     if (hits.Count > 0 && hits[0].distance < nearest) { nearest = hits[0].distance; over = hits[0].collider; }
                 }
             if (Input.GetMouseButtonDown(0)) { mouseDown = over; if (over) tell(over, "OnMouseDown", null); }
@@ -239,7 +195,7 @@ namespace UnityEngine
         /// <summary>After Update: rigidbodies move, then trigger enter/stay/exit and collision enter are sent for overlapping pairs.</summary>
         internal static void step()
         {
-            foreach (Rigidbody rb in Engine.liveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToArray())
+            foreach (Rigidbody rb in Engine.allObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToArray())
             {
                 if (rb.isKinematic) continue;
                 if (rb.useGravity) rb.velocity += gravity * Time.deltaTime;
@@ -324,33 +280,22 @@ namespace UnityEngine
                 Bounds b = new Bounds(c.bounds.center, c.bounds.size + grow * 2);
                 if (b.Contains(origin) && !startInside) continue;
                 if (rayBox(origin, dir, b, out float t) && t <= max)
-                    hits.Add(new RaycastHit { collider = c, distance = t, point = origin + dir * t, normal = -dir });
+                    hits.Add(new RaycastHit { collider = c, distance = t, point = origin + dir * t });
             }
             return hits.OrderBy(h => h.distance).ToList();
         }
-        public static bool Raycast(Vector3 origin, Vector3 dir) => Raycast(origin, dir, float.MaxValue, -1);
-        public static bool Raycast(Vector3 origin, Vector3 dir, float max) => Raycast(origin, dir, max, -1);
+        static bool first(List<RaycastHit> hits, out RaycastHit hit)
+        {
+            hit = hits.FirstOrDefault();
+            return hits.Count > 0;
+        }
         public static bool Raycast(Vector3 origin, Vector3 dir, float max, int mask) => cast(origin, dir, max, mask, Vector3.zero).Count > 0;
-        public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit) => Raycast(origin, dir, out hit, float.MaxValue, -1);
         public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max) => Raycast(origin, dir, out hit, max, -1);
-        public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max, int mask)
-        {
-            List<RaycastHit> hits = cast(origin, dir, max, mask, Vector3.zero);
-            hit = hits.FirstOrDefault();
-            return hits.Count > 0;
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float max) => Raycast(ray.origin, ray.direction, out hit, max, -1);
-        public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, out RaycastHit hit, Quaternion orientation, float max) => BoxCast(center, halfExtents, dir, out hit, orientation, max, -1);
-        public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, out RaycastHit hit, Quaternion orientation, float max, int mask)
-        {
-            List<RaycastHit> hits = cast(center, dir, max, mask, halfExtents);
-            hit = hits.FirstOrDefault();
-            return hits.Count > 0;
-        }
+        public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max, int mask) => first(cast(origin, dir, max, mask, Vector3.zero), out hit);
+        public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, out RaycastHit hit, Quaternion orientation, float max, int mask) =>
+            first(cast(center, dir, max, mask, halfExtents), out hit);
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 dir, Quaternion orientation, float max) => BoxCast(center, halfExtents, dir, out _, orientation, max, -1);
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 dir, float max, int mask) => cast(origin, dir, max, mask, Vector3.one * radius, true).ToArray();
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 dir, float max) => SphereCastAll(origin, radius, dir, max, -1);
-        public static Collider[] OverlapSphere(Vector3 p, float radius) => OverlapSphere(p, radius, -1);
         public static Collider[] OverlapSphere(Vector3 p, float radius, int mask) =>
             all().Where(c => (mask & 1 << c.gameObject.layer) != 0 && distance(c.bounds, p) <= radius).ToArray();
         static float distance(Bounds b, Vector3 p)

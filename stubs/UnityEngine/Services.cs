@@ -13,15 +13,13 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1;
-        public static float fixedDeltaTime = 0.02f;
-        internal static void reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
+        internal static void reset() { deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, WindowsPlayer = 2, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+    public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, Android = 11 }
 
     public static class Application
     {
@@ -43,9 +41,9 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Escape = 27, Space = 32,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323, Mouse1, Mouse2
+        Mouse0 = 323
     }
 
     public static class Input
@@ -60,34 +58,27 @@ namespace UnityEngine
             else if (held.Remove(k)) up.Add(k);
         }
         public static void setAxis(string name, float value) { axes[name] = value; }
-        public static bool GetKey(KeyCode k) => held.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
         public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
         public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
-        public static float GetAxisRaw(string name) => Math.Sign(GetAxis(name));
         internal static void endFrame() { down.Clear(); up.Clear(); }
         internal static void reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
     }
 
-    public interface ILogger { bool logEnabled { get; set; } }
+    public class Logger { public bool logEnabled = true; }
     public static class Debug
     {
-        class Logger : ILogger { public bool logEnabled { get; set; } = true; }
-        public static ILogger logger { get; } = new Logger();
-        public static ILogger unityLogger => logger;
+        public static Logger logger { get; } = new Logger();
         /// <summary>Where log lines go; the host writes them to standard output.</summary>
         public static Action<string> output = Console.WriteLine;
         public static void Log(object message) { if (logger.logEnabled) output(message?.ToString() ?? "Null"); }
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) { Engine.errors.Add(message?.ToString()); Log(message); }
         public static void LogException(Exception e) => Engine.report(e);
         public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
     }
 
     public static class PlayerPrefs
@@ -108,8 +99,6 @@ namespace UnityEngine
         public static int GetInt(string key, int def = 0) => get(key) is string v && v[0] == 'i' ? int.Parse(v.Substring(1)) : def;
         public static float GetFloat(string key, float def = 0) => get(key) is string v && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : def;
         public static string GetString(string key, string def = "") => get(key) is string v && v[0] == 's' ? v.Substring(1) : def;
-        public static bool HasKey(string key) => data.ContainsKey(key);
-        public static void DeleteKey(string key) { data.Remove(key); dirty = true; }
         public static void DeleteAll() { data.Clear(); dirty = true; }
         /// <summary>Writes the file; the engine also writes it at the end of each frame that changed it.</summary>
         public static void Save()
@@ -123,19 +112,15 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text = "";
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
     }
 
     public static class Resources
     {
         /// <summary>Reads Resources/name.txt from the program's folder as a TextAsset.</summary>
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path) => Load(path, typeof(TextAsset));
-        public static Object Load(string path, Type type)
+        public static T Load<T>(string path) where T : Object
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
-            if (type != typeof(TextAsset) || !File.Exists(file)) return null;
-            return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+            return File.Exists(file) ? new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) } as T : null;
         }
     }
 
@@ -161,40 +146,25 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded => Engine.loadedScenes.Contains(name);
     }
 
     public static class SceneManager
     {
         public static Scene GetActiveScene() => new Scene { name = Engine.activeScene };
-        public static int sceneCount => Engine.loadedScenes.Count;
         public static void LoadScene(string name) => LoadScene(name, LoadSceneMode.Single);
         public static void LoadScene(string name, LoadSceneMode mode) => Engine.requestScene(name, mode == LoadSceneMode.Additive);
-        public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(name, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode) => Engine.loadAsync(name, mode == LoadSceneMode.Additive);
+        public static AsyncOperation LoadSceneAsync(string name) => Engine.loadAsync(name);
     }
 }
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> calls = new List<UnityAction>();
-        public void AddListener(UnityAction a) => calls.Add(a);
-        public void RemoveListener(UnityAction a) => calls.Remove(a);
-        public void RemoveAllListeners() => calls.Clear();
-        public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
-    }
 
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> a) => calls.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => calls.Remove(a);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 v) { foreach (UnityAction<T0> a in calls.ToArray()) a(v); }
     }
 }
