@@ -86,6 +86,7 @@ namespace UnityEngine
         public void Move(Vector3 motion)
         {
             isGrounded = false;
+            List<Collider> others = Physics.solids(this).ToList();
             foreach (int axis in new[] { 1, 0, 2 })
             {
                 float d = motion[axis];
@@ -94,7 +95,7 @@ namespace UnityEngine
                 step[axis] = d;
                 Bounds b = bounds;
                 float allowed = d;
-                foreach (Collider c in Physics.solids(this))
+                foreach (Collider c in others)
                 {
                     Bounds o = c.bounds;
                     if (!overlapsOther(b, o, axis)) continue;

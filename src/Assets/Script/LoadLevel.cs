@@ -24,7 +24,6 @@ public class LoadLevel
     // 直接加载
     public static void loadNewLevel(string name)
     {
-        sceneName = name;
         SceneManager.LoadScene(name);
     }
 
