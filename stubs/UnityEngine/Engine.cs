@@ -336,7 +336,7 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- instantiate
-        internal static Object instantiate(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object instantiate(Object original, Transform parent, Vector3? pos, Quaternion? rot)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -352,7 +352,7 @@ namespace UnityEngine
             foreach (var pair in map.ToArray())
                 if (pair.Key is Component sc && !(sc is Transform)) copyFields(sc, (Component)pair.Value, map);
             clone.name = src.name + "(Clone)";
-            if (parent != null) clone.transform.SetParent(parent, worldStays);
+            if (parent != null) clone.transform.SetParent(parent, false);
             if (pos.HasValue) { clone.transform.position = pos.Value; clone.transform.rotation = rot.Value; }
             endBatch(false);
             return map.TryGetValue(original, out Object o) ? o : clone;

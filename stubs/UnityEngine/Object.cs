@@ -28,12 +28,9 @@ namespace UnityEngine
         public override string ToString() => name;
         internal Object shallowClone() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.instantiate(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.instantiate(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.instantiate(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.instantiate(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.instantiate(original, parent, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.instantiate(original, null, false, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)Engine.instantiate(original, null, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.instantiate(original, parent, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.instantiate(original, null, position, rotation);
         public static void Destroy(Object obj) => Destroy(obj, 0);
         public static void Destroy(Object obj, float t) { if (obj) Engine.destroyLater(obj, t); }
         public static void DestroyImmediate(Object obj) { if (obj) Engine.destroyNow(obj); }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Transform and RectTransform (UnityEngine): the hierarchy with local and world position, rotation and scale.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
