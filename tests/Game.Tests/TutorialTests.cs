@@ -92,8 +92,10 @@ public class TutorialTests
         Assert.True(GameHUD.Instance.win && GameHUD.Instance.winPanel.activeSelf);
 
         Play.run("click GameHUD.backMap", "wait 4"); // the only way on from the tutorial: the Lobby, whose guide starts
-        Assert.Equal(new[] { "Lobby" }, Engine.loadedScenes);
-        Assert.Equal(107, GameData.guideProgress);
+        Assert.Equal(("Lobby", 107), (string.Join(",", Engine.loadedScenes), GameData.guideProgress));
+        Play.start("Launcher", save); // a new run, in which no level was loaded: the save at the win enters the Lobby's guide
+        Play.run("click StartHUD.enter", "wait 3");
+        Assert.Equal(("Lobby", 107, null), (string.Join(",", Engine.loadedScenes), GameData.guideProgress, LevelControl.Instance));
         Assert.Contains("GuideControl/t_talkstr: " + talkText(107), Play.screen());
         next();
         Assert.Same(Lobby.Instance.yindao_qiangxie, GuideControl.Instance.guideHand.parent);

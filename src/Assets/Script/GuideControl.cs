@@ -217,7 +217,9 @@ public class GuideControl : MonoBehaviour {
 
                 if (GameData.guideProgress == 2 || GameData.guideProgress == 4 || GameData.guideProgress == 7 || GameData.guideProgress == 112) {
                     closeTalking(true);
-                    LevelControl.Instance.playerObj.setETCInPut(true);
+                    if (GameData.guideProgress <= 106) {
+                        LevelControl.Instance.playerObj.setETCInPut(true);
+                    }
 
                     if (GameData.guideProgress == 112) {
                         SaveData.save();
