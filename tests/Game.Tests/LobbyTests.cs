@@ -56,7 +56,7 @@ public class LobbyTests
         Assert.Contains("支付失败", Play.screen());
         PaySdk.approveNextForTest();
         Play.run("click Lobby.buyHero", "click Lobby.zhuangbeiHero");
-        Assert.Equal((1, 2), (GameBean.pifuBean[2].yongyou, GameBean.zhuangbeiBean[5].id));
+        Assert.Equal((1, 2, true), (GameBean.pifuBean[2].yongyou, GameBean.zhuangbeiBean[5].id, L.heroYijianmanjiButton.activeSelf));
         GameData.diamond = 25;
         Play.run("click Lobby.upHero", "click Lobby.yijianmanjiHero 0");
         Assert.Equal((1, 5), (GameBean.pifuBean[2].lv, GameData.diamond));
@@ -179,7 +179,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void make_up_sign_in_pays_diamonds_for_a_day_missed_since_the_first_play()
+    public void make_up_sign_in_after_today_s_pays_diamonds_for_the_missed_day_s_reward()
     {
         enter(() =>
         {
@@ -187,11 +187,12 @@ public class LobbyTests
             GameData.qiandaoNum = 1;
             GameData.diamond = 30;
         });
-        Play.run("click Lobby.openQiandao", "click Lobby.buqian");
-        Assert.Equal((2, 1, 30 - 20 + 10), (GameData.qiandaoNum, GameData.buqianNum, GameData.diamond));
+        int grenades = GameData.itemData[0].num;
+        Play.run("click Lobby.openQiandao", "click Lobby.qiandao", "click Lobby.buqian"); // today's: 10 diamonds; the missed day's: 2 grenades
+        Assert.Equal((3, 1, 30 + 10 - 20, grenades + 2), (GameData.qiandaoNum, GameData.buqianNum, GameData.diamond, GameData.itemData[0].num));
         Assert.Contains("buqianPrice: 40", Play.screen());
-        Play.run("click Lobby.buqian");
-        Assert.Equal((2, 1), (GameData.qiandaoNum, GameData.buqianNum));
+        Play.run("click Lobby.qiandao", "click Lobby.buqian");
+        Assert.Equal((3, 1, 1), (GameData.qiandaoNum, GameData.buqianNum, GameData.jinriqiandao));
         Play.noErrors();
     }
 
@@ -221,10 +222,10 @@ public class LobbyTests
     }
 
     [Fact]
-    public void the_shop_answers_unpaid_and_grants_gold_and_diamonds_on_a_paid_call()
+    public void the_shop_answers_unpaid_and_grants_gold_and_diamonds_on_a_paid_call_even_with_a_pack_s_pay_dialog_open()
     {
         enter();
-        Play.run("click Lobby.openShop 0", "click Shop.buyGold 0", "click Shop.buyDiamond 2");
+        Play.run("click Libao.openPay 9", "click Lobby.openShop 0", "click Shop.buyGold 0", "click Shop.buyDiamond 2");
         Assert.Equal((600, 0), (GameData.gold, GameData.diamond));
         Assert.Contains("支付失败", Play.screen());
         PaySdk.approveNextForTest();

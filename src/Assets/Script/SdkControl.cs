@@ -45,7 +45,7 @@ public class SdkControl : MonoBehaviour
         {
             Lobby.Instance.yijianmanjiOK();
         }
-        else if (Libao.libaoOpen || Libao.Instance.pay)
+        else if ((Libao.libaoOpen || Libao.Instance.pay) && System.Array.IndexOf(new[] { 2, 6, 8, 9, 10, 11, 13 }, id) >= 0)
         {
             switch (id)
             {

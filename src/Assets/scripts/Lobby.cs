@@ -1464,7 +1464,7 @@ public class Lobby : MonoBehaviour
 	public void qiandao()
 	{
 		Music.Instance().playSound(0);
-		if (GameData.jinriqiandao > 0)
+		if ((GameData.jinriqiandao > 0) && !isBuqian)
 		{
 			GameData.Instance.openTips("今日已签到");
 		}
@@ -1498,12 +1498,16 @@ public class Lobby : MonoBehaviour
 				GameData.Instance.openTips(str[GameData.qiandaoData[GameData.qiandaoNum].type] + "+" +
 				                           GameData.qiandaoData[GameData.qiandaoNum].num);
 				GameData.qiandaoNum += 1;
-				GameData.jinriqiandao = 1;
+				if (!isBuqian)
+				{
+					GameData.jinriqiandao = 1;
+				}
 				SaveData.save();
 				if (!isBuqian)
 				{
 					SaveData.saveQiandaoTime();
 				}
+				isBuqian = false;
 			}
 		}
 	}
@@ -1559,6 +1563,7 @@ public class Lobby : MonoBehaviour
 			{
 				heroZhuangbeiButton.SetActive(false);
 				heroUpButton.SetActive(true);
+				heroYijianmanjiButton.SetActive(true);
 				heroYijianmanjiPrice.color = GameData.getColor();
 			}
 		}
@@ -1649,6 +1654,7 @@ public class Lobby : MonoBehaviour
 			{
 				jinzhanZhuangbeiButton.SetActive(false);
 				jinzhanUpButton.SetActive(true);
+				jinzhanYijianmanjiButton.SetActive(true);
 				jinzhanYijianmanjiPrice.color = GameData.getColor();
 			}
 		}
@@ -1739,6 +1745,7 @@ public class Lobby : MonoBehaviour
 			{
 				qiangxieZhuangbeiButton.SetActive(false);
 				qiangxieUpButton.SetActive(true);
+				qiangxieYijianmanjiButton.SetActive(true);
 				qiangxieYijianmanjiPrice.color = GameData.getColor();
 			}
 		}
