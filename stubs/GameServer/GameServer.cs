@@ -1,7 +1,10 @@
-// Stand-in for the game's server (gift codes): a loopback HTTP server that accepts only the codes a test registers,
-// each once, answering its reward; every other code is refused.
+// Stand-in for the game's server (gift codes and mail): a loopback HTTP server answering from the tab-separated files
+// beside it, read when it starts: GiftCodes.txt (code, reward; each accepted once while it runs, every other code refused)
+// and Mails.txt (the mails, one a line).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 
@@ -11,6 +14,7 @@ namespace GameServer
     {
         static HttpListener listener;
         static readonly Dictionary<string, string> codes = new Dictionary<string, string>();
+        static string mails;
 
         /// <summary>For tests only: a code the server will accept once, with its reward ("type,count;type,count").</summary>
         public static void registerCodeForTest(string code, string reward) { lock (codes) codes[code] = reward; }
@@ -30,6 +34,13 @@ namespace GameServer
                 listener = null;
                 return false;
             }
+            string folder = Path.Combine(AppContext.BaseDirectory, "GameServer");
+            foreach (string line in File.ReadLines(Path.Combine(folder, "GiftCodes.txt")).Skip(1))
+            {
+                string[] f = line.Split('\t');
+                codes[f[0]] = f[1];
+            }
+            mails = string.Join("\n", File.ReadLines(Path.Combine(folder, "Mails.txt")).Skip(1));
             listener.BeginGetContext(serve, null);
             return true;
         }
@@ -39,10 +50,11 @@ namespace GameServer
             HttpListenerContext ctx;
             try { ctx = listener.EndGetContext(ar); listener.BeginGetContext(serve, null); }
             catch (Exception) { return; }
-            string key = ctx.Request.QueryString["key"] ?? "", reward;
-            lock (codes) { if (codes.TryGetValue(key, out reward)) codes.Remove(key); }
-            byte[] body = Encoding.UTF8.GetBytes(reward ?? "兑换码无效或已使用");
-            ctx.Response.StatusCode = reward != null && ctx.Request.Url.AbsolutePath == "/cdk" ? 200 : 404;
+            string key = ctx.Request.QueryString["key"] ?? "", answer = null;
+            if (ctx.Request.Url.AbsolutePath == "/mail") answer = mails;
+            else if (ctx.Request.Url.AbsolutePath == "/cdk") lock (codes) { if (codes.TryGetValue(key, out answer)) codes.Remove(key); }
+            byte[] body = Encoding.UTF8.GetBytes(answer ?? "兑换码无效或已使用");
+            ctx.Response.StatusCode = answer != null ? 200 : 404;
             ctx.Response.ContentType = "text/plain; charset=utf-8";
             ctx.Response.OutputStream.Write(body, 0, body.Length);
             ctx.Response.Close();

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,6 +13,17 @@ using Xunit;
 /// <summary>Starts the game in-process as the host does, with a fresh engine and a save folder of the test's own.</summary>
 public static class Play
 {
+    /// <summary>The game server's stand-in, on a free loopback port; GAME_SERVER points the game at it before it starts.</summary>
+    static Play()
+    {
+        var port = new TcpListener(IPAddress.Loopback, 0);
+        port.Start();
+        string server = "http://" + port.LocalEndpoint;
+        port.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+        Assert.True(GameServer.CdkServer.start(server));
+    }
+
     public static string newSave() => Directory.CreateTempSubdirectory("game-test-").FullName;
 
     /// <summary>The save folder of the last start.</summary>

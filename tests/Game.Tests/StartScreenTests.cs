@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class StartScreenTests
@@ -65,13 +64,9 @@ public class StartScreenTests
     }
 
     [Fact]
-    public void mail_is_listed_opened_and_its_attachments_granted_once()
+    public void server_mail_is_listed_its_attachments_granted_once_and_shown_taken_after_a_restart()
     {
-        Play.start();
-        Play.run("click StartHUD.tabShezhiInfoPanel 3");
-        Assert.True(hud.zanwuyoujian.activeSelf);
-        GameData.mails.Add(new MailData { id = 7, type = 1, title = "补偿", fromName = "系统", context = "请查收", fujian = "0,100;1,5;2,3" });
-        GameData.mails.Add(new MailData { id = 8, type = 0, title = "公告", fromName = "系统", context = "欢迎" });
+        string save = Play.start();
         Play.run("click StartHUD.tabShezhiInfoPanel 3");
         Assert.False(hud.zanwuyoujian.activeSelf);
         Assert.Equal(2, hud.mailParent.childCount);
@@ -79,41 +74,35 @@ public class StartScreenTests
 
         int gold = GameData.gold, diamond = GameData.diamond, hp = GameData.itemData[0].num;
         Play.run("click Youjian.open");
-        Assert.Equal("请查收", hud.info.text);
-        Assert.Equal("5", hud.mailInfoNum[1].text);
+        Assert.Equal("欢迎来到游戏, 请收下礼物", hud.info.text);
+        Assert.Equal("20", hud.mailInfoNum[1].text);
         Play.run("click StartHUD.closeMailInfoPanel", "click Youjian.open", "click StartHUD.closeMailInfoPanel");
-        Assert.Equal((gold + 100, diamond + 5, hp + 3), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
+        Assert.Equal((gold + 1000, diamond + 20, hp + 2), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
         Assert.True(GameData.mails[0].lingqu);
-        Assert.Equal("7", PlayerPrefs.GetString("oldMailIDs"));
+        Assert.Equal("1", PlayerPrefs.GetString("oldMailIDs"));
+
+        Play.start("Launcher", save);
+        Play.run("click StartHUD.tabShezhiInfoPanel 3");
+        Assert.Equal(hud.mailBg[1], hud.mailParent.GetChild(0).GetComponent<Image>().sprite);
+        Play.run("click Youjian.open", "click StartHUD.closeMailInfoPanel");
+        Assert.Equal(gold + 1000, GameData.gold);
         Play.noErrors();
     }
 
-    static readonly string server = startServer();
-    static string startServer()
-    {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        string url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        Assert.True(GameServer.CdkServer.start(url));
-        return url;
-    }
-
     [Fact]
-    public void gift_code_empty_asks_for_one_unknown_is_refused_registered_grants_its_reward()
+    public void gift_code_empty_asks_for_one_a_code_of_the_server_grants_its_reward_once()
     {
         Play.start();
-        MyHttp.server = server;
         Play.run("click StartHUD.cdkDuihuan");
         Assert.Contains("请输入兑换码！", Play.screen());
-        Play.run("set StartHUD.cdkText NOPE", "click StartHUD.cdkDuihuan", "wait 0.1");
-        Assert.Contains("兑换码无效或已使用", Play.screen());
 
-        GameServer.CdkServer.registerCodeForTest("GIFT-1", "0,200;4,2");
-        int gold = GameData.gold, bomb = GameData.itemData[2].num;
-        Play.run("set StartHUD.cdkText GIFT-1", "click StartHUD.cdkDuihuan", "wait 0.1");
-        Assert.Equal((gold + 200, bomb + 2), (GameData.gold, GameData.itemData[2].num));
-        Assert.Equal(gold + 200, PlayerPrefs.GetInt("Gold"));
+        int gold = GameData.gold, diamond = GameData.diamond;
+        Play.run("set StartHUD.cdkText WELCOME", "click StartHUD.cdkDuihuan", "wait 0.1");
+        Assert.Equal((gold + 500, diamond + 10), (GameData.gold, GameData.diamond));
+        Assert.Equal(gold + 500, PlayerPrefs.GetInt("Gold"));
+        Play.run("click StartHUD.cdkDuihuan", "wait 0.1");
+        Assert.Contains("兑换码无效或已使用", Play.screen());
+        Assert.Equal(gold + 500, GameData.gold);
         Play.noErrors();
     }
 

@@ -52,4 +52,31 @@ public class MyHttp
             SaveData.save();
         }
     }
+
+    // 邮件: 服务器每行返回一封, 以Tab分隔 "id 类型 标题 发件人 内容 时间 附件"; id 在 GameData.oldMailIDs 中的已领取过
+    public IEnumerator GetMails()
+    {
+        GameData.mails.Clear();
+        UnityWebRequest www = UnityWebRequest.Get(server + "/mail");
+        yield return www.SendWebRequest();
+        if (www.isNetworkError || www.isHttpError)
+        {
+            yield break;
+        }
+        string[] oldIDs = GameData.oldMailIDs.Split(',');
+        foreach (string line in www.downloadHandler.text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] val = line.Split('\t');
+            MailData data = new MailData();
+            data.id = int.Parse(val[0]);
+            data.type = int.Parse(val[1]);
+            data.title = val[2];
+            data.fromName = val[3];
+            data.context = val[4];
+            data.createDate = long.Parse(val[5]);
+            data.fujian = val[6];
+            data.lingqu = System.Array.IndexOf(oldIDs, val[0]) >= 0;
+            GameData.mails.Add(data);
+        }
+    }
 }

@@ -65,6 +65,7 @@ public class StartHUD : MonoBehaviour
     void Start()
     {
         init();
+        StartCoroutine(MyHttp.Instance.GetMails());
         if (startMusic)
         {
             Music.Instance().playMusic(0);
