@@ -37,19 +37,29 @@ namespace Host
             return result;
         }
 
-        static Component live(string typeName)
+        /// <summary>The live component of a type, or of the object of that name among several ("Type@name").</summary>
+        static Component live(string target)
         {
+            string[] tn = target.Split('@');
+            string typeName = tn[0];
             Type t = typeof(GameData).Assembly.GetType(typeName) ?? typeof(Engine).Assembly.GetTypes().FirstOrDefault(x => x.Name == typeName)
                 ?? throw new ArgumentException("no type " + typeName);
-            var all = Engine.allObjects().SelectMany(g => g.GetComponents<Component>()).Where(c => t.IsInstanceOfType(c)).ToList();
+            var all = Engine.allObjects().Where(g => tn.Length == 1 || g.name == tn[1])
+                .SelectMany(g => g.GetComponents<Component>()).Where(c => t.IsInstanceOfType(c)).ToList();
             return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault()
-                ?? throw new ArgumentException("no live " + typeName + " in " + string.Join(", ", Engine.loadedScenes));
+                ?? throw new ArgumentException("no live " + target + " in " + string.Join(", ", Engine.loadedScenes));
         }
+
+        /// <summary>What only a paid purchase reaches (SdkControl.billingOK, and Map after a paid pack): no button calls them.</summary>
+        static readonly string[] paidOnly = { "StartHUD.qiandaoBuyAllOK", "GameHUD.buyOk", "Lobby.yijianmanjiOK", "Shop.buyGoldOK",
+            "Shop.buyDiamondOK", "GameData.buyHeroOK", "Map.buyLibaoOK", "Libao.buyLibaoOK1", "Libao.buyLibaoOK2", "Libao.buyLibaoOK3",
+            "Libao.buyLibaoOK4", "Libao.buyLibaoOK5", "Libao.buyLibaoOK6", "Libao.buyLibaoOK7" };
 
         /// <summary>What a button wired in the scene does: calls the public method on the live component.</summary>
         public static string click(string target, string arg)
         {
             string[] tm = target.Split('.');
+            if (paidOnly.Contains(tm[0].Split('@')[0] + "." + tm[1])) return target + " is reached only by a paid purchase\n";
             Component c = live(tm[0]);
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(x => x.Name == tm[1] && x.GetParameters().Length == (arg == null ? 0 : 1)).FirstOrDefault()
@@ -62,18 +72,20 @@ namespace Host
             return "";
         }
 
-        /// <summary>Fills an input text or sets a toggle (or a plain field), as a player would.</summary>
+        /// <summary>Fills a public input text or sets a public toggle, as a player would (or the wing-plane test's shooting type,
+        /// as its Inspector holds it).</summary>
         public static void set(string target, string value)
         {
             string[] tf = target.Split('.');
             Component c = live(tf[0]);
-            FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-                ?? throw new ArgumentException("no field " + target);
+            FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.Instance)
+                ?? throw new ArgumentException("no public field " + target);
             switch (f.GetValue(c))
             {
                 case Text text: text.text = value; break;
                 case Toggle toggle: toggle.isOn = bool.Parse(value); break;
-                default: f.SetValue(c, parse(value, f.FieldType)); break;
+                case WingPlaneShootingType: f.SetValue(c, parse(value, f.FieldType)); break;
+                default: throw new ArgumentException(target + " is not an input a player fills");
             }
         }
 

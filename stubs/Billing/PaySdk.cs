@@ -1,5 +1,5 @@
 // Stand-in for the payment SDK: no payment can be made here, so every purchase answers unpaid,
-// except one that a test has approved with approveNextForTest().
+// except one that a test has approved with approveNextForTest() (an approval still unused when the engine resets is dropped).
 using System;
 
 namespace Billing
@@ -7,6 +7,8 @@ namespace Billing
     public static class PaySdk
     {
         static int approved;
+
+        static PaySdk() { UnityEngine.Engine.onReset += () => approved = 0; }
 
         /// <summary>For tests only: the next purchase is paid.</summary>
         public static void approveNextForTest() { approved++; }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Billing;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -234,6 +235,17 @@ public class LobbyTests
         Play.run("click Shop.buyDiamond 2");
         Assert.Equal((2600, 150), (GameData.gold, GameData.diamond));
         Assert.True(Libao.Instance.buyZiyuan);
+        Play.noErrors();
+    }
+
+    [Fact]
+    public void what_only_a_paid_purchase_reaches_is_refused_from_a_click_and_grants_nothing()
+    {
+        enter();
+        int before = wealth();
+        foreach (string paid in new[] { "Shop.buyGoldOK 0", "Shop.buyDiamondOK 3", "Lobby.yijianmanjiOK", "GameData.buyHeroOK 2", "Libao.buyLibaoOK3" })
+            Assert.Equal(paid.Split(' ')[0] + " is reached only by a paid purchase\n", Commands.run("click " + paid));
+        Assert.Equal((before, 0, 0), (wealth(), GameBean.pifuBean[2].yongyou, GameBean.pifuBean[1].yongyou));
         Play.noErrors();
     }
 

@@ -16,7 +16,7 @@ public class MapTests
     }
 
     // The level's button on the map, as a player taps it.
-    static void open(int id) => Map.Instance.levelIcon[id].GetComponent<OpenLevel>().open();
+    static void open(int id) => Play.run("click OpenLevel@" + id + ".open");
 
     [Fact]
     public void elite_waits_for_level_10_and_a_level_shows_its_tip_or_its_objective()
