@@ -22,7 +22,8 @@ namespace Host
                 for (int n = 0; n < 12; n++)
                     Engine.registerScene("Level" + chapter + "_" + n, () => level());
             Engine.registerScene("Level001", () => tutorial());
-            for (int n = 2; n <= 5; n++) Engine.registerScene("Level00" + n, () => level());
+            Engine.registerScene("Level003", () => level()); // the try-on levels Map loads
+            Engine.registerScene("Level005", () => level());
             Engine.registerScene("WingPlaneTest", () => wingPlaneTest());
         }
 

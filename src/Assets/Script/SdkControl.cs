@@ -38,8 +38,14 @@ public class SdkControl : MonoBehaviour
     {
         if (id == 14)
         {
-            if (GameHUD.Instance != null) GameHUD.Instance.buyOk();
-            else StartHUD.Instance.qiandaoBuyAllOK();
+            if (GameHUD.Instance != null)
+            {
+                GameHUD.Instance.buyOk();
+            }
+            else
+            {
+                StartHUD.Instance.qiandaoBuyAllOK();
+            }
         }
         else if (id == 15)
         {
@@ -61,8 +67,14 @@ public class SdkControl : MonoBehaviour
         else if ((id == 10 || id == 11) && Map.Instance != null)
         {
             // 关卡前礼包: 发放套装后由Libao通知Map进入关卡
-            if (id == 10) Libao.Instance.buyLibaoOK3();
-            else Libao.Instance.buyLibaoOK4();
+            if (id == 10)
+            {
+                Libao.Instance.buyLibaoOK3();
+            }
+            else
+            {
+                Libao.Instance.buyLibaoOK4();
+            }
         }
         else if (id == 13 && Lobby.Instance != null)
         {

@@ -20,10 +20,16 @@ public enum StopType
     MoveTarget,
     StopRight
 }
-public class LevelState { public const int Open = 0; }
+public class LevelState
+{
+    public const int Open = 0;
+}
 public class LevelControl : MonoBehaviour
 {
-    public class GameState { public const int gameIng = LevelState.Open; }
+    public class GameState
+    {
+        public const int gameIng = LevelState.Open;
+    }
     public static LevelControl Instance;
     public static LevelData levelData;
     public static bool isInHoleDead = false;

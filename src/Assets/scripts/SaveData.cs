@@ -106,7 +106,10 @@ public class SaveData  {
         GameData.lianxuqiandaoNum = PlayerPrefs.GetInt("Lianxuqiandao");
         GameData.jinriqiandao = PlayerPrefs.GetInt("Jinriqiandao");
         GameData.qiandaoTime = PlayerPrefs.GetString("QiandaoTime");
-        if (GameData.qiandaoTime != System.DateTime.Now.ToShortDateString()) GameData.jinriqiandao = 0;
+        if (GameData.qiandaoTime != System.DateTime.Now.ToShortDateString())
+        {
+            GameData.jinriqiandao = 0;
+        }
         GameData.oneTime = PlayerPrefs.GetString("OneTime");
         GameData.gold = PlayerPrefs.GetInt("Gold", 600);
         GameData.diamond = PlayerPrefs.GetInt("Diamond");

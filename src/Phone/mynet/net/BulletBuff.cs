@@ -19,8 +19,8 @@ public enum BulletType {
     laser = 12,//激光
     addAtk = 13, //攻击力增加
     addHp = 14, //增加血量
-    none = 15,
-    obusier = 16
+    none = 15,//无
+    obusier = 16//抛物线
 }
 
 /**
