@@ -54,7 +54,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -66,7 +65,7 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
+        public bool active => activeInHierarchy;
         public bool activeInHierarchy => !asset && alive && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value)
         {
@@ -75,7 +74,6 @@ namespace UnityEngine
             activeSelfFlag = value;
             if (was != activeInHierarchy) Engine.activeChanged(this, !was);
         }
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type t)

@@ -135,12 +135,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static HashSet<(Collider, Collider)> colliding = new HashSet<(Collider, Collider)>();
 
-        public static void IgnoreLayerCollision(int a, int b) => IgnoreLayerCollision(a, b, true);
-        public static void IgnoreLayerCollision(int a, int b, bool ignore)
-        {
-            if (ignore) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); }
-            else { ignoredLayers.Remove((a, b)); ignoredLayers.Remove((b, a)); }
-        }
+        public static void IgnoreLayerCollision(int a, int b) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); }
         public static void IgnoreCollision(Collider a, Collider b) => IgnoreCollision(a, b, true);
         public static void IgnoreCollision(Collider a, Collider b, bool ignore)
         {

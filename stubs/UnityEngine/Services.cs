@@ -42,7 +42,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         Escape = 27, Space = 32,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        A = 97, D = 100, E, F, J = 106, K, L, R = 114, T = 116, U = 117,
         Mouse0 = 323
     }
 
