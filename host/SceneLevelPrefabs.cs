@@ -45,6 +45,7 @@ namespace Host
             GameObject g = Engine.asset(new GameObject(name));
             g.AddComponent<Text>();
             g.AddComponent<HitNumControl>();
+            g.AddComponent<Animator>().addEvent("", 1, "destroy"); // its clip rises for a second and ends in destroy
             return g;
         }
 
@@ -65,6 +66,11 @@ namespace Host
             p.box.center = cc.center;
             p.box.size = new Vector3(1, 2, 1);
             p.animator = g.AddComponent<Animator>();
+            // The clips' events: a knife swing (0.75 s, again while the knife is held) hits at 0.3 s; the reload clip starts the
+            // reload of the gun in hand.
+            p.animator.addEvent("knife", 0.3f, "setKnifeAttack", 0.75f);
+            p.animator.addEvent("crouchKnife", 0.3f, "setKnifeAttack", 0.75f);
+            p.animator.addEvent("reload", 0.1f, "gunReload");
             p.runtimeAnimator = new RuntimeAnimatorController[2];
             p.playerCentre = lvPart("centre", t, new Vector3(0, 1, 0)).transform;
             p.moveSplitBox = new Vector3(2, 2, 2);

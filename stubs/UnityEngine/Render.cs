@@ -1,7 +1,9 @@
 // Stand-in for Unity's rendering, animation, particles and audio (UnityEngine): no picture and no sound; each part keeps its
-// state (playing, parameters, clip, colour) and the camera projects world points onto the screen.
+// state (playing, parameters, clip, colour) and the camera projects world points onto the screen; the animators and animations
+// call the animation events their clips' assets hold, as the host's set-up gives them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -67,16 +69,74 @@ namespace UnityEngine
 
     public class Canvas : Behaviour { public Camera worldCamera; }
 
-    public class Animator : Behaviour
+    /// <summary>What the Animator and the Animation share: the animation events of their clips, which the host's set-up gives
+    /// as the clip's asset holds them, called at their time into the clip on the object playing it (and its active children,
+    /// where the gun in a hand takes the hand's events).</summary>
+    public abstract class Animated : Behaviour
+    {
+        static readonly List<Animated> all = new List<Animated>();
+        static Animated() { Engine.onFrame += tick; }
+        protected Animated() { all.Add(this); }
+
+        readonly Dictionary<string, List<(float time, string method)>> events = new Dictionary<string, List<(float, string)>>();
+        readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
+        string clip;
+        float started, done;
+        bool entered;
+
+        /// <summary>The clip of a state (an Animator's trigger or bool, "" the state it enters on its own; an Animation's clip)
+        /// calls method at time seconds into it; length is the clip's, which a bool's state plays again while the bool holds.</summary>
+        public void addEvent(string state, float time, string method, float length = 1)
+        {
+            if (!events.TryGetValue(state, out var list)) events[state] = list = new List<(float, string)>();
+            list.Add((time, method));
+            lengths[state] = length;
+        }
+
+        /// <summary>Starts the state's clip; a state without events leaves the clip playing unless it replaces every other.</summary>
+        internal void play(string state, bool replaces)
+        {
+            if (!events.ContainsKey(state)) { if (replaces) clip = null; return; }
+            (clip, started, done) = (state, Time.time, -1);
+        }
+        internal void stop() => clip = null;
+        internal virtual bool holds(string state) => false;
+
+        static void tick()
+        {
+            all.RemoveAll(a => !a.alive);
+            foreach (Animated a in all.ToArray())
+            {
+                if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
+                if (!a.entered) { a.entered = true; a.play("", false); }
+                var due = new List<string>();
+                while (a.clip != null)
+                {
+                    float t = Time.time - a.started, length = a.lengths[a.clip];
+                    due.AddRange(a.events[a.clip].Where(e => e.time > a.done && e.time <= t).Select(e => e.method));
+                    a.done = t;
+                    if (t < length) break;
+                    if (a.holds(a.clip) && length > 0) (a.started, a.done) = (a.started + length, -1);
+                    else a.clip = null;
+                }
+                foreach (string m in due)
+                    foreach (MonoBehaviour mb in a.GetComponentsInChildren<MonoBehaviour>(false))
+                        if (mb.alive) Engine.call(mb, m, null);
+            }
+        }
+    }
+
+    public class Animator : Animated
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public RuntimeAnimatorController runtimeAnimatorController;
         /// <summary>The last trigger set, as a test would read it.</summary>
         public string state = "";
-        public void SetBool(string n, bool v) => parameters[n] = v;
+        public void SetBool(string n, bool v) { if (v && !GetBool(n)) play(n, false); parameters[n] = v; }
         public bool GetBool(string n) => parameters.TryGetValue(n, out object v) && (bool)v;
         public void SetFloat(string n, float v) => parameters[n] = v;
-        public void SetTrigger(string n) { parameters[n] = true; state = n; }
+        public void SetTrigger(string n) { state = n; play(n, false); }
+        internal override bool holds(string n) => GetBool(n);
     }
 
     public class AnimationState
@@ -89,7 +149,7 @@ namespace UnityEngine
     }
 
     /// <summary>The legacy Animation: Play sets the clip playing; it plays for the clip's length (one second by default).</summary>
-    public class Animation : Behaviour
+    public class Animation : Animated
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public string current = "";
@@ -97,11 +157,11 @@ namespace UnityEngine
         public AnimationState this[string n] => states.TryGetValue(n, out AnimationState s) ? s : states[n] = new AnimationState { name = n };
         public bool isPlaying => current != "" && Time.time < until;
         public bool IsPlaying(string n) => current == n && isPlaying;
-        public bool Play(string n) { current = n; this[n].started = Time.time; until = Time.time + this[n].length / Math.Max(0.01f, Math.Abs(this[n].speed)); return true; }
+        public bool Play(string n) { current = n; play(n, true); this[n].started = Time.time; until = Time.time + this[n].length / Math.Max(0.01f, Math.Abs(this[n].speed)); return true; }
         public void CrossFade(string n) => Play(n);
         public AnimationState PlayQueued(string n) { if (!isPlaying) Play(n); else { until += this[n].length; current = n; } return this[n]; }
         public AnimationState CrossFadeQueued(string n) => PlayQueued(n);
-        public void Stop() { current = ""; }
+        public void Stop() { current = ""; stop(); }
     }
 
     public class ParticleSystem : Component

@@ -143,9 +143,7 @@ public class LevelTests
         player p = LevelControl.Instance.playerObj;
         GameBean.qiangxieBean[2].zidanNum = 0;
         GameBean.qiangxieBean[2].danjiaNum = 3;
-        Play.run("key R down", "key R up");
-        p.gun_action[1].allGun[2].GetComponent<BulletMaker>().gunReload(); // the reload clip's event
-        Play.run("wait 0.5");
+        Play.run("key R down", "key R up", "wait 0.5"); // the reload clip's event starts the reload of the gun in hand
         Assert.True(p.getIsReload() && p.canvas.gameObject.activeSelf);
         Play.run("key E down", "key E up", "wait 0.1");
         Assert.True(gunOut(2)); // no change of gun while reloading
@@ -157,17 +155,21 @@ public class LevelTests
     }
 
     [Fact]
-    public void the_knife_hits_what_is_in_front_only()
+    public void knife_swings_hit_what_is_in_front_once_each_until_it_dies()
     {
         enter();
         Target front = target(1.2f), behind = target(-3);
         Play.run("button Att down", "wait 0.1");
         player p = LevelControl.Instance.playerObj;
         Assert.True(p.animator.GetBool("knife") && p.allKnifeObj[0].activeSelf);
-        Play.run("click player.setKnifeAttack", "button Att up", "wait 0.5"); // the knife clip's event
+        Play.run("button Att up", "wait 0.5"); // the swing's clip plays on and its event hits
         int knife = GameData.jinzhanData[0].getAtk(0) * (100 + GameData.pifuData[0].getKnifeAddAtk_100(0)) / 100;
         Assert.Equal((knife, EnemyHitType.Sword), (front.hits.Single().atk, front.hits.Single().type));
         Assert.Empty(behind.hits);
+        Play.run("axis Vertical -1", "wait 0.2", "button Att down", "wait 0.1", "button Att up", "wait 0.5", "axis Vertical 0", "wait 0.2");
+        Assert.Equal(("crouchKnife", 2), (p.animator.state, front.hits.Count)); // crouched, the knife's trigger swings it
+        Play.run("button Att down", "wait 1.4", "button Att up"); // held: a swing every 0.75 s, one hit each
+        Assert.Equal((4, true), (front.hits.Count, front.IsDeath())); // 200 hp, 50 a swing
         Assert.Empty(Object.FindObjectsOfType<Playerbullet>());
         Play.noErrors();
     }
@@ -262,6 +264,7 @@ public class LevelTests
         Assert.NotEqual(Vector3.zero, lc.getCamera().transform.localPosition); // the camera shakes
         Play.run("wait 1.2");
         Assert.False(baoji || bisha);
+        Assert.DoesNotContain("hitNum", Play.screen()); // each hit number's clip ends in its destroy
         Assert.Equal(Vector3.zero, lc.getCamera().transform.localPosition);
         Play.noErrors();
     }

@@ -135,10 +135,9 @@ public class TutorialTests
         shootDown(e[0]); // id 0 goes at once; the others fall (their die clip) and then go
         Assert.False(e[0].gameObject.activeSelf);
         Assert.False(LevelControl.enemyList.Contains(e[0].centre));
-        Assert.Contains("hitNum1(Clone): ", Play.screen());
         walkTo(e[1].transform.position.x - 1.5f);
-        e[1].transform.position = at + Vector3.right * 1.5f;
-        LevelControl.Instance.playerObj.setKnifeAttack(); // the knife clip's hit: 99999 in the tutorial
+        e[1].transform.position = at + Vector3.right * 1.2f;
+        Play.run("button Att down", "wait 0.4", "button Att up"); // the knife: 99999 in the tutorial
         Assert.True(e[1].IsDeath() && e[1].anim.IsPlaying("die"));
         Play.run("wait 1.5");
         Assert.False(e[1].gameObject.activeSelf);
