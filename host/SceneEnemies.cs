@@ -8,8 +8,8 @@ namespace Host
         static GameObject shellPrefab, smallBombPrefab, flyBombPrefab;
 
         // The plain level's enemies, each by its slot in the enemy tables (slot s has the id 1001 + s): EnemyControl, ground
-        // enemies from x 22 on (out of reach at the start; none on the section walls at 20 and 42), three flyers, and an idle
-        // boss at the far end whose fireballs wait for its attack. The wanted mode adds a wanted enemy to each section.
+        // enemies from x 22 on (out of reach at the start; none on the section walls at 20 and 42) and three flyers. The wanted
+        // mode adds a wanted enemy to each section, the boss mode the boss.
         static partial void placeEnemies(LevelControl lc)
         {
             add<EnemyControl>("EnemyControl");
@@ -36,10 +36,23 @@ namespace Host
             lvPart("model", lvPart("Enemy_12@effects_Bomber", bomber.transform, Vector3.zero).transform, Vector3.zero).AddComponent<MeshRenderer>();
             bomber.zhaDanFly = flyBombPrefab;
 
+            if (LevelControl.levelData.type == (int)MapMode.NormalEnd2) placeBoss();
+        }
+
+        // The boss at the far end: a 3 x 6 box tagged Enemy, its centre, and the fireball it copies for each attack (hidden,
+        // under fireBalls as FireBallFly finds its boss).
+        static void placeBoss()
+        {
             BossBase boss = add<BossBase>("boss");
+            boss.tag = "Enemy";
+            boss.gameObject.layer = LayerMask.NameToLayer("Enemy");
             boss.transform.position = new Vector3(56, 0, 0);
-            boss.attack = new StrategyEnemy().BossStrategy()[GameData.zhangID].attack;
-            Transform ball = projectile("fireBall", 0.8f, lvPart("fireBalls", boss.transform, Vector3.zero, false).transform);
+            BoxCollider box = boss.gameObject.AddComponent<BoxCollider>();
+            (box.center, box.size) = (Vector3.up * 3, new Vector3(3, 6, 2));
+            boss.centre = lvPart("centre", boss.transform, Vector3.up * 3).transform;
+            Transform ball = projectile("fireBall", 0.8f, lvPart("fireBalls", boss.transform, Vector3.zero).transform);
+            boss.fireBall = ball.gameObject;
+            ball.gameObject.SetActive(false);
             ball.localPosition = Vector3.up * 3;
             ball.localRotation = Quaternion.Euler(-90, 0, 0); // flies up first
             ball.gameObject.AddComponent<FireBallFly>();

@@ -192,7 +192,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void the_flyers_the_bombers_bombs_and_the_bosss_fireball_hurt_the_player()
+    public void the_flyers_and_the_bombers_bombs_hurt_the_player()
     {
         enter();
         EnemySmall e = alone(1006, 3); // dives at the player and bursts on the floor
@@ -214,14 +214,6 @@ public class EnemyTests
         Assert.DoesNotContain(Object.FindObjectsOfType<EnemyAtkBox>(), b => b.name == "zhaDanFly(Clone)");
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletEffect1007(Clone)");
         Assert.Equal((int)e.attack, settle(e));
-
-        BossBase boss = Object.FindObjectOfType<BossBase>();
-        boss.transform.Find("fireBalls").gameObject.SetActive(true); // the boss's attack: up off the screen, down on the player
-        int before = hits;
-        Assert.True(untilHit(4, () => false, out _));
-        Assert.True(boss.isHit);
-        Assert.Equal((hits - before) * (int)boss.attack, settle(e));
-        Assert.Null(Object.FindObjectOfType<FireBallFly>());
         Play.noErrors();
     }
 

@@ -194,7 +194,7 @@ public class MapPieceTests
         Play.run("wait 2.5");
         Assert.Equal((true, 0, x), (lc.isBossZone, lc.bossState, at.x));
         Assert.True(Vector3.Distance(new Vector3(50, 6, -15), cam.position) < 0.1f);
-        lc.bossState = 1; // the boss starts its fight
+        lc.bossState = 1; // what the boss, put away here, does when the intro ends: it starts its fight
         Play.run("wait 0.1");
         Assert.Equal(-1, lc.bossState);
         Assert.True(GameHUD.Instance.bossHpImage.activeSelf);

@@ -5,7 +5,7 @@ using Xunit;
 public class MapTests
 {
     // Past the tutorial, as the Lobby's enterGame leaves it.
-    static Map toMap()
+    internal static Map toMap()
     {
         Play.start();
         GameData.guideProgress = 1000;

@@ -73,6 +73,49 @@ public class WinTests
         Play.noErrors();
     }
 
+    [Fact]
+    public void in_the_boss_level_the_boss_fights_after_the_intro_its_fireballs_hurt_and_killing_it_wins()
+    {
+        MapTests.toMap(); // 1-12 from the map: find the boss and kill it
+        GameData.power = 99999;
+        GameBean.levelBean[11].star = 0;
+        Play.run("click Map.openLevelInfo 11", "click Map.enterGame 0", "wait 3");
+        LevelControl lc = LevelControl.Instance;
+        BossBase boss = Object.FindObjectOfType<BossBase>();
+        Assert.Equal((5, 3000, 40f), (LevelControl.levelData.type, boss.hp, boss.attack)); // chapter 1's row of the BOSS table
+        foreach (EnemySmall e in Object.FindObjectsOfType<EnemySmall>()) e.gameObject.SetActive(false);
+
+        walkTo(38);
+        Play.run("axis Horizontal 1"); // into the boss zone at x 40: the intro, then the fight and the boss's hp bar
+        for (int i = 0; i < 50 && lc.bossState == -1; i++) Play.run("wait 0.1");
+        Play.run("axis Horizontal 0");
+        for (int i = 0; i < 50 && lc.bossState != -1; i++) Play.run("wait 0.1");
+        Assert.True(GameHUD.Instance.bossHpImage.activeSelf);
+        float x = at.x;
+        walk(0.3); // the player moves again
+        Assert.True(at.x > x + 1);
+
+        int before = GameRunSetting.getPlayerHit(); // a fireball flies up off the screen and comes down on the player
+        for (int i = 0; i < 100 && GameRunSetting.getPlayerHit() == before; i++) Play.run("wait 0.1");
+        Play.run("wait 0.3");
+        Assert.True(boss.isHit);
+        int lost = (int)System.Math.Round((1 - hp) * lc.playerObj.getHpMax());
+        Assert.Equal((GameRunSetting.getPlayerHit() - before) * (int)boss.attack, lost); // each of the player's two colliders takes it
+
+        shoot(1);
+        Assert.InRange(boss.hp, 1, 2999);
+        Assert.Equal((float)boss.hp / boss.maxHp, GameHUD.Instance.bossHp.fillAmount, 3);
+
+        boss.hp = 100; // worn down to its last 100
+        shootDown(boss);
+        Assert.True(GameHUD.Instance.win && !GameHUD.Instance.bossHpImage.activeSelf);
+        Play.run("wait 2.5");
+        Assert.True(GameHUD.Instance.winPanel.activeSelf);
+        Assert.Equal(GameHUD.Instance.star.Count(s => s.gameObject.activeSelf), GameBean.levelBean[11].star);
+        Assert.Equal(0, GameBean.levelBean[12].star); // the next level opened
+        Play.noErrors();
+    }
+
     static T hud<T>(string name) => (T)typeof(GameHUD).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameHUD.Instance);
     static int[] wealth() => new[] { GameData.gold, GameData.diamond, GameData.itemData[0].num, GameData.itemData[1].num, GameData.itemData[2].num };
 
