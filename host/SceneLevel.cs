@@ -85,11 +85,7 @@ namespace Host
 
             packs(root);
 
-            Shop shop = add<Shop>("Shop", root);
-            shop.toggle = new Toggle[3];
-            shop.goldPrice = new Text[GameData.goldData.Count];
-            shop.diamondPrice = new Text[GameData.diamondData.Count];
-            shop.huodeIconSprite = new Sprite[6];
+            shop(root);
         }
     }
 }

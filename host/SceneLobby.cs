@@ -98,15 +98,7 @@ namespace Host
             add<Image>("0", bar);
             add<Text>("1", bar);
 
-            Shop shop = add<Shop>("Shop", root);
-            shop.shangchengPlane = part("ShangchengPlane", shop.transform, false);
-            shop.toggle = new Toggle[3];
-            shop.goldPrice = new Text[GameData.goldData.Count];
-            shop.diamondPrice = new Text[GameData.diamondData.Count];
-            for (int i = 0; i < shop.goldPrice.Length; i++) shop.goldPrice[i] = add<Text>("GoldPrice" + i, shop.shangchengPlane.transform);
-            for (int i = 0; i < shop.diamondPrice.Length; i++) shop.diamondPrice[i] = add<Text>("DiamondPrice" + i, shop.shangchengPlane.transform);
-            shop.huodeIconSprite = new Sprite[6];
-
+            shop(root);
             Libao libao = packs(root, 7);
             libao.yiliaolibao = part("Yiliaolibao", libao.libaoPlane.transform, false);
             libao.zhiyuanlibao = part("Zhiyuanlibao", libao.libaoPlane.transform, false);

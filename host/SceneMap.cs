@@ -43,23 +43,7 @@ namespace Host
             map.levelPower = add<Text>("levelPower", info);
             map.power = add<Text>("power", info);
 
-            Shop shop = add<Shop>("Shop", root);
-            shop.toggle = new Toggle[3];
-            shop.huodeIconSprite = new Sprite[6];
-            shop.shangchengPlane = part("shangchengPlane", shop.transform, false);
-            shop.allObj = shop.shangchengPlane.transform;
-            shop.libaoObj = part("libaoObj", shop.allObj, false);
-            shop.goldObj = part("goldObj", shop.allObj, false);
-            shop.diamondObj = part("diamondObj", shop.allObj, false);
-            shop.goldPrice = new Text[GameData.goldData.Count];
-            shop.diamondPrice = new Text[GameData.goldData.Count];
-            for (int i = 0; i < shop.goldPrice.Length; i++)
-            {
-                shop.goldPrice[i] = add<Text>("goldPrice" + i, shop.goldObj.transform);
-                shop.diamondPrice[i] = add<Text>("diamondPrice" + i, shop.diamondObj.transform);
-            }
-            shop.huodePlane = part("huodePlane", shop.transform, false);
-
+            shop(root);
             packs(root);
 
             add<Gold>("Gold", root);

@@ -72,6 +72,25 @@ namespace Host
             return libao;
         }
 
+        /// <summary>The shop of gold and diamonds, as each screen that sells them holds it: its panel hidden until opened, with a
+        /// tab of packs, gold and diamonds, their price texts, and the bought-items panel.</summary>
+        static void shop(Transform parent)
+        {
+            Shop shop = add<Shop>("Shop", parent);
+            shop.toggle = new Toggle[3];
+            shop.huodeIconSprite = new Sprite[6];
+            shop.shangchengPlane = part("shangchengPlane", shop.transform, false);
+            shop.allObj = shop.shangchengPlane.transform;
+            shop.libaoObj = part("libaoObj", shop.allObj, false);
+            shop.goldObj = part("goldObj", shop.allObj, false);
+            shop.diamondObj = part("diamondObj", shop.allObj, false);
+            shop.goldPrice = new Text[GameData.goldData.Count];
+            shop.diamondPrice = new Text[GameData.diamondData.Count];
+            for (int i = 0; i < shop.goldPrice.Length; i++) shop.goldPrice[i] = add<Text>("goldPrice" + i, shop.goldObj.transform);
+            for (int i = 0; i < shop.diamondPrice.Length; i++) shop.diamondPrice[i] = add<Text>("diamondPrice" + i, shop.diamondObj.transform);
+            shop.huodePlane = part("huodePlane", shop.transform, false);
+        }
+
         /// <summary>A new object carrying T, under parent when given.</summary>
         public static T add<T>(string name, Transform parent = null) where T : Component => part(name, parent).AddComponent<T>();
 

@@ -25,7 +25,7 @@ namespace UnityEngine
         public bool enabled = true;
         Material[] mats;
         public Material[] materials { get => mats ??= new[] { new Material { name = name } }; set => mats = value; }
-        public Material material { get => materials[0]; set => materials = new[] { value }; }
+        public Material material => materials[0];
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -145,7 +145,7 @@ namespace UnityEngine
         public float speed = 1, length = 1;
         internal float started = float.NaN;
         /// <summary>Seconds into the clip since it was last played (0 when it has not been played).</summary>
-        public float time { get => float.IsNaN(started) ? 0 : (Time.time - started) * speed; set => started = Time.time - value / (speed == 0 ? 1 : speed); }
+        public float time => float.IsNaN(started) ? 0 : (Time.time - started) * speed;
     }
 
     /// <summary>The legacy Animation: Play sets the clip playing; it plays for the clip's length (one second by default).</summary>

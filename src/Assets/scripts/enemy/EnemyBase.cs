@@ -15,7 +15,6 @@ public class EnemyBase : MonoBehaviour
     public bool isWanted;
     public Transform centre;
     public int teachMissile;
-    public Animation anim;
 
     // 受击
     public virtual void Hit(int attack, List<BulletBuff> buff = null, EnemyHitType hitType = EnemyHitType.Gun, bool isCritical = false)
