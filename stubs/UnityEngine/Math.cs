@@ -187,8 +187,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rnd = new System.Random();
-        /// <summary>Seeds the generator (the host's and tests' hook for repeatable runs).</summary>
-        public static void InitState(int seed) { rnd = new System.Random(seed); }
         public static float Range(float min, float max) => min + (float)rnd.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rnd.Next(min, max);
     }

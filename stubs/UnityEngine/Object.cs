@@ -39,7 +39,6 @@ namespace UnityEngine
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go) go.transform.root.gameObject.dontDestroy = true;
         }
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.allObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
@@ -115,7 +114,6 @@ namespace UnityEngine
             }
             return default;
         }
-        public static GameObject Find(string name) => Engine.allObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.allObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
     }
 

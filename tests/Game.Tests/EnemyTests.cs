@@ -7,15 +7,8 @@ using Object = UnityEngine.Object;
 
 public class EnemyTests
 {
-    static EnemySmall[] enemies;
-
-    // A level as the map enters it, for a player past the tutorial unless guide says otherwise.
-    static LevelControl enter(int guan = 0, int guanType = 0, int guide = 112)
-    {
-        LevelControl lc = Play.enterLevel(guan, () => (GameData.guanType, GameData.guideProgress) = (guanType, guide));
-        enemies = Object.FindObjectsOfType<EnemySmall>();
-        return lc;
-    }
+    // The level's enemies, those put away too.
+    static EnemySmall[] enemies => Engine.allObjects().Select(g => g.GetComponent<EnemySmall>()).Where(e => e != null).ToArray();
 
     // The enemy of that id alone in the level (the others put away), the player dx to its left on the floor.
     static EnemySmall alone(int id, float dx)
@@ -59,7 +52,7 @@ public class EnemyTests
     [Fact]
     public void an_enemy_patrols_turns_to_the_player_and_attacks_by_its_id()
     {
-        enter();
+        Play.enterLevel(0);
         EnemySmall e = alone(1001, 12);
         float start = e.transform.position.x;
         var xs = new List<float>();
@@ -111,7 +104,7 @@ public class EnemyTests
     [Fact]
     public void hits_knock_back_freeze_double_and_kill()
     {
-        LevelControl lc = enter();
+        LevelControl lc = Play.enterLevel(0);
         EnemySmall e = alone(1001, 12);
         Play.run("wait 0.5");
         Material body = e.transform.GetChild(1).GetComponent<SkinnedMeshRenderer>().material;
@@ -144,7 +137,7 @@ public class EnemyTests
     [Fact]
     public void a_killed_enemy_counts_drops_gold_and_items_by_the_tables_and_goes_back_to_the_pool()
     {
-        LevelControl lc = enter(); // 1-1: kill 10
+        LevelControl lc = Play.enterLevel(0); // 1-1: kill 10
         EnemyControl ec = EnemyControl.Instance;
         ec.goldDrop.probability = 100;
         ec.goodsDrop.ForEach(g => g.probability = 1);
@@ -181,7 +174,7 @@ public class EnemyTests
         Play.noErrors();
 
         // 1-4, the wanted mode: one wanted enemy in each section, each kill counts towards the objective
-        lc = enter(3);
+        lc = Play.enterLevel(3);
         EnemySmall[] wanted = enemies.Where(x => x.isWanted).OrderBy(x => x.transform.position.x).ToArray();
         Assert.Equal(new[] { 12f, 40, 57 }, wanted.Select(x => x.transform.position.x));
         Assert.True(wanted[0].canvas.transform.Find("Wanted").gameObject.activeSelf);
@@ -194,7 +187,7 @@ public class EnemyTests
     [Fact]
     public void the_flyers_and_the_bombers_bombs_hurt_the_player()
     {
-        enter();
+        Play.enterLevel(0);
         EnemySmall e = alone(1006, 3); // dives at the player and bursts on the floor
         int attack = (int)e.attack;
         Assert.True(untilHit(3, () => false, out _));
@@ -220,7 +213,7 @@ public class EnemyTests
     [Fact]
     public void each_slot_reads_its_row_for_the_level_the_elite_tutorial_and_try_on_levels()
     {
-        enter(13);
+        Play.enterLevel(13);
         EnemyControl ec = EnemyControl.Instance;
         Assert.Equal(Enumerable.Range(1001, 15), Enumerable.Range(0, 15).Select(s => ec.enemyInfo_idiction[s].id));
         EnemySmall tank = enemies.First(x => x.id == 1012);
@@ -228,10 +221,10 @@ public class EnemyTests
         Assert.Equal((50, 15), (ec.goldDrop.probability, ec.goldDrop.unitPrice));
         Assert.Equal(new[] { 1012, 1013, 1015 }, ec.goodsDrop.Single(g => g.name == "血瓶").idArray);
 
-        enter(13, 1);
+        Play.enterLevel(13, () => GameData.guanType = 1);
         Assert.Equal(1912, enemies.First(x => x.id == 1012).hp); // elite: times 1.5
 
-        enter(0, 0, 106); // the tutorial's enemies and gold until the guide ends
+        Play.enterLevel(0, () => GameData.guideProgress = 106); // the tutorial's enemies and gold until the guide ends
         Assert.Equal((150, 15f), (enemies.First(x => x.id == 1012).hp, enemies.First(x => x.id == 1012).attack));
         Assert.Equal((100, 5), (EnemyControl.Instance.goldDrop.probability, EnemyControl.Instance.goldDrop.unitPrice));
 

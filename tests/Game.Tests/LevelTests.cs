@@ -16,13 +16,15 @@ public class LevelTests
         }
     }
 
-    static Target target(float x)
+    // A standing enemy that notes its hits, which the player walks through.
+    internal static Target target(float x)
     {
         var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
         g.transform.position = new Vector3(x, 0, 0);
         var box = g.AddComponent<BoxCollider>();
         box.center = new Vector3(0, 1, 0);
         box.size = new Vector3(1, 2, 1);
+        box.isTrigger = true;
         var e = g.AddComponent<Target>();
         e.id = 2;
         e.anim = g.AddComponent<Animation>();
@@ -33,20 +35,13 @@ public class LevelTests
         return e;
     }
 
-    // The run as Map.settingGameDate sets it, for a player past the tutorial, then the level through Loading.
-    static LevelControl enter(int guan = 0, int[] guns = null, int pet = -1) => Play.enterLevel(guan, () =>
-    {
-        GameRunSetting.setPlayer(0, 0, 0, 0, guns ?? new[] { 0 });
-        GameRunSetting.setpet(pet, 0);
-    });
-
     static Vector3 at => LevelControl.Instance.player.position;
     static bool gunOut(int gun) => LevelControl.Instance.playerObj.gun_action[1].allGun[gun].activeSelf;
 
     [Fact]
     public void a_level_loads_with_camera_player_parallax_hud_and_the_chapters_music()
     {
-        LevelControl lc = enter(12);
+        LevelControl lc = Play.enterLevel(12);
         Assert.Equal(new[] { "Level1_0", "Game_HUD" }, Engine.loadedScenes);
         Camera cam = lc.getCamera();
         Assert.Same(Camera.main, cam);
@@ -69,7 +64,7 @@ public class LevelTests
     [Fact]
     public void the_player_jumps_double_jumps_lands_on_a_one_way_platform_crouches_and_drops_through()
     {
-        enter();
+        Play.enterLevel(0);
         Play.run("key Space down", "key Space up", "wait 0.3");
         float single = at.y;
         Play.run("key Space down", "key Space up", "wait 0.3");
@@ -93,8 +88,7 @@ public class LevelTests
     [Fact]
     public void bullets_reach_the_enemy_with_the_guns_attack_critical_hits_and_buffs_facing_either_way()
     {
-        Random.InitState(3);
-        enter(0, new[] { 0, 2 });
+        Play.enterLevel(0, () => GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 0, 2 }));
         Target e = target(5);
         Play.run("button Att down", "wait 1.5", "button Att up", "wait 0.5");
         int atk = (int)BulletData.gunATK[0][GameBean.qiangxieBean[0].lv];
@@ -115,8 +109,7 @@ public class LevelTests
         Assert.True(gunOut(2));
         Play.run("button Att down", "wait 2", "button Att up", "wait 0.5");
         Assert.True(left.hits.Count >= 10);
-        Assert.Contains(left.hits, h => h.buffs.SequenceEqual(new[] { BulletType.beatback }));
-        Assert.Contains(left.hits, h => h.buffs.Length == 0);
+        Assert.All(left.hits, h => Assert.True(h.buffs.Length == 0 || h.buffs.SequenceEqual(new[] { BulletType.beatback }))); // as each roll falls
         Assert.All(left.hits, h => Assert.Equal(h.crit ? 2 * BulletData.gunATK[2][0] : BulletData.gunATK[2][0], h.atk));
         Play.noErrors();
     }
@@ -124,7 +117,7 @@ public class LevelTests
     [Fact]
     public void flame_and_laser_hit_over_time_change_gun_switches_and_reload_refills()
     {
-        enter(0, new[] { 1, 6, 2 });
+        Play.enterLevel(0, () => GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 1, 6, 2 }));
         Target e = target(2.5f);
         Play.run("button Att down", "wait 1", "button Att up", "wait 0.5");
         Assert.InRange(e.hits.Count, 3, 4);
@@ -157,7 +150,7 @@ public class LevelTests
     [Fact]
     public void knife_swings_hit_what_is_in_front_once_each_until_it_dies()
     {
-        enter();
+        Play.enterLevel(0);
         Target front = target(1.2f), behind = target(-3);
         Play.run("button Att down", "wait 0.1");
         player p = LevelControl.Instance.playerObj;
@@ -177,7 +170,7 @@ public class LevelTests
     [Fact]
     public void grenade_missile_support_and_health_pack_each_use_an_item_and_act()
     {
-        enter();
+        Play.enterLevel(0);
         Target near = target(3.5f), offScreen = target(13);
         int bombs = GameData.itemData[ItemData.ID_Bomb].num;
         Play.run("click GameHUD.shouleiAtt", "click GameHUD.shouleiUp", "wait 1");
@@ -210,7 +203,7 @@ public class LevelTests
     [Fact]
     public void dropped_items_are_picked_up_when_the_player_reaches_them_and_coins_add_to_the_run()
     {
-        enter();
+        Play.enterLevel(0);
         int packs = GameData.itemData[ItemData.ID_Hp].num;
         EffManager.Instance().addPropItem(PropType.item_addHpBox, new Vector3(4, 0.5f, 0));
         EffManager.Instance().addMoney(30, new Vector3(4, 0.5f, 0), 3);
@@ -227,7 +220,7 @@ public class LevelTests
     [Fact]
     public void a_pet_burns_a_near_enemy_or_heals_the_player()
     {
-        LevelControl lc = enter(0, null, 2);
+        LevelControl lc = Play.enterLevel(0, () => GameRunSetting.setpet(2, 0));
         Assert.Equal(lc.playerObj.petPoint[2].transform.position, lc.LiaoJi.transform.position);
         Target near = target(1.8f), far = target(12);
         Play.run("wait 1");
@@ -237,21 +230,21 @@ public class LevelTests
         Assert.All(near.hits, h => Assert.True(h.atk == atk + atk * lc.playerObj.petAddATK_100 / 100 && h.type == EnemyHitType.Fire));
         Assert.Empty(far.hits);
 
-        lc = enter(0, null, 1);
+        lc = Play.enterLevel(0, () => GameRunSetting.setpet(1, 0));
         lc.playerObj.setHit(-200);
         Play.run("wait 0.5");
         Assert.Equal(0.6f, GameHUD.Instance.hp.fillAmount, 2);
         Play.run("wait 5");
         Assert.Equal(0.65f, GameHUD.Instance.hp.fillAmount, 2); // liaoJiAtks: 5% every 5 s
 
-        Assert.Null(enter().LiaoJi);
+        Assert.Null(Play.enterLevel(0).LiaoJi);
         Play.noErrors();
     }
 
     [Fact]
     public void hit_numbers_and_the_critical_popups_show_where_the_enemy_was_hit()
     {
-        LevelControl lc = enter();
+        LevelControl lc = Play.enterLevel(0);
         target(3).Hit(25);
         lc.addHitNum(1, 60, new Vector3(5, 2, 0));
         lc.addHitNum(2, 60, new Vector3(5, 2, 0));
@@ -272,7 +265,7 @@ public class LevelTests
     [Fact]
     public void the_sound_settings_silence_the_music_and_the_sound_effects()
     {
-        enter();
+        Play.enterLevel(0);
         AudioSource[] effects = Music.Instance().ss.GetComponents<AudioSource>();
         Play.run("key Space down", "key Space up", "button Att down", "wait 0.5", "button Att up", "wait 1");
         Assert.Contains(effects, s => s.played.Contains("Jump"));

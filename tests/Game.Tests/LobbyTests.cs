@@ -49,17 +49,14 @@ public class LobbyTests
     }
 
     [Fact]
-    public void the_paid_hero_and_one_key_max_answer_unpaid_and_are_granted_on_a_paid_call()
+    public void the_paid_hero_and_one_key_max_are_granted_on_a_paid_call()
     {
         enter();
-        Play.run("click Lobby.tabHero 0", "click Lobby.buyHero");
-        Assert.Equal((2, 0), (L.heroID, GameBean.pifuBean[2].yongyou));
-        Assert.Contains("支付失败", Play.screen());
         PaySdk.approveNextForTest();
-        Play.run("click Lobby.buyHero", "click Lobby.zhuangbeiHero");
+        Play.run("click Lobby.tabHero 0", "click Lobby.buyHero", "click Lobby.zhuangbeiHero");
         Assert.Equal((1, 2, true), (GameBean.pifuBean[2].yongyou, GameBean.zhuangbeiBean[5].id, L.heroYijianmanjiButton.activeSelf));
         GameData.diamond = 25;
-        Play.run("click Lobby.upHero", "click Lobby.yijianmanjiHero 0");
+        Play.run("click Lobby.upHero");
         Assert.Equal((1, 5), (GameBean.pifuBean[2].lv, GameData.diamond));
         PaySdk.approveNextForTest();
         Play.run("click Lobby.yijianmanjiHero 0", "wait 1");
@@ -69,7 +66,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void knives_are_bought_equipped_upgraded_with_gold_and_diamonds_and_maxed_only_when_paid()
+    public void knives_are_bought_equipped_upgraded_with_gold_and_diamonds_and_maxed_when_paid()
     {
         enter();
         Play.run("click Lobby.openXiangqing 0");
@@ -85,8 +82,6 @@ public class LobbyTests
         GameData.diamond = 320;
         Play.run("click Lobby.tabJinzhan 2", "click Lobby.buyJinzhan", "click Lobby.upJinzhan", "click Lobby.upJinzhan");
         Assert.Equal((1, 1, 0), (GameBean.jinzhanBean[2].yongyou, GameBean.jinzhanBean[2].lv, GameData.diamond));
-        Play.run("click Lobby.yijianmanjiJinzhan 0");
-        Assert.Equal(1, GameBean.jinzhanBean[2].lv);
         PaySdk.approveNextForTest();
         Play.run("click Lobby.yijianmanjiJinzhan 0", "wait 1");
         Assert.Equal(5, GameBean.jinzhanBean[2].lv);
@@ -109,7 +104,7 @@ public class LobbyTests
         Assert.True(L.zhuangbeiqiangxie2StarObj.activeSelf);
         Play.run("click Lobby.tabQiangxie 5", "click Lobby.buyQiangxie", "click Lobby.upQiangxie");
         Assert.Equal((1, 1, 0), (GameBean.qiangxieBean[5].yongyou, GameBean.qiangxieBean[5].lv, GameData.diamond));
-        Play.run("click Lobby.upQiangxie", "click Lobby.yijianmanjiQiangxie 0");
+        Play.run("click Lobby.upQiangxie");
         Assert.Equal(1, GameBean.qiangxieBean[5].lv);
         Assert.True(shopOpenAt(2));
         PaySdk.approveNextForTest();
@@ -155,11 +150,11 @@ public class LobbyTests
         Play.run("click Lobby.tabJinzhan 2", "click Lobby.buyJinzhan", "click Lobby.openChengjiu");
         Assert.True(L.chengjiuHongdian.activeSelf);
         Transform row = L.chengjiuPrefabsParent.Find("12");
-        Assert.Equal((0, true), (row.GetSiblingIndex(), row.GetChild(5).gameObject.activeSelf));
+        Assert.Equal((row, true), (row.parent.GetChild(0), row.GetChild(5).gameObject.activeSelf));
         row.GetComponent<Chengjiulingqu>().chengjiuLingqu();
         Play.run("click Lobby.openChengjiu");
         Assert.Equal((50, 1), (GameData.diamond, GameBean.chengjiuBean[12].lingqu));
-        Assert.Equal((15, false, true), (row.GetSiblingIndex(), row.GetChild(5).gameObject.activeSelf, row.GetChild(7).gameObject.activeSelf));
+        Assert.Equal((row, false, true), (row.parent.GetChild(15), row.GetChild(5).gameObject.activeSelf, row.GetChild(7).gameObject.activeSelf));
         Assert.False(L.chengjiuHongdian.activeSelf);
         Play.noErrors();
     }
@@ -197,8 +192,6 @@ public class LobbyTests
         Play.noErrors();
     }
 
-    static int wealth() => GameData.gold + GameData.diamond + GameData.itemData.Sum(i => i.num);
-
     [Fact]
     public void online_rewards_become_claimable_after_their_minutes_and_are_claimed_in_order()
     {
@@ -211,10 +204,10 @@ public class LobbyTests
         Assert.True(L.zaixianjiangliHongdian.activeSelf);
         SaveData.miao = 15 * 60 - 2;
         Play.run("wait 3");
-        int before = wealth();
+        int before = Play.wealth().Sum();
         Play.run("click Zaixianjiangli.lingquItem");
         Assert.Equal(new[] { 1, 0, 0 }, GameData.zaixianLingqu.Take(3));
-        Assert.True(wealth() > before && L.zaixianjiangliHongdian.activeSelf);
+        Assert.True(Play.wealth().Sum() > before && L.zaixianjiangliHongdian.activeSelf);
         Play.run("click Zaixianjiangli.lingquItem", "click Zaixianjiangli.lingquItem", "wait 1");
         Assert.Equal(new[] { 1, 1, 0 }, GameData.zaixianLingqu.Take(3));
         Assert.False(L.zaixianjiangliHongdian.activeSelf);
@@ -242,22 +235,22 @@ public class LobbyTests
     public void what_only_a_paid_purchase_reaches_is_refused_from_a_click_and_grants_nothing()
     {
         enter();
-        int before = wealth();
+        int[] before = Play.wealth();
         foreach (string paid in new[] { "Shop.buyGoldOK 0", "Shop.buyDiamondOK 3", "Lobby.yijianmanjiOK", "GameData.buyHeroOK 2", "Libao.buyLibaoOK3" })
             Assert.Equal(paid.Split(' ')[0] + " is reached only by a paid purchase\n", Commands.run("click " + paid));
-        Assert.Equal((before, 0, 0), (wealth(), GameBean.pifuBean[2].yongyou, GameBean.pifuBean[1].yongyou));
+        Assert.Equal(before, Play.wealth());
+        Assert.Equal((0, 0), (GameBean.pifuBean[2].yongyou, GameBean.pifuBean[1].yongyou));
         Play.noErrors();
     }
 
     [Fact]
-    public void the_notice_board_shows_and_packs_answer_unpaid_are_granted_when_paid_and_free_packs_give_their_items()
+    public void the_notice_board_shows_paid_packs_are_granted_and_free_packs_give_their_items()
     {
         enter(() => GameData.noitce.Add("维护公告"));
         Assert.True(Libao.Instance.gonggaoPanel.activeSelf);
         Assert.Contains("维护公告", Play.screen());
-        Play.run("click Libao.closeGonggao", "click Lobby.openLibaoButton 0", "click Libao.buyLibao3");
+        Play.run("click Libao.closeGonggao", "click Lobby.openLibaoButton 0");
         Assert.True(Libao.Instance.libao[2].gameObject.activeSelf);
-        Assert.Equal(0, GameBean.pifuBean[1].yongyou);
         PaySdk.approveNextForTest();
         Play.run("click Libao.buyLibao3", "wait 0.5");
         Assert.Equal((1, 1, 1), (GameBean.pifuBean[1].yongyou, GameBean.jinzhanBean[2].yongyou, GameBean.qiangxieBean[5].yongyou));

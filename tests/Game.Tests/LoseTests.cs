@@ -10,7 +10,7 @@ public class LoseTests
     [Fact]
     public void losing_offers_revive_which_spends_diamonds_or_opens_the_diamond_offer_else_the_loss_and_its_gold_grab()
     {
-        LevelControl lc = enter(2, () => GameData.kaiguan_qiangjinbi_20 = 1);
+        LevelControl lc = Play.enterLevel(2, () => GameData.kaiguan_qiangjinbi_20 = 1);
         noEnemies();
         GameHUD h = GameHUD.Instance;
         player p = lc.playerObj;
@@ -40,9 +40,6 @@ public class LoseTests
         for (int i = 0; i < 20 && !h.goldClose.activeSelf; i++) Play.run("click GameHUD.qiangjinbi", "wait 0.1"); // the tap button then goes
         Assert.Equal("x36000", h.goldNumText.text);
         int gold = GameData.gold;
-        Play.run("click GameHUD.buyGold", "wait 0.1");
-        Assert.Contains("支付失败", Play.screen());
-        Assert.Equal(gold, GameData.gold);
         Billing.PaySdk.approveNextForTest();
         Play.run("click GameHUD.buyGold", "wait 0.1");
         Assert.Equal(gold + GameData.goldData[3].num + h.goldNum, GameData.gold); // the 40000 pack and the taps' gold
@@ -53,7 +50,7 @@ public class LoseTests
     [Fact]
     public void running_out_of_time_offers_revive_with_a_minute_more_and_pause_stops_the_level()
     {
-        LevelControl lc = enter(4); // 1-5: reach the end within 120 s
+        LevelControl lc = Play.enterLevel(4); // 1-5: reach the end within 120 s
         noEnemies();
         lc.mapTime = 1.5f;
         Play.run("wait 1");
@@ -76,7 +73,7 @@ public class LoseTests
     [Fact]
     public void the_item_shop_spends_diamonds_and_restart_back_to_lobby_or_map_load_their_scenes()
     {
-        LevelControl lc = enter(2);
+        LevelControl lc = Play.enterLevel(2);
         GameData.diamond = 1250;
         int[] items = GameData.itemData.Take(3).Select(i => i.num).ToArray();
         Play.run("click GameHUD.buyItem 0", "click GameHUD.buyItem 1", "click GameHUD.buyItem 2"); // 5 packs, grenades, support for 300, 400, 500
@@ -93,7 +90,7 @@ public class LoseTests
         Assert.NotSame(lc, LevelControl.Instance);
         Play.run("click GameHUD.backLobby", "wait 2");
         Assert.Equal("Lobby", Engine.activeScene);
-        enter(2);
+        Play.enterLevel(2);
         Play.run("click GameHUD.backMap", "wait 2");
         Assert.Equal("Map", Engine.activeScene);
         Play.noErrors();

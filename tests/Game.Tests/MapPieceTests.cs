@@ -3,11 +3,9 @@ using UnityEngine;
 using Xunit;
 using static InLevel;
 
-/// <summary>A level entered as the map enters it, for a player past the tutorial (before: settings made before it loads), and a player's moves in it.</summary>
+/// <summary>A player's moves in a level.</summary>
 public static class InLevel
 {
-    public static LevelControl enter(int guan, System.Action before = null) => Play.enterLevel(guan, before);
-
     public static Vector3 at => LevelControl.Instance.player.position;
     public static float hp => GameHUD.Instance.hp.fillAmount;
     public static void walk(double seconds, int dir = 1) => Play.run("axis Horizontal " + dir, "wait " + seconds, "axis Horizontal 0", "wait 0.3");
@@ -31,27 +29,12 @@ public static class InLevel
 
 public class MapPieceTests
 {
-    // A standing enemy that notes its hits, which the player walks through.
-    static LevelTests.Target target(float x)
-    {
-        var g = new GameObject("Target") { tag = "Enemy", layer = LayerMask.NameToLayer("Enemy") };
-        g.transform.position = new Vector3(x, 0, 0);
-        var box = g.AddComponent<BoxCollider>();
-        (box.center, box.size, box.isTrigger) = (Vector3.up, new Vector3(1, 2, 1), true);
-        var e = g.AddComponent<LevelTests.Target>();
-        (e.id, e.anim, e.centre) = (2, g.AddComponent<Animation>(), new GameObject("centre").transform);
-        e.centre.SetParent(g.transform, false);
-        e.centre.localPosition = Vector3.up;
-        Play.run("wait 0.1");
-        return e;
-    }
-
     [Fact]
     public void mines_and_tnt_hurt_what_is_near_and_spikes_hurt_while_touched()
     {
-        enter(2);
+        Play.enterLevel(2);
         noEnemies();
-        LevelTests.Target near = target(6.5f), far = target(9);
+        LevelTests.Target near = LevelTests.target(6.5f), far = LevelTests.target(9);
         walk(0.5, -1); // the mine at x -4 goes off 0.3 s after the player comes within 2 of it: 30% of the player's HP
         Play.run("wait 0.3");
         Assert.Equal(0.7f, hp, 2);
@@ -76,13 +59,16 @@ public class MapPieceTests
     [Fact]
     public void crates_and_blocks_break_the_treasure_opens_the_free_pack_the_lift_carries_and_a_hole_offers_revive()
     {
-        LevelControl lc = enter(4, () => GameData.kaiguan_6 = 1);
+        LevelControl lc = Play.enterLevel(4, () => GameData.kaiguan_6 = 1);
         noEnemies();
         GameRunSetting.setGameBuff(0, 100); // every bullet critical: twice the gun's attack
         int atk = 2 * (int)BulletData.gunATK[0][GameBean.qiangxieBean[0].lv];
 
         // the lift rests at x -7 for its first 4 s, then goes to x -13 and back
-        Transform lift = GameObject.Find("lift").transform;
+        Transform lift = Object.FindObjectsOfType<LiftControl>().Single().transform;
+        MapMuxiangControl crate = Object.FindObjectsOfType<MapMuxiangControl>().Single();
+        BlockControl block = Object.FindObjectsOfType<BlockControl>().Single();
+        Treasure treasure = Object.FindObjectsOfType<Treasure>().Single();
         walk(0.8, -1);
         Play.run("axis Horizontal -1");
         jump(); // onto it
@@ -99,19 +85,18 @@ public class MapPieceTests
 
         walk(2.5); // to the crate at x 4
         shoot(0.1);
-        Assert.Null(GameObject.Find("crate"));
+        Assert.False(crate);
 
         walk(2); // to the block at x 15, its HP from the Block table
-        BlockControl block = Object.FindObjectOfType<BlockControl>();
         shoot(0.1);
         Assert.Equal(1 - (float)atk / GameData.mBlock["level0_4"], block.hpSlider.value, 3);
         shoot(3);
-        Assert.Null(GameObject.Find("block"));
+        Assert.False(block);
 
         int gold = GameData.gold, diamond = GameData.diamond, packs = GameData.itemData[0].num;
         walk(1); // the treasure at x 17 opens the free pack and pauses the level
         Assert.True(Libao.libaoOpen && LevelControl.isPause);
-        Assert.Null(GameObject.Find("treasure"));
+        Assert.False(treasure);
         Play.run("click Libao.buyLibao8", "click Libao.closeLibao6", "wait 0.2");
         Assert.Equal((gold + 100, diamond + 10, packs + 1), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
         Assert.False(LevelControl.isPause);
@@ -130,7 +115,7 @@ public class MapPieceTests
     [Fact]
     public void chests_count_a_door_opens_once_its_sections_chest_is_found_the_arrow_points_the_way_and_all_three_win()
     {
-        LevelControl lc = enter(1);
+        LevelControl lc = Play.enterLevel(1);
         noEnemies();
         GameObject pointer = GameHUD.Instance.jiantou.GetComponent<ArrawControl>().array.gameObject;
         ChuanSong[] doors = Object.FindObjectsOfType<ChuanSong>().OrderBy(d => d.transform.position.x).ToArray();
@@ -162,7 +147,7 @@ public class MapPieceTests
     [Fact]
     public void camera_stops_hold_the_camera_and_the_boss_zone_runs_its_intro()
     {
-        LevelControl lc = enter(11);
+        LevelControl lc = Play.enterLevel(11);
         noEnemies();
         Transform cam = lc.gameCamera;
         walk(1.8, -1); // into the left stop (x -15..-6): the camera stays, only rising with a jump

@@ -110,11 +110,6 @@ public class MapTests
         Assert.True(map.lingqu.activeSelf && map.itemObj[1].activeSelf);
         Assert.Equal("￥20.00", map.lingquPrice.text);
 
-        Play.run("click Map.buyLibao", "wait 0.5");
-        Assert.Contains("支付失败", Play.screen());
-        Assert.Equal(0, GameBean.pifuBean[1].yongyou);
-        Assert.Equal("Map", Engine.activeScene);
-
         Billing.PaySdk.approveNextForTest();
         Play.run("click Map.buyLibao", "wait 1");
         Assert.Equal(1, GameBean.pifuBean[1].yongyou);

@@ -41,7 +41,6 @@ public static class Play
     public static LevelControl enterLevel(int guan, Action before = null)
     {
         start();
-        UnityEngine.Random.InitState(guan);
         GameData.guideProgress = 112;
         GameData.guanID = guan;
         GameData.zhangID = guan / 12;
@@ -55,6 +54,9 @@ public static class Play
         run("wait 2");
         return LevelControl.Instance;
     }
+
+    /// <summary>Gold, diamonds and the three items, in the order of the reward types.</summary>
+    public static int[] wealth() => new[] { GameData.gold, GameData.diamond, GameData.itemData[0].num, GameData.itemData[1].num, GameData.itemData[2].num };
 
     public static void run(params string[] commands)
     {

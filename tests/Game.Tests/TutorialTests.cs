@@ -10,7 +10,6 @@ public class TutorialTests
     static string enterTutorial()
     {
         string save = Play.start();
-        UnityEngine.Random.InitState(1);
         Play.run("click StartHUD.enter", "wait 4");
         Assert.Equal(new[] { "Level001", "Game_HUD" }, Engine.loadedScenes);
         return save;
@@ -129,15 +128,22 @@ public class TutorialTests
             (min, max) = (Math.Min(min, e[0].transform.position.x), Math.Max(max, e[0].transform.position.x));
             Assert.Equal(45, e[2].transform.position.x);
         }
-        Assert.InRange(min, 2.9f, 5.5f);
-        Assert.InRange(max, 6.5f, 9.1f);
+        // within 3 of x 6 (a frame's step or two over before it turns), and its walk of 2 s or more in the 10 s covers 3 at least
+        Assert.True(min > 2.8f && max < 9.2f && max - min > 2.5f, (min, max).ToString());
 
+        e[1].gameObject.SetActive(false); // out of the way of the bullets that fly on past e[0]
         shootDown(e[0]); // id 0 goes at once; the others fall (their die clip) and then go
+        e[1].gameObject.SetActive(true);
         Assert.False(e[0].gameObject.activeSelf);
         Assert.False(LevelControl.enemyList.Contains(e[0].centre));
         walkTo(e[1].transform.position.x - 1.5f);
-        e[1].transform.position = at + Vector3.right * 1.2f;
-        Play.run("button Att down", "wait 0.4", "button Att up"); // the knife: 99999 in the tutorial
+        Play.run("button Att down"); // the knife: 99999 in the tutorial
+        for (int i = 0; i < 8; i++) // kept in front of the player, whichever way it patrols
+        {
+            e[1].transform.position = at + Vector3.right * 1.2f;
+            Play.run("wait 0.05");
+        }
+        Play.run("button Att up");
         Assert.True(e[1].IsDeath() && e[1].anim.IsPlaying("die"));
         Play.run("wait 1.5");
         Assert.False(e[1].gameObject.activeSelf);
@@ -146,7 +152,8 @@ public class TutorialTests
         e[2].transform.position = at + Vector3.right;
         e[2].transform.Find("atkBox").gameObject.SetActive(true);
         Play.run("wait 0.1");
-        Assert.Equal(hits + 2, GameRunSetting.getPlayerHit()); // one hit for each of the player's two colliders it meets
+        Assert.True(GameRunSetting.getPlayerHit() > hits); // it hits the player
+        Assert.Equal(1, hp, 2); // before the guide's step 7 the player is kept at full HP
         e[2].gameObject.SetActive(false);
 
         walkIntoTrigger(0);

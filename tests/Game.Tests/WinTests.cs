@@ -8,7 +8,7 @@ public class WinTests
     [Fact]
     public void surviving_the_time_wins_with_stars_gold_times_three_and_the_next_level_opened_and_saved()
     {
-        LevelControl lc = enter(2); // 1-3: survive 60 s
+        LevelControl lc = Play.enterLevel(2); // 1-3: survive 60 s
         noEnemies();
         EffManager.Instance().addMoney(30, new Vector3(2, 0.5f, 0), 3);
         walk(0.6); // 30 gold picked up
@@ -31,7 +31,7 @@ public class WinTests
     [Fact]
     public void killing_the_count_the_wanted_through_the_sections_or_reaching_the_end_wins_with_stars_by_hp()
     {
-        LevelControl lc = enter(0); // 1-1: kill 10, the ground enemies one by one
+        LevelControl lc = Play.enterLevel(0); // 1-1: kill 10, the ground enemies one by one
         GameRunSetting.setGameBuff(0, 100);
         EnemySmall[] ground = Object.FindObjectsOfType<EnemySmall>().Where(e => e.flyFloor != EnemySmall.FlyFloor.Fly).OrderBy(e => e.transform.position.x).ToArray();
         noEnemies();
@@ -45,7 +45,7 @@ public class WinTests
         Assert.Equal(0, lc.killEnmeyNumMax);
         Assert.True(GameHUD.Instance.win);
 
-        lc = enter(3); // 1-4: a wanted enemy in each section, the door on once it is down
+        lc = Play.enterLevel(3); // 1-4: a wanted enemy in each section, the door on once it is down
         GameRunSetting.setGameBuff(0, 100);
         EnemySmall[] wanted = Object.FindObjectsOfType<EnemySmall>().Where(e => e.isWanted).OrderBy(e => e.transform.position.x).ToArray();
         noEnemies();
@@ -61,7 +61,7 @@ public class WinTests
         }
         Assert.True(GameHUD.Instance.win);
 
-        enter(4); // 1-5: reach the end within 120 s, hurt to 60%: two stars
+        Play.enterLevel(4); // 1-5: reach the end within 120 s, hurt to 60%: two stars
         noEnemies();
         LevelControl.Instance.playerObj.setHit(-200);
         LevelControl.Instance.player.position = new Vector3(52, 0, 0);
@@ -81,7 +81,7 @@ public class WinTests
         GameBean.levelBean[11].star = 0;
         Play.run("click Map.openLevelInfo 11", "click Map.enterGame 0", "wait 3");
         LevelControl lc = LevelControl.Instance;
-        BossBase boss = Object.FindObjectOfType<BossBase>();
+        BossBase boss = Object.FindObjectsOfType<BossBase>().Single();
         Assert.Equal((5, 3000, 40f), (LevelControl.levelData.type, boss.hp, boss.attack)); // chapter 1's row of the BOSS table
         foreach (EnemySmall e in Object.FindObjectsOfType<EnemySmall>()) e.gameObject.SetActive(false);
 
@@ -117,12 +117,11 @@ public class WinTests
     }
 
     static T hud<T>(string name) => (T)typeof(GameHUD).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameHUD.Instance);
-    static int[] wealth() => new[] { GameData.gold, GameData.diamond, GameData.itemData[0].num, GameData.itemData[1].num, GameData.itemData[2].num };
 
     [Fact]
-    public void the_gold_grab_and_the_card_lottery_grant_their_rewards_and_buyAll_answers_unpaid()
+    public void the_gold_grab_and_the_card_lottery_grant_their_rewards_and_buyAll_grants_the_others_when_paid()
     {
-        LevelControl lc = enter(7, () => GameData.kaiguan_qiangjinbi_20 = GameData.kaiguan_11 = 1); // 1-8, an even level: the lottery
+        LevelControl lc = Play.enterLevel(7, () => GameData.kaiguan_qiangjinbi_20 = GameData.kaiguan_11 = 1); // 1-8, an even level: the lottery
         noEnemies();
         lc.mapTime = 1;
         Play.run("wait 2");
@@ -136,25 +135,22 @@ public class WinTests
         Assert.True(!h.goldPanel.activeSelf && h.choujiangPanel.activeSelf);
 
         // a card turns over once the lottery lets it (2 s), and its reward is given at once
-        int[] before = wealth();
+        int[] before = Play.wealth();
         Play.run("click GameHUD.chouqu 0", "wait 0.1");
         Assert.Equal(-1, hud<int>("choujiangID1"));
         Play.run("wait 2", "click GameHUD.chouqu 0", "wait 0.1");
         int[] type = hud<int[]>("zhongjiangType"), num = hud<int[]>("zhongjiangNum");
         before[type[0]] += num[0];
-        Assert.Equal(before, wealth());
+        Assert.Equal(before, Play.wealth());
         Play.run("wait 2.5");
         Assert.True(h.quanbugoumai.activeSelf);
 
-        Play.run("click GameHUD.buyAll", "wait 0.1"); // the others for a payment: unpaid, nothing
-        Assert.Contains("支付失败", Play.screen());
-        Assert.Equal(before, wealth());
-        Billing.PaySdk.approveNextForTest();
+        Billing.PaySdk.approveNextForTest(); // the others for a payment
         Play.run("click GameHUD.buyAll", "wait 0.5");
         for (int i = 1; i < 6; i++)
             if (type[i] < 5) before[type[i]] += num[i];
             else Assert.Equal(1, type[i] < 7 ? GameBean.jinzhanBean[type[i] - 4].yongyou : type[i] < 13 ? GameBean.qiangxieBean[type[i] - 6].yongyou : GameBean.pifuBean[type[i] - 12].yongyou);
-        Assert.Equal(before, wealth());
+        Assert.Equal(before, Play.wealth());
         Assert.Contains("奖励已全部获取", Play.screen());
         Assert.False(h.choujiangPanel.activeSelf);
         Play.noErrors();

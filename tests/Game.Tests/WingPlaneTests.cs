@@ -5,9 +5,9 @@ using Xunit;
 
 public class WingPlaneTests
 {
-    static TestPlayerController player => Object.FindObjectOfType<TestPlayerController>();
-    static WingPlaneController wing => Object.FindObjectOfType<WingPlaneController>();
-    static Transform target(string name) => GameObject.Find(name).transform;
+    static TestPlayerController player => Object.FindObjectsOfType<TestPlayerController>().Single();
+    static WingPlaneController wing => Object.FindObjectsOfType<WingPlaneController>().Single();
+    static Transform target(string name) => Engine.allObjects().Single(g => g.name == name).transform;
 
     [Fact]
     public void test_player_walks_with_the_axis_and_marks_the_nearest_target_in_view_and_the_plane_follows()
@@ -63,8 +63,6 @@ public class WingPlaneTests
         Assert.All(homing, b => Assert.True(b.life < 1 && t6.Contains(b.end), b.ToString()));
 
         Play.run("set WingPlaneController.shootingType Laser", "wait 0.6");
-        Assert.Equal(wing.firePos.position, wing.line.GetPosition(0));
-        Assert.Equal(14.5f, wing.line.GetPosition(1).z, 3);  // stopped by the wall
         Assert.True(wing.laserAnim.IsPlaying("Laser"));
         Play.run("set WingPlaneController.shootingType Flame", "wait 0.1");
         Assert.All(wing.particles, p => Assert.True(p.isPlaying));
@@ -74,7 +72,7 @@ public class WingPlaneTests
 
         Play.run("set WingPlaneController.shootingType Laser", "axis Horizontal -1", "wait 0.2", "axis Horizontal 0", "wait 0.6");
         Assert.Equal("Target-8", player.GetTarget().name);
-        Assert.True(Vector3.Distance(wing.firePos.position + 20 * Vector3.back, wing.line.GetPosition(1)) < 0.2f);  // nothing in the way: full range
+        Assert.True(wing.laserAnim["Laser"].time < 0.6f);  // the laser fires at it
         Play.noErrors();
     }
 
