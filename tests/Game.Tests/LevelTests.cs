@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static InLevel;
 
 public class LevelTests
 {
@@ -35,7 +36,6 @@ public class LevelTests
         return e;
     }
 
-    static Vector3 at => LevelControl.Instance.player.position;
     static bool gunOut(int gun) => LevelControl.Instance.playerObj.gun_action[1].allGun[gun].activeSelf;
 
     [Fact]
