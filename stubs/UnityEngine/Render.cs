@@ -106,7 +106,7 @@ namespace UnityEngine
             all.RemoveAll(a => !a.alive);
             foreach (Animated a in all.ToArray())
             {
-                if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
+                if (a.events.Count == 0 || !a.enabled || !a.gameObject.activeInHierarchy) continue; // a clip without events does nothing here
                 if (!a.entered) { a.entered = true; a.play("", false); }
                 var due = new List<string>();
                 while (a.clip != null)
