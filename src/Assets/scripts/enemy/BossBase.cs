@@ -45,7 +45,7 @@ public class BossBase : EnemyBase
 
     public void Update()
     {
-        if (LevelControl.isPause || LevelControl.gameState != 0 || IsDeath())
+        if (LevelControl.isPause || LevelControl.gameState != LevelState.Open || IsDeath())
         {
             return;
         }
