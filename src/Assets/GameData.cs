@@ -54,7 +54,7 @@ public class GameData : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new GameData();
+                _instance = FindObjectOfType<GameData>();
             }
             return _instance;
         }

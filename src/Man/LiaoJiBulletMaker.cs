@@ -73,6 +73,7 @@ public class LiaoJiBulletMaker : MonoBehaviour
 		private void testInitGunBuff ()
 		{
 				gunMakerData = BulletData.liaoJiMaker [gunID];
+				gunLv = GameRunSetting.getPetLv ();
 				gunBuff = new GunBuff[gunMakerData.gunBuff.Count];
 				for (int i=0; i<gunBuff.Length; i++) {
 						gunBuff [i] = gunMakerData.gunBuff [i];

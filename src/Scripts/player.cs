@@ -350,9 +350,12 @@ public class player : MonoBehaviour
             else if (Vertical >= -0.4f || !controller.isGrounded)
             {//站立
                 SetNormalCollider();
+                if (isCrouch)
+                {
+                    setMoveSplit(1);
+                }
                 isCrouch = false;
                 animator.SetBool("crouch", false);
-                setMoveSplit(1);
             }
             if (Vertical > 0.45f)
             {//仰视
@@ -428,6 +431,7 @@ public class player : MonoBehaviour
         setStopBomb();
         upData_Reload();
         upData_moveSplit();
+        updata_bulletBuff();
         upData_other();
     }
 
@@ -1344,7 +1348,7 @@ public class player : MonoBehaviour
     /// <param name="fire"></param>
     void setFire(bool fire)
     {
-        bMaker = gun_action[1].allGun[gunIndex].GetComponent<BulletMaker>();
+        bMaker = gun_action[gunAction].allGun[gunIndex].GetComponent<BulletMaker>();
         bMaker.setFire(fire);
     }
     #region 枪械开火

@@ -6,7 +6,7 @@ namespace UnityEngine.Networking
 {
     public class DownloadHandler { public string text { get; internal set; } = ""; }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         string url;
@@ -17,6 +17,8 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string url) => new UnityWebRequest { url = url };
         public static string EscapeURL(string s) => Uri.EscapeDataString(s);
+        /// <summary>Nothing is held between requests: the answer is read whole in SendWebRequest.</summary>
+        public void Dispose() { }
 
         /// <summary>Frames run faster than real time, so the answer is waited for.</summary>
         public AsyncOperation SendWebRequest()

@@ -41,6 +41,7 @@ namespace UnityEngine
         }
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.allObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object

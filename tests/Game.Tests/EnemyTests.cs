@@ -207,6 +207,18 @@ public class EnemyTests
         Assert.DoesNotContain(Object.FindObjectsOfType<EnemyAtkBox>(), b => b.name == "zhaDanFly(Clone)");
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletEffect1007(Clone)");
         Assert.Equal((int)e.attack, settle(e));
+
+        LevelControl.Instance.playerObj.setHit(-10, 1, new[] { new BulletBuff().init(BulletType.fire, 20, 3, 0) }); // a burning hit: 20 a second for 3 s
+        Play.run("wait 5");
+        Assert.Equal(10 + 3 * 20, settle(null));
+        Play.noErrors();
+
+        Play.enterLevel(0);
+        e = alone(1006, 0); // dives straight down onto the player and bursts on it
+        attack = (int)e.attack;
+        Assert.True(untilHit(3, () => false, out _));
+        Play.run("wait 1");
+        Assert.Equal(2 * attack, settle(e)); // its strike and its burst, once each
         Play.noErrors();
     }
 

@@ -82,6 +82,11 @@ public class LevelTests
         Assert.Equal(2, at.y, 2);
         Play.run("key Space down", "key Space up", "axis Vertical 0", "wait 1");
         Assert.Equal(0, at.y, 2);
+
+        float x = at.x;
+        target(x); // an enemy at the player's feet: half speed while within reach of it
+        Play.run("axis Horizontal 1", "wait 0.3", "axis Horizontal 0");
+        Assert.InRange(at.x - x, 0.6f, 0.9f);
         Play.noErrors();
     }
 
@@ -180,9 +185,12 @@ public class LevelTests
 
         near.hits.Clear();
         int missiles = GameData.itemData[ItemData.ID_Missile].num;
-        Play.run("key L down", "key L up", "wait 3.5");
+        var fired = new HashSet<PlayerMissle>();
+        Play.run("key L down", "key L up");
+        for (int i = 0; i < 70; i++) { Play.run("wait 0.05"); fired.UnionWith(Object.FindObjectsOfType<PlayerMissle>()); }
         Assert.Equal(missiles - 1, GameData.itemData[ItemData.ID_Missile].num);
-        Assert.True(near.hits.Count >= 8);
+        Assert.True(fired.Count >= 8);
+        Assert.InRange(near.hits.Count, 8, fired.Count); // one blast a missile at most, whatever else it touches on its way out
         Assert.All(near.hits, h => Assert.Equal(near.maxHp * 5 / 100, h.atk));
         Assert.Empty(offScreen.hits);
 
@@ -220,22 +228,22 @@ public class LevelTests
     [Fact]
     public void a_pet_burns_a_near_enemy_or_heals_the_player()
     {
-        LevelControl lc = Play.enterLevel(0, () => GameRunSetting.setpet(2, 0));
+        LevelControl lc = Play.enterLevel(0, () => GameRunSetting.setpet(2, 3));
         Assert.Equal(lc.playerObj.petPoint[2].transform.position, lc.LiaoJi.transform.position);
         Target near = target(1.8f), far = target(12);
         Play.run("wait 1");
         Assert.True(lc.LiaoJiObj.fireGun.isPlaying);
-        int atk = (int)BulletData.liaojiATK[2][0];
+        int atk = (int)BulletData.liaojiATK[2][3]; // the pet's level
         Assert.InRange(near.hits.Count, 3, 4);
         Assert.All(near.hits, h => Assert.True(h.atk == atk + atk * lc.playerObj.petAddATK_100 / 100 && h.type == EnemyHitType.Fire));
         Assert.Empty(far.hits);
 
-        lc = Play.enterLevel(0, () => GameRunSetting.setpet(1, 0));
+        lc = Play.enterLevel(0, () => GameRunSetting.setpet(1, 2));
         lc.playerObj.setHit(-200);
         Play.run("wait 0.5");
         Assert.Equal(0.6f, GameHUD.Instance.hp.fillAmount, 2);
         Play.run("wait 5");
-        Assert.Equal(0.65f, GameHUD.Instance.hp.fillAmount, 2); // liaoJiAtks: 5% every 5 s
+        Assert.Equal(0.67f, GameHUD.Instance.hp.fillAmount, 2); // liaoJiAtks at level 2: 7% every 5 s
 
         Assert.Null(Play.enterLevel(0).LiaoJi);
         Play.noErrors();

@@ -136,6 +136,10 @@ public class LobbyTests
         Assert.False(row.GetChild(6).gameObject.activeSelf);
         Assert.True(row.GetChild(7).gameObject.activeSelf);
         Assert.False(L.renwuHongdian.activeSelf);
+
+        var drawn = new System.Collections.Generic.HashSet<int>(); // a new day's three tasks, drawn from the whole table
+        for (int i = 0; i < 100; i++) { GameBean.initRenwu(); drawn.UnionWith(GameBean.renwuBean.Select(r => r.index)); }
+        Assert.Equal(GameData.renwuData.Count, drawn.Count);
         Play.noErrors();
     }
 
@@ -179,16 +183,19 @@ public class LobbyTests
     {
         enter(() =>
         {
-            GameData.oneTime = DateTime.Now.AddDays(-3).ToString();
+            GameData.oneTime = DateTime.Now.AddDays(-5).ToString();
             GameData.qiandaoNum = 1;
-            GameData.diamond = 30;
+            GameData.diamond = 10;
         });
         int grenades = GameData.itemData[0].num;
-        Play.run("click Lobby.openQiandao", "click Lobby.qiandao", "click Lobby.buqian"); // today's: 10 diamonds; the missed day's: 2 grenades
-        Assert.Equal((3, 1, 30 + 10 - 20, grenades + 2), (GameData.qiandaoNum, GameData.buqianNum, GameData.diamond, GameData.itemData[0].num));
+        Play.run("click Lobby.openQiandao", "click Lobby.qiandao", "click Lobby.buqian"); // today's: 10 diamonds; a missed day's for exactly its 20: 2 grenades
+        Assert.Equal((3, 1, 0, grenades + 2), (GameData.qiandaoNum, GameData.buqianNum, GameData.diamond, GameData.itemData[0].num));
         Assert.Contains("buqianPrice: 40", Play.screen());
+        GameData.diamond = 40;
+        Play.run("click Lobby.buqian"); // the next costs the 40 shown
+        Assert.Equal((4, 2, 0), (GameData.qiandaoNum, GameData.buqianNum, GameData.diamond));
         Play.run("click Lobby.qiandao", "click Lobby.buqian");
-        Assert.Equal((3, 1, 1), (GameData.qiandaoNum, GameData.buqianNum, GameData.jinriqiandao));
+        Assert.Equal((4, 2, 1), (GameData.qiandaoNum, GameData.buqianNum, GameData.jinriqiandao));
         Play.noErrors();
     }
 

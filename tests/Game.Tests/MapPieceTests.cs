@@ -45,7 +45,7 @@ public class MapPieceTests
         Assert.Equal(near.maxHp * 3 / 10, near.hits.Single().atk);
         Assert.Empty(far.hits);
 
-        walk(2.05); // onto the spikes at x 15: 50 at once and every 0.6 s, none once off them
+        walkTo(15); // past the enemies, slowed beside each, onto the spikes at x 15: 50 at once and every 0.6 s, none once off them
         Assert.Equal(0.3f, hp, 2);
         Play.run("wait 0.6");
         Assert.Equal(0.2f, hp, 2);
@@ -53,6 +53,13 @@ public class MapPieceTests
         float off = hp;
         Play.run("wait 1.5");
         Assert.Equal(off, hp);
+
+        LevelControl.Instance.playerObj.setHit(1000); // healed; a mine that starts with the player already in the level hurts as much
+        MapBoomControl late = new GameObject("mine").AddComponent<MapBoomControl>();
+        late.effBoom = new GameObject("effBoom");
+        late.transform.position = at;
+        Play.run("wait 0.5");
+        Assert.Equal(0.7f, hp, 2);
         Play.noErrors();
     }
 

@@ -64,9 +64,10 @@ public class StartScreenTests
     public void server_mail_is_listed_its_attachments_granted_once_and_shown_taken_after_a_restart()
     {
         string save = Play.start();
+        GameData.mails.Add(new MailData { id = 3, type = 1, title = "补偿", fromName = "系统", context = "补偿", fujian = "0,100" });
         Play.run("click StartHUD.tabShezhiInfoPanel 3");
         Assert.False(hud.zanwuyoujian.activeSelf);
-        Assert.Equal(2, hud.mailParent.childCount);
+        Assert.Equal(3, hud.mailParent.childCount);
         Assert.Contains("公告", Play.screen());
 
         int gold = GameData.gold, diamond = GameData.diamond, hp = GameData.itemData[0].num;
@@ -77,6 +78,9 @@ public class StartScreenTests
         Assert.Equal((gold + 1000, diamond + 20, hp + 2), (GameData.gold, GameData.diamond, GameData.itemData[0].num));
         Assert.True(GameData.mails[0].lingqu);
         Assert.Equal("1", PlayerPrefs.GetString("oldMailIDs"));
+        Play.run("click Youjian@2.open"); // one attachment after three: the other slots hidden
+        Transform slots = hud.mailInfoObj.GetChild(4);
+        Assert.Equal((true, false, false), (slots.GetChild(0).gameObject.activeSelf, slots.GetChild(1).gameObject.activeSelf, slots.GetChild(2).gameObject.activeSelf));
 
         Play.start("Launcher", save);
         Play.run("click StartHUD.tabShezhiInfoPanel 3");

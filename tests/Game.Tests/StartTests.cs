@@ -24,9 +24,10 @@ public class StartTests
         string save = Play.start();
         GameData.gold = 4321;
         GameBean.qiangxieBean[0].lv = 3;
+        (GameBean.qiangxieBean[0].zidanNum, GameBean.qiangxieBean[0].danjiaNum) = (7, 2);
         SaveData.save();
         Play.start("Launcher", save);
         Assert.Equal(4321, GameData.gold);
-        Assert.Equal(3, GameBean.qiangxieBean[0].lv);
+        Assert.Equal((3, 7, 2), (GameBean.qiangxieBean[0].lv, GameBean.qiangxieBean[0].zidanNum, GameBean.qiangxieBean[0].danjiaNum));
     }
 }

@@ -61,7 +61,7 @@ public class WinTests
         }
         Assert.True(GameHUD.Instance.win);
 
-        Play.enterLevel(4); // 1-5: reach the end within 120 s, hurt to 60%: two stars
+        Play.enterLevel(4, () => (GameBean.levelBean[4].star, GameBean.levelBean[5].star) = (3, 1)); // 1-5, replayed: reach the end within 120 s, hurt to 60%: two stars
         noEnemies();
         LevelControl.Instance.playerObj.setHit(-200);
         LevelControl.Instance.player.position = new Vector3(52, 0, 0);
@@ -69,7 +69,7 @@ public class WinTests
         Assert.True(GameHUD.Instance.win);
         Play.run("wait 2.5");
         Assert.Equal(2, GameHUD.Instance.star.Count(s => s.gameObject.activeSelf));
-        Assert.Equal(2, GameBean.levelBean[4].star);
+        Assert.Equal((3, 1), (GameBean.levelBean[4].star, GameBean.levelBean[5].star)); // the best rating and the next level's stars kept
         Play.noErrors();
     }
 
@@ -153,6 +153,7 @@ public class WinTests
         Assert.Equal(before, Play.wealth());
         Assert.Contains("奖励已全部获取", Play.screen());
         Assert.False(h.choujiangPanel.activeSelf);
+        Assert.Equal(1f, Time.timeScale); // the win's slow motion ended
         Play.noErrors();
     }
 }

@@ -9,7 +9,7 @@ public class GameHUD : MonoBehaviour {
 		get {
 			
 			if (_instance == null) {
-				_instance = new GameHUD ();	
+				_instance = FindObjectOfType<GameHUD> ();	
 			}
 			return _instance;
 		}
@@ -467,11 +467,11 @@ public class GameHUD : MonoBehaviour {
 		if (lose) {
 			return;
 		}
-		Time.timeScale = 0.75f;
 		uiOut ();
 		LevelControl.Instance.playerObj.setWin ();
 		LevelControl.gameState = 1;
 		if (!win) {
+			Time.timeScale = 0.75f;
 			win = true;
 			Invoke ("openWin1", 0.6f);
 		}
@@ -520,14 +520,14 @@ public class GameHUD : MonoBehaviour {
 		}
 		if (GameData.guideProgress >= 107) {
 			if (GameData.guanType == 0) {
-				GameBean.levelBean [GameData.guanID].star = winStar;
+				GameBean.levelBean [GameData.guanID].star = System.Math.Max (GameBean.levelBean [GameData.guanID].star, winStar);
 				if (GameData.guanID < GameData.levelData.Count - 1) {
-					GameBean.levelBean [GameData.guanID + 1].star = 0;
+					GameBean.levelBean [GameData.guanID + 1].star = System.Math.Max (GameBean.levelBean [GameData.guanID + 1].star, 0);
 				}
 			} else {
-				GameBean.levelBean [GameData.guanID].starYX = winStar;
+				GameBean.levelBean [GameData.guanID].starYX = System.Math.Max (GameBean.levelBean [GameData.guanID].starYX, winStar);
 				if (GameData.guanID < GameData.levelData.Count - 1) {
-					GameBean.levelBean [GameData.guanID + 1].starYX = 0;
+					GameBean.levelBean [GameData.guanID + 1].starYX = System.Math.Max (GameBean.levelBean [GameData.guanID + 1].starYX, 0);
 				}
 			}
 		}
@@ -985,7 +985,7 @@ public class GameHUD : MonoBehaviour {
 	/// <param name="id">Identifier.</param>
 	private void randItem(int type,int id){
 		if (type == 0) {
-			int i = rand.Next (0, GameData.winChoujiang1Data.Count - 1);
+			int i = rand.Next (0, GameData.winChoujiang1Data.Count);
 			switch (GameData.zhangID) {
 			case 0:
 				zhongjiangType [id] = GameData.winChoujiang1Data [i].zhang1ID;
@@ -1028,7 +1028,7 @@ public class GameHUD : MonoBehaviour {
 			}
 		} else if (type == 1) {
 			int n = 0;
-			int i = rand.Next (0, GameData.winChoujiang2Data.Count - 1);
+			int i = rand.Next (0, GameData.winChoujiang2Data.Count);
 			while (true) {
 				bool yes=true;
 				n++;
@@ -1065,11 +1065,11 @@ public class GameHUD : MonoBehaviour {
 					choujiangID2 = -1;
 					break;
 				}
-				i = rand.Next (0, GameData.winChoujiang2Data.Count - 1);
+				i = rand.Next (0, GameData.winChoujiang2Data.Count);
 			}
 		} else {
 			int n = 0;
-			n = rand.Next (0, GameData.winChoujiang3Data.Count - 1);
+			n = rand.Next (0, GameData.winChoujiang3Data.Count);
 			zhongjiangType[id]=GameData.winChoujiang3Data[n].id;
 			zhongjiangNum[id]=GameData.winChoujiang3Data[n].pinzhi;
 		}

@@ -8,7 +8,7 @@ public class GameBean : MonoBehaviour {
     public static GameBean Instance {
         get {
             if (_instance == null) {
-                _instance = new GameBean();
+                _instance = FindObjectOfType<GameBean>();
             }
 
             return _instance;
@@ -107,7 +107,7 @@ public class GameBean : MonoBehaviour {
         System.Random ran = new System.Random();
 
         while (true) {
-            int rint = ran.Next(0, GameData.renwuData.Count - 1);
+            int rint = ran.Next(0, GameData.renwuData.Count);
 
             // 是不是第一个任务
             if (renwuBean.Count == 0) {

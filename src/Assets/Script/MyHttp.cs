@@ -25,7 +25,7 @@ public class MyHttp
     // 兑换码: 服务器返回附件 "类型,数量;类型,数量", 失败时返回原因
     public IEnumerator GetCdkKey(string cdk)
     {
-        UnityWebRequest www = UnityWebRequest.Get(server + "/cdk?key=" + UnityWebRequest.EscapeURL(cdk));
+        using UnityWebRequest www = UnityWebRequest.Get(server + "/cdk?key=" + UnityWebRequest.EscapeURL(cdk));
         yield return www.SendWebRequest();
         if (www.isNetworkError)
         {
@@ -57,7 +57,7 @@ public class MyHttp
     public IEnumerator GetMails()
     {
         GameData.mails.Clear();
-        UnityWebRequest www = UnityWebRequest.Get(server + "/mail");
+        using UnityWebRequest www = UnityWebRequest.Get(server + "/mail");
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

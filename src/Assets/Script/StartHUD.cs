@@ -48,7 +48,7 @@ public class StartHUD : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new StartHUD();
+                _instance = FindObjectOfType<StartHUD>();
             }
 
             return _instance;
@@ -338,6 +338,10 @@ public class StartHUD : MonoBehaviour
                         break;
                 }
                 mailInfoNum[i].text = "" + temp.getFujian()[i][1];
+            }
+            for (int i = temp.getFujian().Count; i < mailInfoIcon.Length; i++)
+            {
+                mailInfoObj.GetChild(4).GetChild(i).gameObject.SetActive(false);
             }
         }
     }

@@ -10,7 +10,7 @@ public class Jiankangzhonggao : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new Jiankangzhonggao();
+                _instance = FindObjectOfType<Jiankangzhonggao>();
             }
             return _instance;
         }

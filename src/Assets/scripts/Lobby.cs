@@ -251,7 +251,7 @@ public class Lobby : MonoBehaviour
 	public static Lobby Instance {
 		get {
 			if (_instance == null) {
-				_instance = new Lobby();
+				_instance = FindObjectOfType<Lobby>();
 			}
 
 			return _instance;
@@ -1435,9 +1435,9 @@ public class Lobby : MonoBehaviour
 		{
 			if ((GameData.buqianNumMax - GameData.buqianNum) > 0)
 			{
-				if (GameData.diamond > 20 + GameData.buqianNum * 10)
+				if (GameData.diamond >= Math.Min(GameData.buqianPrice * (GameData.buqianNum + 1), 400))
 				{
-					Diamond.setDiamond(GameData.diamond - (20 + GameData.buqianNum * 10));
+					Diamond.setDiamond(GameData.diamond - Math.Min(GameData.buqianPrice * (GameData.buqianNum + 1), 400));
 					GameData.buqianNum += 1;
 					int shuzhi = GameData.buqianPrice * (GameData.buqianNum + 1);
 					if (shuzhi > 400) shuzhi = 400;
@@ -1824,7 +1824,6 @@ public class Lobby : MonoBehaviour
 					if (GameData.gold >= GameData.jinzhanData[i].upPrice[GameBean.jinzhanBean[i].lv])
 					{
 						jinzhanListHongdian[i].SetActive(true);
-						break;
 					}
 				}
 				else
@@ -1832,7 +1831,6 @@ public class Lobby : MonoBehaviour
 					if (GameData.diamond >= GameData.jinzhanData[i].upPrice[GameBean.jinzhanBean[i].lv])
 					{
 						jinzhanListHongdian[i].SetActive(true);
-						break;
 					}
 				}
 			}
@@ -1849,7 +1847,6 @@ public class Lobby : MonoBehaviour
 					if (GameData.gold >= GameData.qiangxieData[i].upPrice[GameBean.qiangxieBean[i].lv])
 					{
 						qiangxieListHongdian[i].SetActive(true);
-						break;
 					}
 				}
 				else
@@ -1857,7 +1854,6 @@ public class Lobby : MonoBehaviour
 					if (GameData.diamond >= GameData.qiangxieData[i].upPrice[GameBean.qiangxieBean[i].lv])
 					{
 						qiangxieListHongdian[i].SetActive(true);
-						break;
 					}
 				}
 			}

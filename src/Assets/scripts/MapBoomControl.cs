@@ -18,6 +18,10 @@ public class MapBoomControl : BlockBase
     {
         mTransform = this.transform;
         mPlayer = LevelControl.Instance.player;
+        if (mPlayer != null)
+        {
+            finalAtt = (int)(LevelControl.Instance.playerObj.getHpMax() * attPercentage);
+        }
     }
 
     void Update()

@@ -165,6 +165,8 @@ public class SaveData  {
         {
             GameBean.qiangxieBean[i].lv = PlayerPrefs.GetInt("QiangxieLv" + i);
             GameBean.qiangxieBean[i].yongyou = PlayerPrefs.GetInt("QiangxieYongyou" + i);
+            GameBean.qiangxieBean[i].zidanNum = PlayerPrefs.GetInt("QiangxieZidanNum" + i);
+            GameBean.qiangxieBean[i].danjiaNum = PlayerPrefs.GetInt("QiangxieDanjiaNum" + i);
             GameBean.qiangxieBean[i].zhuangbei = PlayerPrefs.GetInt("QiangxieZhuangbei" + i);
         }
         if (GameBean.qiangxieBean[0].yongyou < 1)

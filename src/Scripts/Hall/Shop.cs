@@ -23,7 +23,7 @@ public class Shop : MonoBehaviour {
 	{
 		get{
 			if(_instance==null)
-				_instance = new Shop();
+				_instance = FindObjectOfType<Shop>();
 			return _instance;
 		}
 	}

@@ -8,6 +8,7 @@ public class PlayerMissle : MonoBehaviour
 		Vector3 move = Vector3.zero;
 		public GameObject hitBox;
 		float speedX = 20f;
+		bool isBoom;
 	
 		void Start ()
 		{
@@ -45,6 +46,10 @@ public class PlayerMissle : MonoBehaviour
 
 		private void playEff ()
 		{
+				if (isBoom) {
+						return;
+				}
+				isBoom = true;
 		EffManager.Instance().addEff(EffManager.EFF_MissileBoom,transform.position,1);
 		
 				LevelControl.Instance.shankCamera ();

@@ -38,6 +38,7 @@ public class bullet_Fire : MonoBehaviour
 				} else {
 						int tagIDP = 2;
 						gmBaseData = BulletData.liaoJiMaker [tagIDP];
+						tagLv = GameRunSetting.getPetLv ();
 						if (GameRunSetting.getGameMode () == GameMode.GameTryOnMap) {
 								tagLv = 5;
 						}

@@ -43,7 +43,7 @@ public class Libao : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new Libao();
+                _instance = FindObjectOfType<Libao>();
             }
             return _instance;
         }

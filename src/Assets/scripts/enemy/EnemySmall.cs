@@ -228,6 +228,7 @@ public class EnemySmall : EnemyBase
     /// 血条扣除比例
     /// </summary>
     private float hpValue;
+    private IEnumerator hpEffect;
     /// <summary>
     /// 血条闪烁判断
     /// </summary>
@@ -1708,8 +1709,9 @@ public class EnemySmall : EnemyBase
 
         /// 血条变化
         hpValue = (float)hp / (float)maxHp;
-        StopCoroutine(HpEffectIE());
-        StartCoroutine(HpEffectIE());
+        if (hpEffect != null) { StopCoroutine(hpEffect); }
+        hpEffect = HpEffectIE();
+        StartCoroutine(hpEffect);
 
         if (isDestruction == false && material_this != null && material_this.color != Color.red && material_this.color != Color.blue)
         {
@@ -1955,7 +1957,7 @@ public class EnemySmall : EnemyBase
             yield return null;
         }
         material_this.color = myColor;
-        moveSpeed = moveSpeed * 2;
+        moveSpeed = System.Math.Min(moveSpeed * 2, maxMoveSpeed);
         if (anim != null && anim["attack01"] != null)
         {
             anim["attack01"].speed = 1;

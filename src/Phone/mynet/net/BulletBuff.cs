@@ -26,7 +26,7 @@ public enum BulletType {
 /**
  * 子弹BUff类
  */
-public class BulletBuff : MonoBehaviour {
+public class BulletBuff {
     public BulletType type;
     public float value;
     public float time;

@@ -83,7 +83,7 @@ public class SpecialFly1 : EnemySmall
                 transform_this.Translate(Vector3.forward * moveSpeed * Time.deltaTime, Space.Self);
             }
 
-            if (playerEnemyDis() <= 0.5f)
+            if (GetComponent<Collider>().enabled && playerEnemyDis() <= 0.5f)
             {
                 LevelControl.Instance.playerObj.setHit(-(int)attack, 1);
                 GetComponent<MeshRenderer>().enabled = false;

@@ -79,7 +79,7 @@ public class Map : MonoBehaviour
 		public static Map Instance {
 				get {            
 						if (_instance == null) {            
-								_instance = new Map ();            
+								_instance = FindObjectOfType<Map> ();            
 						}            
 						return _instance;            
 				}          

@@ -114,7 +114,7 @@ public class TrialEnemy : LoadEnemy
             }
             else
             {
-                for(int k = 3*i+1; k <= 3*(i+1)+1; k++)
+                for(int k = 3*i+1; k <= 3*(i+1); k++)
                 {
                     string[] sk = s[k].Split('\t');
 
@@ -155,7 +155,7 @@ public class CommonEnemy : LoadEnemy
         {
             if (i == 0)
             {
-                for (int j = 1; j <= 49; j++)
+                for (int j = 1; j <= 48; j++)
                 {
                     string[] sj = s[j].Split('\t');
 
@@ -177,7 +177,7 @@ public class CommonEnemy : LoadEnemy
             }
             else
             {
-                for (int k = 48 * i + 1; k <= 48 * (i + 1) + 1; k++)
+                for (int k = 48 * i + 1; k <= 48 * (i + 1); k++)
                 {
                     string[] sk = s[k].Split('\t');
 

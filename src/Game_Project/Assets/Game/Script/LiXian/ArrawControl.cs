@@ -40,16 +40,15 @@ public class ArrawControl : MonoBehaviour
 						if (RectTransformUtility.ScreenPointToLocalPointInRectangle (GameHUD.Instance.canvas.transform as RectTransform, (Vector2)LevelControl.Instance.getCamera ().WorldToScreenPoint (arrayTransf.position), GameHUD.Instance.canvas.worldCamera, out pos)) {
 
 
-								transform.LookAt (temp);
 								temp = new Vector3 (pos.x, pos.y, transform.position.z);
+								transform.LookAt (temp);
 
 								fwd = transform.TransformDirection (Vector3.forward);        
 			
 								if (Physics.Raycast (transform.position, fwd, out hit, 1000)) {
 										Debug.DrawLine (transform.position, hit.point);
+										array.position = hit.point;
 								}
-
-								array.position = hit.point;
 						}
 
 
