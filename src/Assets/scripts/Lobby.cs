@@ -1435,9 +1435,10 @@ public class Lobby : MonoBehaviour
 		{
 			if ((GameData.buqianNumMax - GameData.buqianNum) > 0)
 			{
-				if (GameData.diamond >= Math.Min(GameData.buqianPrice * (GameData.buqianNum + 1), 400))
+				int price = Math.Min(GameData.buqianPrice * (GameData.buqianNum + 1), 400);
+				if (GameData.diamond >= price)
 				{
-					Diamond.setDiamond(GameData.diamond - Math.Min(GameData.buqianPrice * (GameData.buqianNum + 1), 400));
+					Diamond.setDiamond(GameData.diamond - price);
 					GameData.buqianNum += 1;
 					int shuzhi = GameData.buqianPrice * (GameData.buqianNum + 1);
 					if (shuzhi > 400) shuzhi = 400;
