@@ -21,7 +21,7 @@ public class player : MonoBehaviour
     const float LockRangeAngle = 45;
     float moveSpeedMax = 5;
     float moveSpeed, moveSpeedSpilt = 1;
-    float crouchSpeed;
+    float crouchSpeed = 0.5f;
     [HideInInspector]
     public int moveState = BulletCode.DIR_RIGHT;
     [HideInInspector]

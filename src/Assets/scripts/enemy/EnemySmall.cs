@@ -729,7 +729,7 @@ public class EnemySmall : EnemyBase
                         float probability = goodsDrop[i].probability;
                         float prob = probability * 100;
                         int num = Random.Range(0, 100);
-                        if (num <= prob)
+                        if (num < prob)
                         {
                             EffManager.Instance().addPropItem(PropType.item_addHpBox, centre.position);
                         }
@@ -750,7 +750,7 @@ public class EnemySmall : EnemyBase
                         float probability = goodsDrop[i].probability;
                         float prob = probability * 100;
                         int num = Random.Range(0, 100);
-                        if (num <= prob)
+                        if (num < prob)
                         {
                             EffManager.Instance().addPropItem(PropType.item_addGrenades, centre.position);
                         }
@@ -767,7 +767,7 @@ public class EnemySmall : EnemyBase
                         float probability = goodsDrop[i].probability;
                         float prob = probability * 100;
                         int num = Random.Range(0, 100);
-                        if (num <= prob)
+                        if (num < prob)
                         {
                             EffManager.Instance().addPropItem(PropType.item_addhp, centre.position);
                         }
@@ -781,8 +781,8 @@ public class EnemySmall : EnemyBase
 
             }
         }
-        int gongjifan = Random.Range(0, 101);
-        if (gongjifan <= gold.probability || id == 1013)
+        int gongjifan = Random.Range(0, 100);
+        if (gongjifan < gold.probability || id == 1013)
         {
             int money = Random.Range(gold.minNum, gold.maxNum + 1);
             int addgold = money * gold.unitPrice;
@@ -1918,13 +1918,13 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator HitEffectIE(GameObject obj, float time)
     {
-        if (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != 0)
         {
             yield return null;
         }
         obj.SetActive(true);
         yield return new WaitForSeconds(time);
-        if (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != 0)
         {
             yield return null;
         }
@@ -1933,12 +1933,12 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator Colortimer()
     {
-        if (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != 0)
         {
             yield return null;
         }
         yield return new WaitForSeconds(0.3f);
-        if (LevelControl.isPause)
+        while (LevelControl.isPause)
         {
             yield return null;
         }
@@ -1947,12 +1947,12 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator Ice_IE(float timer)
     {
-        if (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != 0)
         {
             yield return null;
         }
         yield return new WaitForSeconds(timer);
-        if (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != 0)
         {
             yield return null;
         }
