@@ -392,7 +392,7 @@ public class EnemySmall : EnemyBase
         {
             Init();
         }
-        if (LevelControl.isPause || LevelControl.gameState != 0)
+        if (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             anim.Stop();
             return;
@@ -802,7 +802,7 @@ public class EnemySmall : EnemyBase
     /// <returns></returns>
     private IEnumerator ExplodeTimer(float timer)
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -810,7 +810,7 @@ public class EnemySmall : EnemyBase
 
         yield return new WaitForSeconds(timer);
 
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -915,13 +915,13 @@ public class EnemySmall : EnemyBase
     /// <returns></returns>
     private IEnumerator AttackTimer(GameObject obj, float time, float timer = 0)
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
         yield return new WaitForSeconds(timer);
 
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -933,7 +933,7 @@ public class EnemySmall : EnemyBase
 
         yield return new WaitForSeconds(time);
 
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1295,7 +1295,7 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator Tank()
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1303,13 +1303,13 @@ public class EnemySmall : EnemyBase
 
         gatherTank_eff.SetActive(true);
 
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
         yield return new WaitForSeconds(0.3f);
 
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1324,7 +1324,7 @@ public class EnemySmall : EnemyBase
 
         yield return new WaitForSeconds(0.2f);
 
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1426,7 +1426,7 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator ShootIE()
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1472,19 +1472,19 @@ public class EnemySmall : EnemyBase
     /// <returns></returns>
     private IEnumerator Bullet(Vector3 pos, float jiaodu = 0)
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
         bulletParent = transform_this.Find("Bullet");
         yield return new WaitForSeconds(0.2f);
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
         for (int i = 0; i < 2; i++)
         {
-            while (LevelControl.isPause || LevelControl.gameState != 0)
+            while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
             {
                 yield return null;
             }
@@ -1918,13 +1918,13 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator HitEffectIE(GameObject obj, float time)
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
         obj.SetActive(true);
         yield return new WaitForSeconds(time);
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1933,7 +1933,7 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator Colortimer()
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
@@ -1947,12 +1947,12 @@ public class EnemySmall : EnemyBase
 
     private IEnumerator Ice_IE(float timer)
     {
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }
         yield return new WaitForSeconds(timer);
-        while (LevelControl.isPause || LevelControl.gameState != 0)
+        while (LevelControl.isPause || LevelControl.gameState != LevelState.Open)
         {
             yield return null;
         }

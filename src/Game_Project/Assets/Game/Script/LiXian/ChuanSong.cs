@@ -19,7 +19,7 @@ public class ChuanSong : MonoBehaviour
 
     public void Start()
     {
-        if (LevelControl.Instance.mapMode == 1 || LevelControl.Instance.mapMode == 3)
+        if (LevelControl.Instance.mapMode == (int)MapMode.FindKey || LevelControl.Instance.mapMode == (int)MapMode.Find3Key)
         {
             eff_door_off.SetActive(true);
         }
