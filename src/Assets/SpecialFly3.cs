@@ -90,7 +90,7 @@ public class SpecialFly3 : EnemySmall// 飞行兵-自爆机
         }
         else if (attackTImerThis >= 2)//判断时间是否大于2  开枪
         {
-            GameObject bullrtPre = Instantiate(zhaDanFly, transform_this.position, Quaternion.Euler(0, 90, 0)) as GameObject;
+            GameObject bullrtPre = Instantiate(zhaDanFly, transform_this.position, Quaternion.Euler(0, 90, 0));
             bullrtPre.GetComponent<EnemyAtkBox>().enemy = this;
             bullrtPre.GetComponent<EnemyAtkBox>().BulletEffect1007 = BulletEffect1007;
             attackTImerThis = 0;

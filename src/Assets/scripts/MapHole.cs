@@ -18,7 +18,7 @@ public class MapHole : MonoBehaviour
         else if (other.CompareTag("Enemy"))
         {
             EnemySmall enemy = other.GetComponent<EnemySmall>();
-            enemy.Hit(enemy.maxHp, (List<BulletBuff>)null, EnemyHitType.Gun, false);
+            enemy.Hit(enemy.maxHp, null, EnemyHitType.Gun, false);
         }
     }
 }

@@ -103,6 +103,6 @@ public class BossBase : EnemyBase
         }
 
         // 血条变化
-        GameHUD.Instance.setBossHp((float)hp / (float)maxHp);
+        GameHUD.Instance.setBossHp((float)hp / maxHp);
     }
 }

@@ -1708,7 +1708,7 @@ public class EnemySmall : EnemyBase
         }
 
         /// 血条变化
-        hpValue = (float)hp / (float)maxHp;
+        hpValue = (float)hp / maxHp;
         if (hpEffect != null) { StopCoroutine(hpEffect); }
         hpEffect = HpEffectIE();
         StartCoroutine(hpEffect);

@@ -37,7 +37,7 @@ public class ArrawControl : MonoBehaviour
 								arrayObj.SetActive (true);
 						}
 			
-						if (RectTransformUtility.ScreenPointToLocalPointInRectangle (GameHUD.Instance.canvas.transform as RectTransform, (Vector2)LevelControl.Instance.getCamera ().WorldToScreenPoint (arrayTransf.position), GameHUD.Instance.canvas.worldCamera, out pos)) {
+						if (RectTransformUtility.ScreenPointToLocalPointInRectangle (GameHUD.Instance.canvas.transform as RectTransform, LevelControl.Instance.getCamera ().WorldToScreenPoint (arrayTransf.position), GameHUD.Instance.canvas.worldCamera, out pos)) {
 
 
 								temp = new Vector3 (pos.x, pos.y, transform.position.z);

@@ -69,7 +69,7 @@ public class BlockControl : BlockBase
 
 				shakeTransform.DOShakePosition (0.2f, 20f, 15, 0).OnComplete (ShakeFinish);
 
-				GameObject obj = Instantiate (hitEff) as GameObject;
+				GameObject obj = Instantiate (hitEff);
 				obj.transform.position = transform.position + Vector3.up * 0.5f;
 
 				Destroy (obj, 2);
@@ -78,7 +78,7 @@ public class BlockControl : BlockBase
 		private void boomEffect ()
 		{
 				//生成特效
-				GameObject obj = Instantiate (boomEff) as GameObject;
+				GameObject obj = Instantiate (boomEff);
 				obj.transform.position = transform.position + Vector3.up * 0.5f;
 
 				Destroy (obj, 2);
