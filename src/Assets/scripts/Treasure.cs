@@ -11,8 +11,7 @@ public class Treasure : MonoBehaviour
             Destroy(this.gameObject);
             return;
         }
-        int guanID = GameData.guanID;
-        if (GameBean.levelBean[guanID].star > 0)//挑战过,并且通关.
+        if (GameBean.levelBean[GameData.guanID].star > 0)//挑战过,并且通关.
         {
             Destroy(this.gameObject);
         }

@@ -726,8 +726,7 @@ public class EnemySmall : EnemyBase
                 {
                     if (id == goodsDrop[i].idArray[j])
                     {
-                        float probability = goodsDrop[i].probability;
-                        float prob = probability * 100;
+                        float prob = goodsDrop[i].probability * 100;
                         int num = Random.Range(0, 100);
                         if (num < prob)
                         {
@@ -747,8 +746,7 @@ public class EnemySmall : EnemyBase
                 {
                     if (id == goodsDrop[i].idArray[j])
                     {
-                        float probability = goodsDrop[i].probability;
-                        float prob = probability * 100;
+                        float prob = goodsDrop[i].probability * 100;
                         int num = Random.Range(0, 100);
                         if (num < prob)
                         {
@@ -764,8 +762,7 @@ public class EnemySmall : EnemyBase
                 {
                     if (id == goodsDrop[i].idArray[j])
                     {
-                        float probability = goodsDrop[i].probability;
-                        float prob = probability * 100;
+                        float prob = goodsDrop[i].probability * 100;
                         int num = Random.Range(0, 100);
                         if (num < prob)
                         {
@@ -1970,8 +1967,7 @@ public class EnemySmall : EnemyBase
         {
             return 0;
         }
-        float dis = Vector3.Distance(transform.position, LevelControl.Instance.player.position);
-        return dis;
+        return Vector3.Distance(transform.position, LevelControl.Instance.player.position);
     }
     #endregion
     private void OnDisable()
