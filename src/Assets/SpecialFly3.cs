@@ -5,7 +5,7 @@ public class SpecialFly3 : EnemySmall// 飞行兵-自爆机
     /// <summary>
     /// 开火的旁计时器
     /// </summary>
-    float attackTImerThis;
+    float attackTimerThis;
     /// <summary>
     /// 子弹预制体
     /// </summary>
@@ -81,19 +81,19 @@ public class SpecialFly3 : EnemySmall// 飞行兵-自爆机
 
     void Attack()
     {
-        attackTImerThis += Time.deltaTime;
+        attackTimerThis += Time.deltaTime;
 
         if (Mathf.Abs(transform_this.position.x - LevelControl.Instance.player.position.x) >= 0.5f)
         {
             JudgePlayerPos();//判断玩家是否在该敌人的左边或者是右边
             transform_this.Translate(Vector3.forward * Time.deltaTime * moveSpeed, Space.Self);//进行移动
         }
-        else if (attackTImerThis >= 2)//判断时间是否大于2  开枪
+        else if (attackTimerThis >= 2)//判断时间是否大于2  开枪
         {
-            GameObject bullrtPre = Instantiate(zhaDanFly, transform_this.position, Quaternion.Euler(0, 90, 0));
-            bullrtPre.GetComponent<EnemyAtkBox>().enemy = this;
-            bullrtPre.GetComponent<EnemyAtkBox>().BulletEffect1007 = BulletEffect1007;
-            attackTImerThis = 0;
+            GameObject bomb = Instantiate(zhaDanFly, transform_this.position, Quaternion.Euler(0, 90, 0));
+            bomb.GetComponent<EnemyAtkBox>().enemy = this;
+            bomb.GetComponent<EnemyAtkBox>().BulletEffect1007 = BulletEffect1007;
+            attackTimerThis = 0;
         }
     }
 

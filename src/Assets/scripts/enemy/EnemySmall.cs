@@ -149,7 +149,7 @@ public class EnemySmall : EnemyBase
     #endregion
 
     #region 1008
-    private float attackTImer;
+    private float attackTimer;
     /// <summary>
     /// 攻击子弹预制体
     /// </summary>
@@ -280,11 +280,11 @@ public class EnemySmall : EnemyBase
         /// 中心点
         centrePos = transform_this.position;
         atkSpeedTimer = 10f;
-        attackTImer = 10f;
+        attackTimer = 10f;
         if (id == 1008)
         {
             atkSpeedTimer = 0f;
-            attackTImer = 0f;
+            attackTimer = 0f;
         }
 
         if (isWanted)
@@ -778,8 +778,8 @@ public class EnemySmall : EnemyBase
 
             }
         }
-        int gongjifan = Random.Range(0, 100);
-        if (gongjifan < gold.probability || id == 1013)
+        int goldRoll = Random.Range(0, 100);
+        if (goldRoll < gold.probability || id == 1013)
         {
             int money = Random.Range(gold.minNum, gold.maxNum + 1);
             int addgold = money * gold.unitPrice;
@@ -1168,10 +1168,10 @@ public class EnemySmall : EnemyBase
     {
         if (count_1008 == 0)
         {
-            attackTImer = 0;
+            attackTimer = 0;
         }
         count_1008++;
-        attackTImer += Time.deltaTime;
+        attackTimer += Time.deltaTime;
         float dis = Vector3.Distance(transform_this.position, LevelControl.Instance.player.position);
 
         //  位置判断
@@ -1194,12 +1194,12 @@ public class EnemySmall : EnemyBase
                 // 没有x偏移时攻击
                 if (Mathf.Abs(transform_this.position.x - LevelControl.Instance.player.position.x) < 1)
                 {
-                    if (attackTImer >= atkSpeed)
+                    if (attackTimer >= atkSpeed)
                     {
                         JudgePlayerPos();
                         anim.Play("Attack1");
                         StartCoroutine(Bullet(new Vector3(0, 0.16f, 0.44f), 90));
-                        attackTImer = 0;
+                        attackTimer = 0;
                     }
                     else if (anim.IsPlaying("Attack1") == false)
                     {
@@ -1209,13 +1209,13 @@ public class EnemySmall : EnemyBase
                 // x布局时攻击
                 else
                 {
-                    if (attackTImer >= atkSpeed)
+                    if (attackTimer >= atkSpeed)
                     {
                         JudgePlayerPos();
                         anim.Play("Attack2");
                         Vector3 LaserDir = LevelControl.Instance.player.position - transform_this.position;
                         StartCoroutine(Bullet(new Vector3(0, 0.15f, 0.826f), Vector3.Angle(LaserDir, transform.forward)));
-                        attackTImer = 0;
+                        attackTimer = 0;
                     }
                     else if (anim.IsPlaying("Attack2") == false && anim.IsPlaying("Attack1") == false && anim.IsPlaying("attack01") == false)
                     {
@@ -1235,12 +1235,12 @@ public class EnemySmall : EnemyBase
                 transform_this.Translate(Vector3.forward * Time.deltaTime * moveSpeed, Space.Self); // 前移
             }
             // 攻击判断
-            else if (attackTImer >= atkSpeed)
+            else if (attackTimer >= atkSpeed)
             {
                 JudgePlayerPos();
                 anim.Play("attack01");
                 StartCoroutine(Bullet(new Vector3(0, 1.064f, 1.811f)));
-                attackTImer = 0;
+                attackTimer = 0;
             }
             // 待机状态
             else if (anim.IsPlaying("Attack2") == false && anim.IsPlaying("Attack1") == false
@@ -1257,7 +1257,7 @@ public class EnemySmall : EnemyBase
     /// </summary>
     private void ProgressAttack_6()
     {
-        attackTImer += Time.deltaTime;
+        attackTimer += Time.deltaTime;
         float dis = Vector3.Distance(transform_this.position, LevelControl.Instance.player.position);
         // 不移动操作
         if (dis > 8f
@@ -1275,13 +1275,13 @@ public class EnemySmall : EnemyBase
             transform_this.Translate(Vector3.forward * Time.deltaTime * moveSpeed, Space.Self);
         }
         // 攻击
-        else if (attackTImer >= 1.5)
+        else if (attackTimer >= 1.5)
         {
             JudgePlayerPos();
             anim.Play("attack01");
 
             StartCoroutine(Tank());
-            attackTImer = 0;
+            attackTimer = 0;
         }
         // 站立
         else if (anim.IsPlaying("attack01") == false)
@@ -1363,7 +1363,7 @@ public class EnemySmall : EnemyBase
     /// </summary>
     private void ProgressAttack_5()
     {
-        attackTImer += Time.deltaTime;
+        attackTimer += Time.deltaTime;
         float dis = Vector3.Distance(transform_this.position, LevelControl.Instance.player.position);
         if (dis > 8f
             || (((LevelControl.Instance.player.position.y - transform_this.position.y) > axisSize_Y
@@ -1378,11 +1378,11 @@ public class EnemySmall : EnemyBase
         if (transform_this.position.y - LevelControl.Instance.player.position.y > 1
             && Mathf.Abs(transform_this.position.x - LevelControl.Instance.player.position.x) < 5)
         {
-            if (bullet.activeSelf == false && attackTImer > 2f)
+            if (bullet.activeSelf == false && attackTimer > 2f)
             {
                 if (anim.IsPlaying("Attack1") == false)
                 {
-                    attackTImer = 0;
+                    attackTimer = 0;
                     JudgePlayerPos();
                     anim.Play("Attack1");
                     bullet.transform.localPosition = new Vector3(0, 0.6f, 0.92f);
@@ -1405,7 +1405,7 @@ public class EnemySmall : EnemyBase
             }
             else
             {
-                if (bullet.activeSelf == false && attackTImer > 2f
+                if (bullet.activeSelf == false && attackTimer > 2f
                     && anim.IsPlaying("attack01") == false && anim.IsPlaying("Attack1") == false)
                 {
                     JudgePlayerPos();
@@ -1459,7 +1459,7 @@ public class EnemySmall : EnemyBase
         bullet.GetComponent<Rigidbody>().velocity = FixedJumpForce;
         bullet.GetComponent<Rigidbody>().useGravity = true;
 
-        attackTImer = 0;
+        attackTimer = 0;
     }
 
     /// <summary>
@@ -1546,7 +1546,7 @@ public class EnemySmall : EnemyBase
             (Mathf.Abs(transform_this.position.x - LevelControl.Instance.player.position.x) < 5 && (transform_this.position.y - LevelControl.Instance.player.position.y) > 1)))
         {
             // 时间
-            attackTImer = 10;
+            attackTimer = 10;
             // 攻击状态
             enemyState = EnemyState.Attack;
         }
@@ -1803,7 +1803,7 @@ public class EnemySmall : EnemyBase
             {
                 // 击退
                 case BulletType.beatback:
-                    HitTrepel(buff[i], hitType);
+                    HitRepel(buff[i], hitType);
                     break;
 
                 // 冰冻
@@ -1840,7 +1840,7 @@ public class EnemySmall : EnemyBase
     /// <summary>
     /// 击退
     /// </summary>
-    private void HitTrepel(BulletBuff bulletBuff, EnemyHitType hitType)
+    private void HitRepel(BulletBuff bulletBuff, EnemyHitType hitType)
     {
         if (moveSpeed != 0)
         {
