@@ -103,7 +103,7 @@ public class EnemyStudy : EnemyBase {
         }
     }
 
-    void upDataState()
+    void updateState()
     {
         if (!LevelControl.Instance)
             return;
@@ -312,7 +312,7 @@ public class EnemyStudy : EnemyBase {
         }
         else
         {
-            upDataState();
+            updateState();
         }
 
     }

@@ -5,7 +5,7 @@ public class LiftControl : MonoBehaviour
 {
     public Transform point_A;
     public Transform point_B;
-    private bool flag = false;
+    private bool isPaused = false;
     public float runtime = 4;
 
     void Start()
@@ -15,14 +15,14 @@ public class LiftControl : MonoBehaviour
 
     void Update()
     {
-        if (LevelControl.isPause && flag == false)
+        if (LevelControl.isPause && isPaused == false)
         {
-            flag = true;
+            isPaused = true;
             transform.DOPause();
         }
-        else if (LevelControl.isPause == false && flag == true)
+        else if (LevelControl.isPause == false && isPaused == true)
         {
-            flag = false;
+            isPaused = false;
             transform.DOPlay();
         }
     }

@@ -67,8 +67,8 @@ public class EnemySmallBuffet : MonoBehaviour
         }
         else if (other.tag == "Map")
         {
-            PlatformType pay = other.GetComponent<PlatformType>();
-            if (pay == null)
+            PlatformType platform = other.GetComponent<PlatformType>();
+            if (platform == null)
             {
                 Destroy(this.gameObject);
             }

@@ -3,45 +3,45 @@ using UnityEngine;
 public class ArrawControl : MonoBehaviour
 {
 		public Transform array;
-		private Transform arrayTransf;
+		private Transform targetTransf;
 		private Vector3 fwd;
 		private RaycastHit hit;
 
-		private Vector3 temp;
+		private Vector3 lookPoint;
 		private Vector2 pos;
 
-		private GameObject arrayObj;
+		private GameObject arrowObj;
 
 
 		public void Start ()
 		{
-				arrayObj = array.gameObject;
+				arrowObj = array.gameObject;
 		}
 
 
 		void Update ()
 		{
 				if (!LevelControl.Instance.isGoNextMap () && LevelControl.Instance.targetList.Count > LevelControl.Instance.mapCollect) {//如果依然在本地图
-						arrayTransf = LevelControl.Instance.targetList [LevelControl.Instance.mapCollect];
+						targetTransf = LevelControl.Instance.targetList [LevelControl.Instance.mapCollect];
 
 						//如果离目标特别近了
-						if (Vector3.Distance (arrayTransf.position, LevelControl.Instance.player.position) < 5) {
-								if (arrayObj.activeSelf) {
-										arrayObj.SetActive (false);
+						if (Vector3.Distance (targetTransf.position, LevelControl.Instance.player.position) < 5) {
+								if (arrowObj.activeSelf) {
+										arrowObj.SetActive (false);
 								}
 
 								return;
 						}
 
-						if (!arrayObj.activeSelf) {
-								arrayObj.SetActive (true);
+						if (!arrowObj.activeSelf) {
+								arrowObj.SetActive (true);
 						}
 			
-						if (RectTransformUtility.ScreenPointToLocalPointInRectangle (GameHUD.Instance.canvas.transform as RectTransform, LevelControl.Instance.getCamera ().WorldToScreenPoint (arrayTransf.position), GameHUD.Instance.canvas.worldCamera, out pos)) {
+						if (RectTransformUtility.ScreenPointToLocalPointInRectangle (GameHUD.Instance.canvas.transform as RectTransform, LevelControl.Instance.getCamera ().WorldToScreenPoint (targetTransf.position), GameHUD.Instance.canvas.worldCamera, out pos)) {
 
 
-								temp = new Vector3 (pos.x, pos.y, transform.position.z);
-								transform.LookAt (temp);
+								lookPoint = new Vector3 (pos.x, pos.y, transform.position.z);
+								transform.LookAt (lookPoint);
 
 								fwd = transform.TransformDirection (Vector3.forward);        
 			
@@ -53,8 +53,8 @@ public class ArrawControl : MonoBehaviour
 
 
 				} else {
-						if (arrayObj.activeSelf) {
-								arrayObj.SetActive (false);
+						if (arrowObj.activeSelf) {
+								arrowObj.SetActive (false);
 						}
 				}               
 		}

@@ -94,8 +94,8 @@ public class BlockControl : BlockBase
 				while (hp> 0) {
 						yield return new WaitForSeconds (0.1f);
 			
-						float hh = hpSlider.value;
-						hpImage.color = new Color ((1 - hh), hh, 0);
+						float hpRatio = hpSlider.value;
+						hpImage.color = new Color ((1 - hpRatio), hpRatio, 0);
 				}
 		}
 }
