@@ -74,7 +74,7 @@ public class TestPlayerController : MonoBehaviour
 		{
 			for (int i = 0; i < this.enemies.Length; i++)
 			{
-				if ((double)Vector3.Angle(base.transform.forward, this.enemies[i].transform.position - base.transform.position) < (double)this.viewAngle * 0.5)
+				if (Vector3.Angle(base.transform.forward, this.enemies[i].transform.position - base.transform.position) < this.viewAngle * 0.5)
 				{
 					list.Add(this.enemies[i].transform);
 				}

@@ -45,11 +45,11 @@ public class WingPlaneController : MonoBehaviour
 				{
 					for (int i = 1; i <= this.extraBullet; i++)
 					{
-						UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3((float)i * this.angle, 0f, 0f)));
+						UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(i * this.angle, 0f, 0f)));
 					}
 					for (int j = 1; j <= this.extraBullet; j++)
 					{
-						UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3((float)(-(float)j) * this.angle, 0f, 0f)));
+						UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(-j * this.angle, 0f, 0f)));
 					}
 				}
 				UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation);
@@ -57,10 +57,9 @@ public class WingPlaneController : MonoBehaviour
 			break;
 		case WingPlaneShootingType.Flame:
 		{
-			ParticleSystem[] array = this.particles;
-			for (int k = 0; k < array.Length; k++)
+			for (int k = 0; k < this.particles.Length; k++)
 			{
-				ParticleSystem particleSystem = array[k];
+				ParticleSystem particleSystem = this.particles[k];
 				if (!particleSystem.isPlaying)
 				{
 					particleSystem.Play();
@@ -100,18 +99,18 @@ public class WingPlaneController : MonoBehaviour
 				{
 					for (int l = 1; l <= this.extraBullet; l++)
 					{
-						GameObject gameObject = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3((float)l * this.angle, 0f, 0f))) as GameObject;
+						GameObject gameObject = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(l * this.angle, 0f, 0f)));
 						gameObject.GetComponent<TestBullet>().SetHomingTrue();
 						gameObject.GetComponent<TestBullet>().SetTarget(this.controller.target);
 					}
 					for (int m = 1; m <= this.extraBullet; m++)
 					{
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3((float)(-(float)m) * this.angle, 0f, 0f))) as GameObject;
+						GameObject gameObject2 = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(-m * this.angle, 0f, 0f)));
 						gameObject2.GetComponent<TestBullet>().SetHomingTrue();
 						gameObject2.GetComponent<TestBullet>().SetTarget(this.controller.target);
 					}
 				}
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation) as GameObject;
+				GameObject gameObject3 = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation);
 				gameObject3.GetComponent<TestBullet>().SetHomingTrue();
 				gameObject3.GetComponent<TestBullet>().SetTarget(this.controller.target);
 			}
@@ -121,8 +120,7 @@ public class WingPlaneController : MonoBehaviour
 
 	private void UnFire()
 	{
-		WingPlaneShootingType wingPlaneShootingType = this.shootingType;
-		if (wingPlaneShootingType == WingPlaneShootingType.Flame)
+		if (this.shootingType == WingPlaneShootingType.Flame)
 		{
 			for (int i = 0; i < this.particles.Length; i++)
 			{
