@@ -53,13 +53,13 @@ public class TestPlayerController : MonoBehaviour
 		{
 			return enemyList[0].transform;
 		}
-		float num = Vector3.Distance(base.transform.position, enemyList[0].position);
+		float minDistance = Vector3.Distance(base.transform.position, enemyList[0].position);
 		int index = 0;
 		for (int i = 0; i < enemyList.Count; i++)
 		{
-			if (num > Vector3.Distance(base.transform.position, enemyList[i].position))
+			if (minDistance > Vector3.Distance(base.transform.position, enemyList[i].position))
 			{
-				num = Vector3.Distance(base.transform.position, enemyList[i].position);
+				minDistance = Vector3.Distance(base.transform.position, enemyList[i].position);
 				index = i;
 			}
 		}
@@ -68,7 +68,7 @@ public class TestPlayerController : MonoBehaviour
 
 	private List<Transform> GetEnemies()
 	{
-		List<Transform> list = new List<Transform>();
+		List<Transform> enemiesInView = new List<Transform>();
 		this.enemies = Physics.OverlapSphere(base.transform.position, this.detectRadius, this.enemyMask);
 		if (this.enemies.Length > 0)
 		{
@@ -76,11 +76,11 @@ public class TestPlayerController : MonoBehaviour
 			{
 				if (Vector3.Angle(base.transform.forward, this.enemies[i].transform.position - base.transform.position) < this.viewAngle * 0.5)
 				{
-					list.Add(this.enemies[i].transform);
+					enemiesInView.Add(this.enemies[i].transform);
 				}
 			}
 		}
-		return list;
+		return enemiesInView;
 	}
 
 	public float speed;

@@ -99,20 +99,20 @@ public class WingPlaneController : MonoBehaviour
 				{
 					for (int l = 1; l <= this.extraBullet; l++)
 					{
-						GameObject gameObject = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(l * this.angle, 0f, 0f)));
-						gameObject.GetComponent<TestBullet>().SetHomingTrue();
-						gameObject.GetComponent<TestBullet>().SetTarget(this.controller.target);
+						GameObject angledBullet = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(l * this.angle, 0f, 0f)));
+						angledBullet.GetComponent<TestBullet>().SetHomingTrue();
+						angledBullet.GetComponent<TestBullet>().SetTarget(this.controller.target);
 					}
 					for (int m = 1; m <= this.extraBullet; m++)
 					{
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(-m * this.angle, 0f, 0f)));
-						gameObject2.GetComponent<TestBullet>().SetHomingTrue();
-						gameObject2.GetComponent<TestBullet>().SetTarget(this.controller.target);
+						GameObject oppositeBullet = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation * Quaternion.Euler(new Vector3(-m * this.angle, 0f, 0f)));
+						oppositeBullet.GetComponent<TestBullet>().SetHomingTrue();
+						oppositeBullet.GetComponent<TestBullet>().SetTarget(this.controller.target);
 					}
 				}
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation);
-				gameObject3.GetComponent<TestBullet>().SetHomingTrue();
-				gameObject3.GetComponent<TestBullet>().SetTarget(this.controller.target);
+				GameObject straightBullet = UnityEngine.Object.Instantiate(this.bullet, this.firePos.position, this.firePos.rotation);
+				straightBullet.GetComponent<TestBullet>().SetHomingTrue();
+				straightBullet.GetComponent<TestBullet>().SetTarget(this.controller.target);
 			}
 			break;
 		}
