@@ -20,7 +20,7 @@ public class player : MonoBehaviour
 
     const float LockRangeAngle = 45;
     float moveSpeedMax = 5;
-    float moveSpeed, moveSpeedSpilt = 1;
+    float moveSpeed, moveSpeedSplit = 1;
     float crouchSpeed = 0.5f;
     [HideInInspector]
     public int moveState = BulletCode.DIR_RIGHT;
@@ -91,7 +91,7 @@ public class player : MonoBehaviour
     public Transform newLifePoint;
     public SkinnedMeshRenderer skinMR;
     public Texture playerTexture, playerFireTexture;
-    bool isHighlight; int cpuntHighlight;
+    bool isHighlight; int countHighlight;
     public ParticleSystem p3jumpEff;
 
     float time_hpWarning;
@@ -241,7 +241,7 @@ public class player : MonoBehaviour
     }
     #endregion
     float dL = 5.5f; float dLMin = 2;
-    bool isFristShowGuid = true;
+    bool isFirstShowGuide = true;
     float time_playWait = -0.1f;
     private void Update()
     {
@@ -492,7 +492,7 @@ public class player : MonoBehaviour
             return;
         }
 
-        moveSpeedMax *= moveSpeedSpilt;
+        moveSpeedMax *= moveSpeedSplit;
         switch (moveState)
         {
             case -1:
@@ -520,10 +520,10 @@ public class player : MonoBehaviour
     /// <summary>
     /// 设置移速
     /// </summary>
-    /// <param name="moveSpeedSpilt"></param>
-    public void setMoveSplit(float moveSpeedSpilt)
+    /// <param name="moveSpeedSplit"></param>
+    public void setMoveSplit(float moveSpeedSplit)
     {
-        this.moveSpeedSpilt = moveSpeedSpilt;
+        this.moveSpeedSplit = moveSpeedSplit;
     }
     public void newLife()
     {
@@ -720,7 +720,7 @@ public class player : MonoBehaviour
         }
         if (isHighlight)
         {
-            if ((cpuntHighlight--) <= 0)
+            if ((countHighlight--) <= 0)
             {
                 setTexture(false);
             }
@@ -801,7 +801,7 @@ public class player : MonoBehaviour
             }
             else
             {
-                eObjNear = LevelControl.Instance.getNearEmeny();
+                eObjNear = LevelControl.Instance.getNearEnemy();
             }
         }
 
@@ -887,7 +887,7 @@ public class player : MonoBehaviour
         this.isHighlight = isHighlight;
         if (isHighlight)
         {
-            cpuntHighlight = 2;
+            countHighlight = 2;
             skinMR.materials[0].SetTexture("_MainTex", playerFireTexture);
         }
         else
@@ -937,9 +937,9 @@ public class player : MonoBehaviour
             if(Hp < HpMax / 10)
             {
                 Hp = HpMax / 10;
-                if (isFristShowGuid)
+                if (isFirstShowGuide)
                 {
-                    isFristShowGuid = false;
+                    isFirstShowGuide = false;
                     if (GameData.guideProgress == 7)
                     {
                         setDieStudy();
@@ -1769,11 +1769,11 @@ public class player : MonoBehaviour
         }
         return a;
     }
-    Vector3 v3_sick;
+    Vector3 v3_suck;
     public void setSuckPosition(float powerX)
     {
-        v3_sick.Set(powerX * FrameworkInit.dTime, 0, 0);
-        controller.Move(v3_sick);
+        v3_suck.Set(powerX * FrameworkInit.dTime, 0, 0);
+        controller.Move(v3_suck);
     }
 
     public void ChangeKnife(int id) {

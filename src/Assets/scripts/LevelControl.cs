@@ -333,12 +333,12 @@ public class LevelControl : MonoBehaviour
         }
         this.isRun = true;
     }
-    public void setSotpCamera(StopType type)
+    public void setStopCamera(StopType type)
     {
         cameraMoveType = type;
     }
     //------------换弹射击 自动瞄准最近的敌人
-    public GameObject getNearEmeny()
+    public GameObject getNearEnemy()
     {
         float distance = 999;
         float distance2 = 999;
@@ -402,7 +402,7 @@ public class LevelControl : MonoBehaviour
             }
         }
     }
-    public GameObject getNearEmeny(Transform obj)
+    public GameObject getNearEnemy(Transform obj)
     {
         float distance = 7;
         GameObject returnObj = null;
@@ -548,7 +548,7 @@ public class LevelControl : MonoBehaviour
         return true;
     }
     //-----------------------相机抖动
-    public void shankCamera()
+    public void shakeCamera()
     {
         DG.Tweening.ShortcutExtensions.DOKill(gCamera);
         this.CameraShakeFinish();
@@ -581,7 +581,7 @@ public class LevelControl : MonoBehaviour
                 obj2.transform.SetParent(gameWorldCanvasTrans);
                 obj2.transform.position = position;
                 obj2.transform.localScale = Vector3.one * 2f;
-                this.shankCamera();
+                this.shakeCamera();
                 Image img = obj2.transform.GetComponent<Image>();
                 Sequence sq = DOTween.Sequence();
                 sq.SetDelay(0.4f);
@@ -594,7 +594,7 @@ public class LevelControl : MonoBehaviour
                 obj3.transform.SetParent(gameWorldCanvasTrans);
                 obj3.transform.position = position;
                 obj3.transform.localScale = Vector3.one * 2f;
-                this.shankCamera();
+                this.shakeCamera();
                 Image img1 = obj3.transform.GetComponent<Image>();
                 Sequence sq1 = DOTween.Sequence();
                 sq1.SetDelay(0.4f);

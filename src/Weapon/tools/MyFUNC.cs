@@ -19,7 +19,7 @@ public class MyFUNC
     }
 
     // 从起始角转到目标角: -1减小, 1增大, 0已在范围内
-    public static int getStartAngelToEndAngleType(float startAngle, float endAngle, float range)
+    public static int getStartAngleToEndAngleType(float startAngle, float endAngle, float range)
     {
         float d = (endAngle - startAngle) % 360;
         if (d > 180) d -= 360;

@@ -52,7 +52,7 @@ public class PlayerMissle : MonoBehaviour
 				isBoom = true;
 		EffManager.Instance().addEff(EffManager.EFF_MissileBoom,transform.position,1);
 		
-				LevelControl.Instance.shankCamera ();
+				LevelControl.Instance.shakeCamera ();
 				EffManager.Instance().remove(this.transform,0.2f);
 
 				//自爆后屏幕内敌人被攻击掉血

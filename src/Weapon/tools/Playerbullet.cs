@@ -143,7 +143,7 @@ public class Playerbullet : MonoBehaviour
 				if (lockOn_Enemy == null) {//锁敌	
 					time_lockOnRefresh -= FrameworkInit.dTime;
 					if(time_lockOnRefresh<=0){
-						GameObject tempEnemyStart = LevelControl.Instance.getNearEmeny (transform);
+						GameObject tempEnemyStart = LevelControl.Instance.getNearEnemy (transform);
 						if (tempEnemyStart != null&&tempEnemyStart.active) {
 								EnemyBase eb = tempEnemyStart.GetComponent<EnemyBase> ();
 								if (eb != null && !eb.IsDeath()&&eb.gameObject.active) {
@@ -168,7 +168,7 @@ public class Playerbullet : MonoBehaviour
 								float currentAngle = MyFUNC.getAngle (transform.position.x, transform.position.y, eb.centre.position.x ,eb.centre.position.y );
 
 					
-					int typeAngle=MyFUNC.getStartAngelToEndAngleType(angle,currentAngle,15f);
+					int typeAngle=MyFUNC.getStartAngleToEndAngleType(angle,currentAngle,15f);
 					
 					if(typeAngle==-1){
 						angle-=10f;

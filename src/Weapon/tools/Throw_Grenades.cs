@@ -51,7 +51,7 @@ public class Throw_Grenades : MonoBehaviour
 			grenadesHit.init();
 						hitBox.SetActive (true);
 						playEff ();
-						LevelControl.Instance.shankCamera ();
+						LevelControl.Instance.shakeCamera ();
 				}
 		}
 		

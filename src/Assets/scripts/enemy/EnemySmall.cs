@@ -618,7 +618,7 @@ public class EnemySmall : EnemyBase
                 {
                     LevelControl.Instance.setKillEnemyNum();
                 }
-                LevelControl.Instance.shankCamera();
+                LevelControl.Instance.shakeCamera();
                 if (attackEffect != null)
                 {
                     attackEffect.SetActive(false);

@@ -59,7 +59,7 @@ public class FireBallFly : MonoBehaviour
         }
         if (other.tag == "Map")
         {
-            LevelControl.Instance.shankCamera();
+            LevelControl.Instance.shakeCamera();
             this.transform.GetChild(0).gameObject.SetActive(false);
             this.transform.GetChild(1).gameObject.SetActive(false);
             this.transform.GetChild(2).gameObject.SetActive(true);

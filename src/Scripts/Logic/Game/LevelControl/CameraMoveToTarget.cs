@@ -11,12 +11,12 @@ public class CameraMoveToTarget : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             LevelControl.Instance.targetViewPoint = targetPoint;
-            LevelControl.Instance.setSotpCamera(type);
+            LevelControl.Instance.setStopCamera(type);
 
 
             if (!LevelControl.Instance.targetViewPoint) 
             {
-                LevelControl.Instance.setSotpCamera(StopType.move);
+                LevelControl.Instance.setStopCamera(StopType.move);
             }
              
         }
@@ -25,7 +25,7 @@ public class CameraMoveToTarget : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            LevelControl.Instance.setSotpCamera(StopType.move);
+            LevelControl.Instance.setStopCamera(StopType.move);
         }
     }
 }

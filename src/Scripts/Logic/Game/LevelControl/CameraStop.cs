@@ -8,7 +8,7 @@ public class CameraStop : MonoBehaviour
 	{
 		if (other.tag == "Player")
 		{
-			LevelControl.Instance.setSotpCamera(this.type);
+			LevelControl.Instance.setStopCamera(this.type);
 		}
 	}
 
@@ -16,7 +16,7 @@ public class CameraStop : MonoBehaviour
 	{
 		if (other.tag == "Player")
 		{
-			LevelControl.Instance.setSotpCamera(StopType.move);
+			LevelControl.Instance.setStopCamera(StopType.move);
 		}
 	}
 }
