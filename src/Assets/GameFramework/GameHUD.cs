@@ -365,7 +365,7 @@ public class GameHUD : MonoBehaviour {
 			zantingMubiao.text = "任务目标：到达关底";
 		} else {
 			switch (LevelControl.levelData.type) {
-			case 0:
+			case (int)MapMode.QuDiShaShou:
 				mubiaoGuang.gameObject.SetActive (false);
 
 				jiantou.SetActive (false);
@@ -377,7 +377,7 @@ public class GameHUD : MonoBehaviour {
 					zantingMubiao.text = "任务目标：完成";
 				}
 				break;
-			case 1:
+			case (int)MapMode.FindKey:
 				mubiaoGuang.gameObject.SetActive (false);
 
 				jiantou.SetActive (true);
@@ -390,7 +390,7 @@ public class GameHUD : MonoBehaviour {
 					jiantou.SetActive (false);
 				}
 				break;
-			case 2:
+			case (int)MapMode.QuDiShaShou2:
 				if (num < 7) {
 					if (num % 2 == 0) {
 						mubiaoGuang.gameObject.SetActive (true);
@@ -409,7 +409,7 @@ public class GameHUD : MonoBehaviour {
 					zantingMubiao.text = "任务目标：完成";
 				}
 				break;
-			case 3:
+			case (int)MapMode.Find3Key:
 				mubiaoGuang.gameObject.SetActive (false);
 				jiantou.SetActive (true);
 				if (num > 0) {
@@ -421,7 +421,7 @@ public class GameHUD : MonoBehaviour {
 					jiantou.SetActive (false);
 				}
 				break;
-			case 4:
+			case (int)MapMode.NormalEnd:
 				mubiaoGuang.gameObject.SetActive (false);
 				jiantou.SetActive (false);
 				if (num > 0) {
@@ -432,7 +432,7 @@ public class GameHUD : MonoBehaviour {
 					zantingMubiao.text = "任务目标：<color=#0cff00ff>" + 0 + "</color>秒内找到终点";
 				}
 				break;
-			case 5:
+			case (int)MapMode.NormalEnd2:
 				mubiaoGuang.gameObject.SetActive (false);
 				jiantou.SetActive (false);
 				if (num > 0) {
@@ -457,7 +457,7 @@ public class GameHUD : MonoBehaviour {
 	}
 	public void closePause(){
 		Music.Instance ().playSound (0);
-		if (LevelControl.levelData.type == 1 || LevelControl.levelData.type == 3) {
+		if (LevelControl.levelData.type == (int)MapMode.FindKey || LevelControl.levelData.type == (int)MapMode.Find3Key) {
 			jiantou.SetActive (true);
 		}
 		pausePanel.SetActive (false);
@@ -484,9 +484,9 @@ public class GameHUD : MonoBehaviour {
 		time1 = (int)(System.DateTime.Now - dateTime).TotalSeconds;
 		winStar = 1;
 		switch (LevelControl.levelData.type) {
-		case 0:
-		case 1:
-		case 3:
+		case (int)MapMode.QuDiShaShou:
+		case (int)MapMode.FindKey:
+		case (int)MapMode.Find3Key:
 			if (time1 <= 80 && hp.fillAmount >= 0.8f) {
 				winStar = 3;
 			} else if (time1 <= 110 && hp.fillAmount >= 0.5f) {
@@ -495,9 +495,9 @@ public class GameHUD : MonoBehaviour {
 				winStar = 1;
 			}
 			break;
-		case 2:
-		case 4:
-		case 5:
+		case (int)MapMode.QuDiShaShou2:
+		case (int)MapMode.NormalEnd:
+		case (int)MapMode.NormalEnd2:
 			if (hp.fillAmount >= 0.8f) {
 				winStar = 3;
 			} else if (hp.fillAmount >= 0.5f) {
@@ -845,14 +845,14 @@ public class GameHUD : MonoBehaviour {
 	/// </summary>
 	public void fuhuo(){
 		if (GameData.diamond >= GameData.fuhuoPrice) {
-			if (LevelControl.levelData.type == 1 || LevelControl.levelData.type == 3) {
+			if (LevelControl.levelData.type == (int)MapMode.FindKey || LevelControl.levelData.type == (int)MapMode.Find3Key) {
 				jiantou.SetActive (true);
 			}
 			GameData.diamond-=GameData.fuhuoPrice;
 			GameData.setChengjiu (5, 1, 0);
 			LevelControl.Instance.playerObj.newLife ();
 			fuhuoPanel.SetActive (false);
-			if (LevelControl.Instance.mapMode == 4 && LevelControl.Instance.mapTime <= 0) {
+			if (LevelControl.Instance.mapMode == (int)MapMode.NormalEnd && LevelControl.Instance.mapTime <= 0) {
 				LevelControl.Instance.mapTime = 60;
 				LevelControl.Instance.isRun = true;
 			}
