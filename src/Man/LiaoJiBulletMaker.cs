@@ -184,7 +184,7 @@ public class LiaoJiBulletMaker : MonoBehaviour
 				if (time_fire <= 0) {
 						//加血
 						LevelControl.Instance.playerObj.setHit_100 (fAtk, 0,null);
-						LevelControl.Instance.playerObj.setOpenEff (9);
+						LevelControl.Instance.playerObj.setOpenEff (player.EFF9_addHp);
 			
 						time_fire = timeMax_fire;
 						if (gunFire && !gunFire.isPlaying) {

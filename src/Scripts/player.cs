@@ -487,7 +487,7 @@ public class player : MonoBehaviour
 
     public void setMove(int moveState, float moveSpeedMax = 5)
     {
-        if (LevelControl.gameState != 0 || GameData.guideProgress == 9)
+        if (LevelControl.gameState != LevelState.Open || GameData.guideProgress == 9)
         {
             return;
         }
@@ -495,7 +495,7 @@ public class player : MonoBehaviour
         moveSpeedMax *= moveSpeedSplit;
         switch (moveState)
         {
-            case -1:
+            case BulletCode.DIR_LEFT:
                 this.moveState = BulletCode.DIR_LEFT;
                 moveSpeed = moveSpeedMax;
                 transform.rotation = Quaternion.Euler(0, 270, 0);
@@ -503,11 +503,11 @@ public class player : MonoBehaviour
                 setBulletDir(moveState);
                 setEffRotation();
                 break;
-            case 0:
+            case BulletCode.DIR_STAY:
                 moveSpeed = 0;
                 animator.SetFloat("speed", 0);
                 break;
-            case 1:
+            case BulletCode.DIR_RIGHT:
                 this.moveState = BulletCode.DIR_RIGHT;
                 moveSpeed = moveSpeedMax;
                 transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -588,7 +588,7 @@ public class player : MonoBehaviour
         }
         setOpenEff(EFF0_ADDHPBox);
         setHit(hpBoxAddhp, 1);
-        GameData.itemData[0].num -= 1;
+        GameData.itemData[ItemData.ID_Hp].num -= 1;
         GameData.setChengjiu(2, 1);
         SaveData.save();
         Music.Instance().playOtherSound(SoundName.Heal);
@@ -869,7 +869,7 @@ public class player : MonoBehaviour
             angle = MyFUNC.getAngle(playerAxisObj.position.x, playerAxisObj.position.y, enemyObj.transform.position.x, enemyObj.transform.position.y);
             newDL = Vector3.Distance(playerAxisObj.position, enemyObj.transform.position);
             newDL = Mathf.RoundToInt(newDL * 100) / 100f;
-            if (angle < LockRangeAngle && angle > -45 && newDL <= dL && dLMin <= newDL)
+            if (angle < LockRangeAngle && angle > -LockRangeAngle && newDL <= dL && dLMin <= newDL)
             {
                 dL = newDL;
                 e = enemyObj;
@@ -1169,7 +1169,7 @@ public class player : MonoBehaviour
         {
             return;
         }
-        if (LevelControl.gameState != 0)
+        if (LevelControl.gameState != LevelState.Open)
         { 
             return;
         }
@@ -1234,7 +1234,7 @@ public class player : MonoBehaviour
 
     public void changeGun()
     {
-        if (LevelControl.gameState != 0)
+        if (LevelControl.gameState != LevelState.Open)
         {
             return;
         }
@@ -1358,7 +1358,7 @@ public class player : MonoBehaviour
     /// <param name="fire"></param>
     public void setPlayerFire(bool fire)//开火接口
     {
-        if (LevelControl.gameState != 0)
+        if (LevelControl.gameState != LevelState.Open)
         {
             return;
         }
@@ -1475,7 +1475,7 @@ public class player : MonoBehaviour
     bool playerKnife_once;
     public void setPlayKnife()
     {
-        if (LevelControl.gameState != 0)
+        if (LevelControl.gameState != LevelState.Open)
         {
             return;
         }
@@ -1514,7 +1514,7 @@ public class player : MonoBehaviour
         Music.Instance().playKnifeSound();
         if (controller.isGrounded)
         {
-            setMove(0);
+            setMove(BulletCode.DIR_STAY);
         }
     }
 
@@ -1531,7 +1531,7 @@ public class player : MonoBehaviour
             {
                 time_playWait = 0;
                 playerKnife_once = false;
-                if (saveMoveState != 0)
+                if (saveMoveState != BulletCode.DIR_STAY)
                 {
                     setMove(saveMoveState);
                 }
@@ -1564,11 +1564,11 @@ public class player : MonoBehaviour
     }
     public void setDead()
     {//玩家死亡
-        GameHUD.Instance.openLose(0);
+        GameHUD.Instance.openLose((int)LevelLoseType.Dead);
     }
     public void setWin()
     {
-        setMove(0);
+        setMove(BulletCode.DIR_STAY);
         setPlayerFire(false);
         animator.SetTrigger("win");
         transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -1577,7 +1577,7 @@ public class player : MonoBehaviour
     }
     public void setDieStudy()
     {//玩家死亡
-        setMove(0);
+        setMove(BulletCode.DIR_STAY);
         setPlayerFire(false);
         animator.SetTrigger("die");
         gun_action[gunAction].gameObject.SetActive(false);
@@ -1590,7 +1590,7 @@ public class player : MonoBehaviour
         {//防止按住一直扔
             return;
         }
-        if (LevelControl.gameState != 0)
+        if (LevelControl.gameState != LevelState.Open)
         {
             return;
         }
@@ -1634,7 +1634,7 @@ public class player : MonoBehaviour
     #region 导弹
     public void setMissile()
     {
-        if (LevelControl.gameState != 0)
+        if (LevelControl.gameState != LevelState.Open)
         {
             return;
         }

@@ -204,9 +204,9 @@ public class GameHUD : MonoBehaviour {
 	}
 
 	public void setItemNum(){
-		shibaiItemNum [0].text = "已拥有"+GameData.itemData [0].num + "个";
-		shibaiItemNum [1].text = "已拥有"+GameData.itemData [2].num + "个";
-		shibaiItemNum [2].text = "已拥有"+GameData.itemData [1].num + "个";
+		shibaiItemNum [0].text = "已拥有"+GameData.itemData [ItemData.ID_Hp].num + "个";
+		shibaiItemNum [1].text = "已拥有"+GameData.itemData [ItemData.ID_Bomb].num + "个";
+		shibaiItemNum [2].text = "已拥有"+GameData.itemData [ItemData.ID_Missile].num + "个";
 		for (int i = 0; i < 3; i++) {
 			itemNum [i].text = string.Empty + GameData.itemData [i].num;
 		}
@@ -310,7 +310,7 @@ public class GameHUD : MonoBehaviour {
 	}
 	public void shouleiUp(){
 		guide_ShouLei.GetComponent<RectTransform> ().localScale = Vector2.one ;
-		guide_ShouLei.GetChild(0).GetComponent<Text>().text = GameData.itemData [2].num + string.Empty;
+		guide_ShouLei.GetChild(0).GetComponent<Text>().text = GameData.itemData [ItemData.ID_Bomb].num + string.Empty;
 	}
 	public void jumpDown(){
 		LevelControl.Instance.playerObj.setJump ();
@@ -350,7 +350,7 @@ public class GameHUD : MonoBehaviour {
 			return;
 		}
 		LevelControl.Instance.playerObj.setMissile ();
-		guide_ZhiYuanBao.GetChild (0).GetComponent<Text> ().text = GameData.itemData [1].num + string.Empty;
+		guide_ZhiYuanBao.GetChild (0).GetComponent<Text> ().text = GameData.itemData [ItemData.ID_Missile].num + string.Empty;
 		if (GameData.guideProgress == 5) {
 			GameData.guideProgress++;
 			GuideControl.Instance.setTargetParentOld (guide_ZhiYuanBao);
@@ -717,7 +717,7 @@ public class GameHUD : MonoBehaviour {
 		Music.Instance ().playSound (8);
 		LevelControl.isPause = true;
 		jiantou.SetActive (false);
-		if (type == 0) {
+		if (type == (int)LevelLoseType.Dead) {
 			openFuhuo ();
 		} else {
 			losePanel.SetActive (true);
@@ -879,7 +879,7 @@ public class GameHUD : MonoBehaviour {
 	}
 	void closeChoujiang1(){
 		choujiangPanel.SetActive (false);
-		openWin (0);//3关抽奖后进入结算;
+		openWin ((int)LevelWinType.HeroDead);//3关抽奖后进入结算;
 	}
 	public void chouqu(int id){
 		if (!isClick) {
@@ -1014,15 +1014,15 @@ public class GameHUD : MonoBehaviour {
 				GameData.Instance.openTips ("钻石"  + zhongjiangNum [id]);
 				break;
 			case 2:
-				GameData.itemData[0].num+=zhongjiangNum[id];
+				GameData.itemData[ItemData.ID_Hp].num+=zhongjiangNum[id];
 				GameData.Instance.openTips ("医疗包" + zhongjiangNum[id]);
 				break;
 			case 3:
-				GameData.itemData[1].num+=zhongjiangNum[id];
+				GameData.itemData[ItemData.ID_Missile].num+=zhongjiangNum[id];
 				GameData.Instance.openTips ("支援包" + zhongjiangNum[id]);
 				break;
 			case 4:
-				GameData.itemData[2].num+=zhongjiangNum[id];
+				GameData.itemData[ItemData.ID_Bomb].num+=zhongjiangNum[id];
 				GameData.Instance.openTips ("手雷" + zhongjiangNum[id]);
 				break;
 			}
@@ -1130,9 +1130,9 @@ public class GameHUD : MonoBehaviour {
 		LevelControl.Instance.playerObj.changeGun();
 	}
 	public void flushHUDTxt(){
-		guide_YinLiaoBao.GetChild (0).GetComponent<Text> ().text = GameData.itemData [0].num + string.Empty;
-		guide_ZhiYuanBao.GetChild (0).GetComponent<Text> ().text = GameData.itemData [1].num + string.Empty;
-		guide_ShouLei.GetChild (0).GetComponent<Text> ().text = GameData.itemData [2].num + string.Empty;
+		guide_YinLiaoBao.GetChild (0).GetComponent<Text> ().text = GameData.itemData [ItemData.ID_Hp].num + string.Empty;
+		guide_ZhiYuanBao.GetChild (0).GetComponent<Text> ().text = GameData.itemData [ItemData.ID_Missile].num + string.Empty;
+		guide_ShouLei.GetChild (0).GetComponent<Text> ().text = GameData.itemData [ItemData.ID_Bomb].num + string.Empty;
 	}
 	private int choujiangID1;
 	private int choujiangID2;
@@ -1165,14 +1165,14 @@ public class GameHUD : MonoBehaviour {
 	public static int yindaoID =0;
 	public void buyShouleiLibao(){
 		shouleiLibao.SetActive (false);
-		GameData.itemData [2].num++;
+		GameData.itemData [ItemData.ID_Bomb].num++;
 		setItemNum ();
 		StartCoroutine(GuideControl.Instance.showGuide(0));
 		LevelControl.Instance.playerObj.addEnemyStudy_Tank();
 	}
 	public void buyYiliaobaoLibao(){
 		yiliaobaoLibao.SetActive (false);
-		GameData.itemData [0].num++;
+		GameData.itemData [ItemData.ID_Hp].num++;
 		setItemNum ();
 		if (GameData.kaiguan_moni1_17 == 1 || GameData.kaiguan_moni2_18 == 1) {
 			yindaoID =1;
@@ -1183,7 +1183,7 @@ public class GameHUD : MonoBehaviour {
 	}
 	public void buyZhiyuanbaoLibao(){
 		zhiyuanbaoLibao.SetActive (false);
-		GameData.itemData [1].num++;
+		GameData.itemData [ItemData.ID_Missile].num++;
 		setItemNum ();
 		StartCoroutine (GuideControl.Instance.showGuide (4));
 	}

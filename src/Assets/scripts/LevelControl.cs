@@ -93,7 +93,7 @@ public class LevelControl : MonoBehaviour
     }
     void Start()
     {
-        gameState = 0;
+        gameState = LevelState.Open;
         isPause = false;
         StartCoroutine(this.loadHUD());
     }

@@ -319,7 +319,7 @@ private void addSplitBullet ()
 		EffManager.Instance().addEff(EffManager.EFF_BulletBomb,transform.position,0.5f);
 		int currentAngle = 0;
 		int max = 4;
-		for (int i=0; i<4; i++) {
+		for (int i=0; i<max; i++) {
 				List<BulletBuff> tempBList = new List<BulletBuff> ();
 				for (int j=0; j<bBuff.Count; j++) {
 						tempBList.Add ( getCopyBuff(bBuff [j]));
