@@ -244,12 +244,10 @@ public class LiaoJiBulletMaker : MonoBehaviour
 							
 
 						} else {
-				float angleFireOne;
 				float angle_start;
 				float dis_Angle;
-				angleFireOne=angle_fire;
 				
-					angle_start = angleFireOne + angle_range / 2f;//最大角度
+					angle_start = angle_fire + angle_range / 2f;//最大角度
 					dis_Angle = angle_range / (fireNum - 1f);//角度偏差
 					while (fNum > 0) {
 							tempShake.Set (firePoint.transform.position.x, firePoint.transform.position.y, firePoint.transform.position.z);
@@ -272,12 +270,9 @@ public class LiaoJiBulletMaker : MonoBehaviour
 		private void setBulletBuff ()
 		{
 				fireBulletBuff.Clear ();
-				BulletBuff bBuff;
 				for (int i=0; i<gunBuff.Length; i++) {
-						float temp = Random.Range (0f, 1f);
-						if (temp < gunBuff [i].random) {
-								bBuff = getCopyBuff (gunBuff [i].bBuff);
-								fireBulletBuff.Add (bBuff);
+						if (Random.Range (0f, 1f) < gunBuff [i].random) {
+								fireBulletBuff.Add (getCopyBuff (gunBuff [i].bBuff));
 						}	
 				}
 		}

@@ -1336,8 +1336,7 @@ public class player : MonoBehaviour
     /// </summary>
     void setAllGunVisible(int gunAction)
     {
-        int l = gun_action[gunAction].allGun.Length;
-        for (int i = 0; i < l; i++)
+        for (int i = 0; i < gun_action[gunAction].allGun.Length; i++)
         {
             gun_action[gunAction].allGun[i].SetActive(false);
         }
@@ -1758,7 +1757,6 @@ public class player : MonoBehaviour
 
     int getBulletBuffHas(List<BulletBuff> Buffs, BulletType type)
     {
-        int a = -1;
         for (int i = 0; i < Buffs.Count; i++)
         {
             if (type == Buffs[i].type)
@@ -1767,7 +1765,7 @@ public class player : MonoBehaviour
                 return i;
             }
         }
-        return a;
+        return -1;
     }
     Vector3 v3_suck;
     public void setSuckPosition(float powerX)

@@ -552,8 +552,7 @@ public class LevelControl : MonoBehaviour
     {
         DG.Tweening.ShortcutExtensions.DOKill(gCamera);
         this.CameraShakeFinish();
-        DG.Tweening.Tweener t = gCamera.DOShakePosition(0.3f, 0.3f, 15, 0);
-        t.OnComplete(CameraShakeFinish);
+        gCamera.DOShakePosition(0.3f, 0.3f, 15, 0).OnComplete(CameraShakeFinish);
     }
     private void CameraShakeFinish()
     {

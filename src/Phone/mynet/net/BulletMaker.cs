@@ -380,10 +380,8 @@ public class BulletMaker : MonoBehaviour {
     private void setBulletBuff() {
         fireBulletBuff.Clear();
         for (int i = 0; i < gunBuff.Length; i++) {
-            float f = UnityEngine.Random.Range(0f, 1f);
-            if (f < gunBuff[i].random) {
-                BulletBuff tempBuff = getCopyBuff(gunBuff[i].bBuff);
-                fireBulletBuff.Add(tempBuff);
+            if (UnityEngine.Random.Range(0f, 1f) < gunBuff[i].random) {
+                fireBulletBuff.Add(getCopyBuff(gunBuff[i].bBuff));
             }
         }
     }
