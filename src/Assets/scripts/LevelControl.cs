@@ -172,15 +172,15 @@ public class LevelControl : MonoBehaviour
     }
     public bool isGoNextMap()
     {
-        bool flag = true;
+        bool canGo = true;
         if (this.mapMode == (int)MapMode.FindKey || this.mapMode == (int)MapMode.Find3Key)
         {
             if (this.mapCollect <= this.mapProgress)
             {
-                flag = false;
+                canGo = false;
             }
         }
-        return flag;
+        return canGo;
     }
     void Update()
     {
@@ -191,13 +191,13 @@ public class LevelControl : MonoBehaviour
         }
     }
     public const float dTime = 0.02f;
-    private Vector3 tempGameCameraVector3 = Vector3.zero;
+    private Vector3 cameraTargetPos = Vector3.zero;
     public void LateUpdate()
     {
         if (LevelControl.gameState == 1)
         {
-            tempGameCameraVector3.Set(this.player.position.x, this.player.position.y + 1.5f, -3);
-            gameCamera.position = Vector3.Lerp(gameCamera.position, tempGameCameraVector3, LevelControl.dTime);
+            cameraTargetPos.Set(this.player.position.x, this.player.position.y + 1.5f, -3);
+            gameCamera.position = Vector3.Lerp(gameCamera.position, cameraTargetPos, LevelControl.dTime);
         }
         if (this.isRun && !LevelControl.isInHoleDead)//触发了hole
         {
@@ -234,40 +234,40 @@ public class LevelControl : MonoBehaviour
             {
                 if (cameraMoveType == StopType.MoveTarget)
                 {
-                    tempGameCameraVector3.Set(this.targetViewPoint.position.x, this.targetViewPoint.position.y, targetViewPoint.position.z);
-                    gameCamera.position = Vector3.Lerp(this.gameCamera.position, tempGameCameraVector3, LevelControl.dTime);
+                    cameraTargetPos.Set(this.targetViewPoint.position.x, this.targetViewPoint.position.y, targetViewPoint.position.z);
+                    gameCamera.position = Vector3.Lerp(this.gameCamera.position, cameraTargetPos, LevelControl.dTime);
                 }
                 else if (cameraMoveType == StopType.move)
                 {
                     if (this.isBossZone)
                     {
-                        tempGameCameraVector3.Set(this.bossViewPoint.position.x, this.bossViewPoint.position.y + 6, -15.0f);
-                        gameCamera.position = Vector3.Lerp(this.gameCamera.position, tempGameCameraVector3, LevelControl.dTime * 5);
+                        cameraTargetPos.Set(this.bossViewPoint.position.x, this.bossViewPoint.position.y + 6, -15.0f);
+                        gameCamera.position = Vector3.Lerp(this.gameCamera.position, cameraTargetPos, LevelControl.dTime * 5);
                     }
                     else
                     {
                         if (this.player.position.y > 0)
                         {
-                            tempGameCameraVector3.Set(this.player.position.x, this.player.position.y + 4, -10.0f);
+                            cameraTargetPos.Set(this.player.position.x, this.player.position.y + 4, -10.0f);
                         }
                         else
                         {
-                            tempGameCameraVector3.Set(this.player.position.x, 4, -10.0f);
+                            cameraTargetPos.Set(this.player.position.x, 4, -10.0f);
                         }
-                        gameCamera.position = Vector3.Lerp(this.gameCamera.position, tempGameCameraVector3, LevelControl.dTime * 5);
+                        gameCamera.position = Vector3.Lerp(this.gameCamera.position, cameraTargetPos, LevelControl.dTime * 5);
                     }
                 }
                 else  //向右反向走动
                 {
                     if (cameraMoveType == StopType.StopLeft)
                     {
-                        tempGameCameraVector3.Set(this.gameCamera.position.x, this.player.position.y + 4, -10.0f);
+                        cameraTargetPos.Set(this.gameCamera.position.x, this.player.position.y + 4, -10.0f);
                     }
                     else if (cameraMoveType == StopType.StopRight)
                     {
-                        tempGameCameraVector3.Set(this.gameCamera.position.x, this.player.position.y + 4, -10.0f);
+                        cameraTargetPos.Set(this.gameCamera.position.x, this.player.position.y + 4, -10.0f);
                     }
-                    gameCamera.position = Vector3.Lerp(this.gameCamera.position, tempGameCameraVector3, LevelControl.dTime * 5);
+                    gameCamera.position = Vector3.Lerp(this.gameCamera.position, cameraTargetPos, LevelControl.dTime * 5);
                 }
             }
             mapOffx = gameCamera.position.x / tempMapMiddle * mapMiddleWidth;
@@ -287,7 +287,7 @@ public class LevelControl : MonoBehaviour
     }
     public void setCameraPos()
     {
-        gameCamera.position = tempGameCameraVector3;
+        gameCamera.position = cameraTargetPos;
     }
     //等一帧
     IEnumerator loadHUD()
@@ -307,7 +307,7 @@ public class LevelControl : MonoBehaviour
         this.player = Instantiate(FrameworkInit.Instance.player[pID]).GetComponent<Transform>();
         this.player.position = this.startPoint.position;
         this.playerObj = this.player.GetComponent<player>();
-        tempGameCameraVector3.Set(this.player.position.x, this.player.position.y + 4, -10.0f);
+        cameraTargetPos.Set(this.player.position.x, this.player.position.y + 4, -10.0f);
         Instance.setCameraPos();
         //设置宠物位置
         int petID = GameRunSetting.getPetID();
@@ -517,22 +517,22 @@ public class LevelControl : MonoBehaviour
     }
     public static void RemoveEnemy(GameObject obj)
     {
-        bool flag = false;
+        bool removed = false;
         do
         {
-            flag = enemyList.Remove(obj.transform);
-        } while (flag);
+            removed = enemyList.Remove(obj.transform);
+        } while (removed);
     }
     public Camera getCamera()
     {
         return this.gCamera;
     }
     //判断物体是否在屏幕内
-    private Vector3 v3 = Vector3.zero;
+    private Vector3 screenPos = Vector3.zero;
     public bool InThisScreen(GameObject obj, float dL = 0)
     {
-        this.v3 = this.gCamera.WorldToScreenPoint(obj.transform.position);
-        if (v3.x > Screen.width * (1 - dL) || v3.x < Screen.width * dL || v3.y < Screen.height * dL || v3.y > Screen.height * (1 - dL))
+        this.screenPos = this.gCamera.WorldToScreenPoint(obj.transform.position);
+        if (screenPos.x > Screen.width * (1 - dL) || screenPos.x < Screen.width * dL || screenPos.y < Screen.height * dL || screenPos.y > Screen.height * (1 - dL))
         {
             return false;
         }
@@ -540,8 +540,8 @@ public class LevelControl : MonoBehaviour
     }
     public bool InThisScreen_down(GameObject obj, float dL = 0)
     {
-        this.v3 = this.gCamera.WorldToScreenPoint(obj.transform.position);
-        if (v3.x > Screen.width * (1 - dL) || v3.x < Screen.width * dL || v3.y < Screen.height * dL)
+        this.screenPos = this.gCamera.WorldToScreenPoint(obj.transform.position);
+        if (screenPos.x > Screen.width * (1 - dL) || screenPos.x < Screen.width * dL || screenPos.y < Screen.height * dL)
         {
             return false;
         }
@@ -566,40 +566,40 @@ public class LevelControl : MonoBehaviour
         switch (type)
         {
             case 0:
-                GameObject obj = Instantiate(FrameworkInit.Instance.hitNum1);
-                obj.transform.SetParent(gameWorldCanvasTrans);
-                obj.GetComponent<HitNumControl>().setText("" + hitNum, position);
+                GameObject hitNum1Obj = Instantiate(FrameworkInit.Instance.hitNum1);
+                hitNum1Obj.transform.SetParent(gameWorldCanvasTrans);
+                hitNum1Obj.GetComponent<HitNumControl>().setText("" + hitNum, position);
                 break;
             case 1:
-                GameObject obj1 = Instantiate(FrameworkInit.Instance.hitNum2);
-                obj1.transform.SetParent(gameWorldCanvasTrans);
-                obj1.GetComponent<HitNumControl>().setText("" + hitNum, position);
+                GameObject hitNum2Obj = Instantiate(FrameworkInit.Instance.hitNum2);
+                hitNum2Obj.transform.SetParent(gameWorldCanvasTrans);
+                hitNum2Obj.GetComponent<HitNumControl>().setText("" + hitNum, position);
                 break;
             case 2:
-                GameObject obj2 = Instantiate(FrameworkInit.Instance.hitBaoji);
-                obj2.transform.SetParent(gameWorldCanvasTrans);
-                obj2.transform.position = position;
-                obj2.transform.localScale = Vector3.one * 2f;
+                GameObject baojiObj = Instantiate(FrameworkInit.Instance.hitBaoji);
+                baojiObj.transform.SetParent(gameWorldCanvasTrans);
+                baojiObj.transform.position = position;
+                baojiObj.transform.localScale = Vector3.one * 2f;
                 this.shakeCamera();
-                Image img = obj2.transform.GetComponent<Image>();
-                Sequence sq = DOTween.Sequence();
-                sq.SetDelay(0.4f);
-                sq.Append(img.DOFade(0, 0.7f));
-                sq.Play();
-                Destroy(obj2, 1.2f);
+                Image baojiImage = baojiObj.transform.GetComponent<Image>();
+                Sequence baojiFade = DOTween.Sequence();
+                baojiFade.SetDelay(0.4f);
+                baojiFade.Append(baojiImage.DOFade(0, 0.7f));
+                baojiFade.Play();
+                Destroy(baojiObj, 1.2f);
                 break;
             case 3:
-                GameObject obj3 = Instantiate(FrameworkInit.Instance.hitBisha);
-                obj3.transform.SetParent(gameWorldCanvasTrans);
-                obj3.transform.position = position;
-                obj3.transform.localScale = Vector3.one * 2f;
+                GameObject bishaObj = Instantiate(FrameworkInit.Instance.hitBisha);
+                bishaObj.transform.SetParent(gameWorldCanvasTrans);
+                bishaObj.transform.position = position;
+                bishaObj.transform.localScale = Vector3.one * 2f;
                 this.shakeCamera();
-                Image img1 = obj3.transform.GetComponent<Image>();
-                Sequence sq1 = DOTween.Sequence();
-                sq1.SetDelay(0.4f);
-                sq1.Append(img1.DOFade(0, 0.7f));
-                sq1.Play();
-                Destroy(obj3, 1.2f);
+                Image bishaImage = bishaObj.transform.GetComponent<Image>();
+                Sequence bishaFade = DOTween.Sequence();
+                bishaFade.SetDelay(0.4f);
+                bishaFade.Append(bishaImage.DOFade(0, 0.7f));
+                bishaFade.Play();
+                Destroy(bishaObj, 1.2f);
                 break;
         }
     }
