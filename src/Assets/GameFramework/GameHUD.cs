@@ -168,12 +168,12 @@ public class GameHUD : MonoBehaviour {
 			dushu [xuanzhuan]++;
 		}
 		if (goldAdd) {
-			gold2 += addGoldNum;
-			if (gold2 >= gold1) {
-				gold2 = gold1;
+			winGoldShown += addGoldNum;
+			if (winGoldShown >= winGoldTotal) {
+				winGoldShown = winGoldTotal;
 				goldAdd = false;
 			}
-			winGold.text = string.Empty + gold2;
+			winGold.text = string.Empty + winGoldShown;
 		}
 		if (goldPanel.activeSelf && !goldClose.activeSelf) {
 			if (SaveData.miao > miao) {
@@ -235,8 +235,8 @@ public class GameHUD : MonoBehaviour {
 	void AttBtn(){
 		if (ETCInput.GetButton ("Att")) {
 			RaycastHit hit;
-			Vector3 pp = LevelControl.Instance.playerObj.moveState == -1 ? new Vector3 (1, 0, 0) : new Vector3 (-1, 0, 0);
-			if (Physics.BoxCast (LevelControl.Instance.playerObj.transform.position+pp, new Vector3 (0, 0.5f, 0), LevelControl.Instance.playerObj.transform.forward
+			Vector3 castOffset = LevelControl.Instance.playerObj.moveState == -1 ? new Vector3 (1, 0, 0) : new Vector3 (-1, 0, 0);
+			if (Physics.BoxCast (LevelControl.Instance.playerObj.transform.position+castOffset, new Vector3 (0, 0.5f, 0), LevelControl.Instance.playerObj.transform.forward
 				, out hit, Quaternion.identity, 2, 1 << LayerMask.NameToLayer("Enemy"))) {
 				if(!hit.transform.GetComponent<EnemyBase>().IsDeath()){
 					LevelControl.Instance.playerObj.setPlayKnife();
@@ -463,7 +463,7 @@ public class GameHUD : MonoBehaviour {
 		pausePanel.SetActive (false);
 		LevelControl.isPause = false;
 	}
-	public void openWin(int star){
+	public void openWin(int winType){
 		if (lose) {
 			return;
 		}
@@ -481,15 +481,15 @@ public class GameHUD : MonoBehaviour {
 		Music.Instance ().playSound (7);
 		jiantou.SetActive (false);
 		LevelControl.isPause = true;
-		time1 = (int)(System.DateTime.Now - dateTime).TotalSeconds;
+		playSeconds = (int)(System.DateTime.Now - dateTime).TotalSeconds;
 		winStar = 1;
 		switch (LevelControl.levelData.type) {
 		case (int)MapMode.QuDiShaShou:
 		case (int)MapMode.FindKey:
 		case (int)MapMode.Find3Key:
-			if (time1 <= 80 && hp.fillAmount >= 0.8f) {
+			if (playSeconds <= 80 && hp.fillAmount >= 0.8f) {
 				winStar = 3;
-			} else if (time1 <= 110 && hp.fillAmount >= 0.5f) {
+			} else if (playSeconds <= 110 && hp.fillAmount >= 0.5f) {
 				winStar = 2;
 			} else {
 				winStar = 1;
@@ -531,13 +531,13 @@ public class GameHUD : MonoBehaviour {
 				}
 			}
 		}
-		gold1 = GameRunSetting.getMoney () * 3;
-		gold2 = 0;
-		addGoldNum = gold1 / 20;
+		winGoldTotal = GameRunSetting.getMoney () * 3;
+		winGoldShown = 0;
+		addGoldNum = winGoldTotal / 20;
 		if (addGoldNum < 1) {
 			addGoldNum = 1;
 		}
-		Gold.setGold (GameData.gold + gold1);
+		Gold.setGold (GameData.gold + winGoldTotal);
 		SaveData.save ();
 		if (GameData.kaiguan_11 == 1) {
 			Invoke ("openWin2", 0.1f);
@@ -592,10 +592,10 @@ public class GameHUD : MonoBehaviour {
 			zhizhen.transform.DOLocalRotate (new Vector3 (0, 0, -360),5, RotateMode.FastBeyond360).OnComplete(goldTimeEnd);
 		}
 	}
-        int time1 = 0;
+        int playSeconds = 0;
         public bool win = false;
-        private int gold1;
-	private int gold2;
+        private int winGoldTotal;
+	private int winGoldShown;
 	private bool goldAdd=false;
 	private int addGoldNum;
 	int miao;
@@ -1027,16 +1027,16 @@ public class GameHUD : MonoBehaviour {
 				break;
 			}
 		} else if (type == 1) {
-			int n = 0;
+			int tries = 0;
 			int i = rand.Next (0, GameData.winChoujiang2Data.Count);
 			while (true) {
-				bool yes=true;
-				n++;
+				bool owned=true;
+				tries++;
 				switch (GameData.winChoujiang2Data [i].id) {
 				case 5:
 				case 6:	
 					if (GameBean.jinzhanBean [GameData.winChoujiang2Data [i].id - 4].yongyou < 1) {
-						yes = false;
+						owned = false;
 					}
 					break;
 				case 7:
@@ -1046,22 +1046,22 @@ public class GameHUD : MonoBehaviour {
 				case 11:
 				case 12:
 					if (GameBean.qiangxieBean [GameData.winChoujiang2Data [i].id - 6].yongyou < 1) {
-						yes = false;
+						owned = false;
 					}
 					break;
 				case 13:
 				case 14:
 					if (GameBean.pifuBean [GameData.winChoujiang2Data [i].id - 12].yongyou < 1) {
-						yes = false;
+						owned = false;
 					}
 					break;
 				}
-				if (!yes) {
+				if (!owned) {
 					zhongjiangType [id] = GameData.winChoujiang2Data [i].id;
 					zhongjiangNum [id] = 1;
 					xuanzhuan = id;
 					break;
-				} else if(n >= 20) {
+				} else if(tries >= 20) {
 					choujiangID2 = -1;
 					break;
 				}
