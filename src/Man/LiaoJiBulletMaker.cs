@@ -260,7 +260,7 @@ public class LiaoJiBulletMaker : MonoBehaviour
 
 		private void addBullet (Vector3 position, float angle)
 		{
-				if (dir == -1) {
+				if (dir == BulletCode.DIR_LEFT) {
 						angle += 180;
 				}
 				setBulletBuff ();

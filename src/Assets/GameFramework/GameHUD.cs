@@ -220,22 +220,22 @@ public class GameHUD : MonoBehaviour {
 		bottomPanel.transform.GetComponent<RectTransform>().DOAnchorPosY (-152, 0.3f).SetEase(Ease.OutQuart);
 	}
 	public void moveLeft(){
-		LevelControl.Instance.playerObj.setMove (-1,5);
+		LevelControl.Instance.playerObj.setMove (BulletCode.DIR_LEFT,5);
 	}
 	public void moveLeftUP(){
-		LevelControl.Instance.playerObj .setMove (0,5);
+		LevelControl.Instance.playerObj .setMove (BulletCode.DIR_STAY,5);
 	}
 	public void moveRight(){
-		LevelControl.Instance.playerObj.setMove (1,5);
+		LevelControl.Instance.playerObj.setMove (BulletCode.DIR_RIGHT,5);
 	}
 	public void moveRightUP(){
-		LevelControl.Instance.playerObj.setMove (0,5);
+		LevelControl.Instance.playerObj.setMove (BulletCode.DIR_STAY,5);
 	}
 
 	void AttBtn(){
 		if (ETCInput.GetButton ("Att")) {
 			RaycastHit hit;
-			Vector3 castOffset = LevelControl.Instance.playerObj.moveState == -1 ? new Vector3 (1, 0, 0) : new Vector3 (-1, 0, 0);
+			Vector3 castOffset = LevelControl.Instance.playerObj.moveState == BulletCode.DIR_LEFT ? new Vector3 (1, 0, 0) : new Vector3 (-1, 0, 0);
 			if (Physics.BoxCast (LevelControl.Instance.playerObj.transform.position+castOffset, new Vector3 (0, 0.5f, 0), LevelControl.Instance.playerObj.transform.forward
 				, out hit, Quaternion.identity, 2, 1 << LayerMask.NameToLayer("Enemy"))) {
 				if(!hit.transform.GetComponent<EnemyBase>().IsDeath()){

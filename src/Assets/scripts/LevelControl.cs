@@ -345,7 +345,7 @@ public class LevelControl : MonoBehaviour
         GameObject returnObj = null;
         for (int i = 0; i < enemyList.Count; i++)
         {
-            if (playerObj.moveState == -1)//向左走
+            if (playerObj.moveState == BulletCode.DIR_LEFT)//向左走
             {
                 if (enemyList[i].position.x < playerObj.playerAxisObj.position.x)
                 {
@@ -429,7 +429,7 @@ public class LevelControl : MonoBehaviour
     public GameObject getLiaoJiNearEnemy(Transform obj, float DL = 10)
     {
         GameObject returnObj = null;
-        if (playerObj.moveState == -1)//向左走
+        if (playerObj.moveState == BulletCode.DIR_LEFT)//向左走
         {
             for (int i = 0; i < enemyList.Count; i++)
             {
@@ -481,11 +481,11 @@ public class LevelControl : MonoBehaviour
             else
             {
                 this.LiaoJi.transform.position = Vector3.Lerp(this.LiaoJi.transform.position, this.playerObj.petPoint[GameRunSetting.getPetID()].transform.position, 0.1f);
-                if (playerObj.moveState == 1)//向右走
+                if (playerObj.moveState == BulletCode.DIR_RIGHT)//向右走
                 {
                     this.LiaoJi.transform.rotation = Quaternion.Euler(0, 0, 0);
                 }
-                else if (playerObj.moveState == -1)
+                else if (playerObj.moveState == BulletCode.DIR_LEFT)
                 {
                     LiaoJi.transform.rotation = Quaternion.Euler(0, 180, 0);
                 }

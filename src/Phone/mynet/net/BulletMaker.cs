@@ -357,7 +357,7 @@ public class BulletMaker : MonoBehaviour {
 
     /**发射子弹*/
     private void addBullet(Vector3 position, float angle) {
-        if (dir == -1) {
+        if (dir == BulletCode.DIR_LEFT) {
             angle += 180;
         }
         setBulletBuff();//设置buff
