@@ -22,13 +22,13 @@ public class GuideControl : MonoBehaviour {
 
     private int talkStrIndex = 0;
     private bool isRun = false;
-    private float timeTemp = -0.3f;
-    private float timeTempMax = 0.1f;
+    private float typingTime = -0.3f;
+    private float typingTimeMax = 0.1f;
 
     private Transform oldParent = null;
 
-    private Vector3 tempvec;
-    private Vector3 tempSize;
+    private Vector3 oldPosition;
+    private Vector3 oldScale;
 
     private int[] talksIndexs = new int[] { 0, 2, 4, 6, 7, 107, 111, 113, 115, 1003, 1013 };
     private string[] talks = new string[] { "前面出现一辆战车，请蹲下后使用手" +
@@ -101,13 +101,13 @@ public class GuideControl : MonoBehaviour {
     }
 
     //设为隐藏引导
-    void closeTalking(bool iss) {
+    void closeTalking(bool hidePlaneBack) {
         isClick = false;
         i_girl.DOKill();
         i_talkBack.DOKill();
 
         i_girl.DOAnchorPosX(-150f, 0.4f).SetEase(Ease.InBack);
-        i_talkBack.DOAnchorPosY(-120f, 0.4f).SetEase(Ease.InBack).OnComplete(() => closeTalkingFinish(iss));
+        i_talkBack.DOAnchorPosY(-120f, 0.4f).SetEase(Ease.InBack).OnComplete(() => closeTalkingFinish(hidePlaneBack));
     }
 
     //引导进入完成
@@ -121,12 +121,12 @@ public class GuideControl : MonoBehaviour {
     }
 
     //引导关闭完成
-    void closeTalkingFinish(bool iss) {
+    void closeTalkingFinish(bool hidePlaneBack) {
         talkStrIndex = 0;
 
         isClick = true;
 
-        if (iss) {
+        if (hidePlaneBack) {
             planeBack.SetActive(false);
         }
         else {
@@ -136,10 +136,10 @@ public class GuideControl : MonoBehaviour {
 
     void Update() {
         if (isRun && talksList.Keys.Contains(GameData.guideProgress)) {
-            timeTemp += Time.deltaTime;
+            typingTime += Time.deltaTime;
 
-            if (timeTemp > timeTempMax) {
-                timeTemp = 0;
+            if (typingTime > typingTimeMax) {
+                typingTime = 0;
                 talkStrIndex++;
 
                 if (talkStrIndex >= talksList[GameData.guideProgress].Length) {
@@ -179,7 +179,7 @@ public class GuideControl : MonoBehaviour {
             }
             else {
                 talkStrIndex = 0;
-                timeTemp = 0;
+                typingTime = 0;
                 isRun = true;
 
                 GameData.guideProgress++;
@@ -264,8 +264,8 @@ public class GuideControl : MonoBehaviour {
 
     public void setTargetParent(Transform targetTransform) {
         oldParent = targetTransform.parent;
-        tempvec = (targetTransform as RectTransform).anchoredPosition3D;
-        tempSize = targetTransform.localScale;
+        oldPosition = (targetTransform as RectTransform).anchoredPosition3D;
+        oldScale = targetTransform.localScale;
 
         targetTransform.SetParent(guideNode.parent);
         targetTransform.localScale = Vector3.one;
@@ -278,8 +278,8 @@ public class GuideControl : MonoBehaviour {
     public void setTargetParentOld(Transform targetTransform) {
         targetTransform.SetParent(oldParent);
 
-        (targetTransform as RectTransform).anchoredPosition3D = tempvec;
-        targetTransform.localScale = tempSize;
+        (targetTransform as RectTransform).anchoredPosition3D = oldPosition;
+        targetTransform.localScale = oldScale;
 
         oldParent = null;
 

@@ -11,7 +11,7 @@ public class HitNumControl : MonoBehaviour {
 
     private bool isPause;
 
-    private Vector3 temp = Vector3.zero;
+    private Vector3 velocity = Vector3.zero;
 
     public void Awake() {
         mText = GetComponent<UnityEngine.UI.Text>();
@@ -33,9 +33,9 @@ public class HitNumControl : MonoBehaviour {
         }
 
         jumpSpeedInit -= jumpSpeedDecay * Time.deltaTime;
-        temp.Set(offX, jumpSpeedInit, 0);
+        velocity.Set(offX, jumpSpeedInit, 0);
 
-        mTransform.Translate(temp * Time.deltaTime);
+        mTransform.Translate(velocity * Time.deltaTime);
     }
 
     public void destroy() {

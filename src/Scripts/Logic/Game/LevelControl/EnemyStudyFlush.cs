@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyStudyFlush : MonoBehaviour
 {
-    bool isTrue;
+    bool playerEntered;
     bool isCreate;
     public int talkID = 0;//0 手雷礼包     4 支援礼包
 
@@ -18,7 +18,7 @@ public class EnemyStudyFlush : MonoBehaviour
         if (isCreate)
             return;
 
-        if (isTrue && LevelControl.Instance.playerObj.controller.isGrounded)
+        if (playerEntered && LevelControl.Instance.playerObj.controller.isGrounded)
         {
             LevelControl.Instance.playerObj.setETCInPut(false);
             if (talkID == 0)
@@ -37,7 +37,7 @@ public class EnemyStudyFlush : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            isTrue = true;
+            playerEntered = true;
         }
     }
 
