@@ -47,7 +47,7 @@ public class LiaoJiBulletMaker : MonoBehaviour
 
 		void Start ()
 		{
-				testInitGunBuff ();
+				initGunData ();
 				if (gunFire) {
 						gunFire.gameObject.SetActive (false);
 				}
@@ -70,7 +70,7 @@ public class LiaoJiBulletMaker : MonoBehaviour
 				}
 		}
 
-		private void testInitGunBuff ()
+		private void initGunData ()
 		{
 				gunMakerData = BulletData.liaoJiMaker [gunID];
 				gunLv = GameRunSetting.getPetLv ();
@@ -195,8 +195,8 @@ public class LiaoJiBulletMaker : MonoBehaviour
 
 		private void upData_fireOpen () //发射打开与关闭
 		{
-				GameObject tempGameObj = LevelControl.Instance.getLiaoJiNearEnemy (transform, 10f);
-				if (tempGameObj != null) {
+				GameObject nearEnemy = LevelControl.Instance.getLiaoJiNearEnemy (transform, 10f);
+				if (nearEnemy != null) {
 						if (!isFire) {
 								setFire (true);								
 						}
@@ -217,10 +217,10 @@ public class LiaoJiBulletMaker : MonoBehaviour
 						return;
 				}
 
-				int fNum = fireNum;
+				int bulletsLeft = fireNum;
 				float dis_Y=0f;
 
-				if (fNum == 1) {
+				if (bulletsLeft == 1) {
 					tempShake.Set (firePoint.transform.position.x , firePoint.transform.position.y + dis_Y, firePoint.transform.position.z);
 					addBullet (tempShake, angle_fire);
 				} else {
@@ -249,10 +249,10 @@ public class LiaoJiBulletMaker : MonoBehaviour
 				
 					angle_start = angle_fire + angle_range / 2f;//最大角度
 					dis_Angle = angle_range / (fireNum - 1f);//角度偏差
-					while (fNum > 0) {
+					while (bulletsLeft > 0) {
 							tempShake.Set (firePoint.transform.position.x, firePoint.transform.position.y, firePoint.transform.position.z);
-							addBullet (tempShake, angle_start - (dis_Angle * (fireNum - fNum)));//因为角度没随机偏移，也可用循环
-							fNum--;
+							addBullet (tempShake, angle_start - (dis_Angle * (fireNum - bulletsLeft)));//因为角度没随机偏移，也可用循环
+							bulletsLeft--;
 						}
 						}
 				}

@@ -143,11 +143,11 @@ public class Playerbullet : MonoBehaviour
 				if (lockOn_Enemy == null) {//锁敌	
 					time_lockOnRefresh -= FrameworkInit.dTime;
 					if(time_lockOnRefresh<=0){
-						GameObject tempEnemyStart = LevelControl.Instance.getNearEnemy (transform);
-						if (tempEnemyStart != null&&tempEnemyStart.active) {
-								EnemyBase eb = tempEnemyStart.GetComponent<EnemyBase> ();
+						GameObject nearEnemy = LevelControl.Instance.getNearEnemy (transform);
+						if (nearEnemy != null&&nearEnemy.active) {
+								EnemyBase eb = nearEnemy.GetComponent<EnemyBase> ();
 								if (eb != null && !eb.IsDeath()&&eb.gameObject.active) {
-									lockOn_Enemy=tempEnemyStart;
+									lockOn_Enemy=nearEnemy;
 								}
 						}
 						time_lockOnRefresh=timeMax_lockOnRefresh;
@@ -262,12 +262,12 @@ private void setBombR(float r,int atk,EnemyBase eb){
 		}
 	
 	for (int i=0; i<LevelControl.enemyList.Count; i++) {
-		Transform EmemyCentreT=LevelControl.enemyList[i];
-		float tempR=Vector3.Distance(EmemyCentreT.position,transform.position);
-		if(tempR<r){
-			EnemyBase tempEb=EmemyCentreT.parent.GetComponent<EnemyBase>();
-			if(tempEb!=null&&!tempEb.IsDeath()&&!tempEb.Equals(eb)){
-					tempEb.Hit(atk,null,EnemyHitType.Gun,false);
+		Transform enemyCentre=LevelControl.enemyList[i];
+		float distance=Vector3.Distance(enemyCentre.position,transform.position);
+		if(distance<r){
+			EnemyBase nearbyEnemy=enemyCentre.parent.GetComponent<EnemyBase>();
+			if(nearbyEnemy!=null&&!nearbyEnemy.IsDeath()&&!nearbyEnemy.Equals(eb)){
+					nearbyEnemy.Hit(atk,null,EnemyHitType.Gun,false);
 			}
 		}
 	}
@@ -320,11 +320,11 @@ private void addSplitBullet ()
 		int currentAngle = 0;
 		int max = 4;
 		for (int i=0; i<max; i++) {
-				List<BulletBuff> tempBList = new List<BulletBuff> ();
+				List<BulletBuff> splitBuffs = new List<BulletBuff> ();
 				for (int j=0; j<bBuff.Count; j++) {
-						tempBList.Add ( getCopyBuff(bBuff [j]));
+						splitBuffs.Add ( getCopyBuff(bBuff [j]));
 				}
-				BulletManager.Instance ().addBullet (7, transform.position,tempBList, atk, currentAngle + i * (360 / max), speed / 2, BulletType.lockon,isBaoJi,null);
+				BulletManager.Instance ().addBullet (7, transform.position,splitBuffs, atk, currentAngle + i * (360 / max), speed / 2, BulletType.lockon,isBaoJi,null);
 		}
 
 }

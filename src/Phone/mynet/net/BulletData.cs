@@ -52,26 +52,26 @@ public class BulletData {
     /**加载枪械数据*/
     private static GunMakerBaseData getData(string data) {
         GunMakerBaseData gunData = new GunMakerBaseData();
-        string[] temp = data.Trim().Split('\t');
-        gunData.iconID = int.Parse(temp[1]);//设置图标ID
-        gunData.atk = int.Parse(temp[2]);//设置基础攻击力
-        gunData.atkLvAdd = float.Parse(temp[3]);//设置等级加成攻击力
-        gunData.time_fire = float.Parse(temp[4]);//设置连发时间
-        gunData.speed = float.Parse(temp[5]);//设置子弹速度
-        gunData.gunType = int.Parse(temp[6]);//设置子弹样式
-        gunData.onceFireNum = int.Parse(temp[7]);//每次开枪的颗数
-        gunData.time_onceFireOver = float.Parse(temp[8]);//开枪动画时间
-        gunData.range_onceFirefire = float.Parse(temp[9]);//开枪角度差
-        if (!(temp[10].Equals("-1"))) {
-            string[] gbuff = temp[10].Trim().Split(';');
+        string[] fields = data.Trim().Split('\t');
+        gunData.iconID = int.Parse(fields[1]);//设置图标ID
+        gunData.atk = int.Parse(fields[2]);//设置基础攻击力
+        gunData.atkLvAdd = float.Parse(fields[3]);//设置等级加成攻击力
+        gunData.time_fire = float.Parse(fields[4]);//设置连发时间
+        gunData.speed = float.Parse(fields[5]);//设置子弹速度
+        gunData.gunType = int.Parse(fields[6]);//设置子弹样式
+        gunData.onceFireNum = int.Parse(fields[7]);//每次开枪的颗数
+        gunData.time_onceFireOver = float.Parse(fields[8]);//开枪动画时间
+        gunData.range_onceFirefire = float.Parse(fields[9]);//开枪角度差
+        if (!(fields[10].Equals("-1"))) {
+            string[] gbuff = fields[10].Trim().Split(';');
             for (int i = 0; i < gbuff.Length; i++) {
                 gunData.gunBuff.Add(getGunBuff(gbuff[i]));
             }
         } else {
             gunData.gunBuff.Add(GunBuff.GunBuffNomal);
         }
-        gunData.range_BaoJi = int.Parse(temp[11]);
-        gunData.reloadTime = float.Parse(temp[12]);
+        gunData.range_BaoJi = int.Parse(fields[11]);
+        gunData.reloadTime = float.Parse(fields[12]);
 
 
         return gunData;
@@ -82,10 +82,10 @@ public class BulletData {
      */
     private static KnifeBaseBuff getKnifeBuff(string data) {
         KnifeBaseBuff kf = new KnifeBaseBuff();
-        string[] temp = data.Trim().Split('\t');
-        kf.id = int.Parse(temp[0]);
-        if (!(temp[1].Equals("-1"))) {
-            string[] gbuff = temp[1].Trim().Split(';');
+        string[] fields = data.Trim().Split('\t');
+        kf.id = int.Parse(fields[0]);
+        if (!(fields[1].Equals("-1"))) {
+            string[] gbuff = fields[1].Trim().Split(';');
             for (int i = 0; i < gbuff.Length; i++) {
                 kf.gunBuff.Add(getGunBuff(gbuff[i]));
             }
@@ -99,12 +99,12 @@ public class BulletData {
     private static GunBuff getGunBuff(string data) {
         GunBuff buff = new GunBuff();
         //获取枪械效果
-        string[] temp = data.Trim().Split('>');
+        string[] buffAndChance = data.Trim().Split('>');
         buff.bBuff = new BulletBuff();
-        string[] temp2 = temp[0].Trim().Split(',');
-        buff.bBuff.init(getBType(int.Parse(temp2[0])), float.Parse(temp2[1]), float.Parse(temp2[2]), float.Parse(temp2[3]));
+        string[] buffFields = buffAndChance[0].Trim().Split(',');
+        buff.bBuff.init(getBType(int.Parse(buffFields[0])), float.Parse(buffFields[1]), float.Parse(buffFields[2]), float.Parse(buffFields[3]));
 
-        buff.random = float.Parse(temp[1]);//设置概率
+        buff.random = float.Parse(buffAndChance[1]);//设置概率
         return buff;
     }
 

@@ -51,7 +51,7 @@ public class BulletMaker : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        testInitGunBuff();
+        initGunData();
         if (gunFire)
         {
             gunFire.gameObject.SetActive(false);
@@ -82,7 +82,7 @@ public class BulletMaker : MonoBehaviour {
     }
 
     /**进行武器状态的初始化设置*/
-    private void testInitGunBuff()
+    private void initGunData()
     {
         gunMakerData = BulletData.gunMaker[gunID];
         gunBuff = new GunBuff[gunMakerData.gunBuff.Count];
@@ -284,7 +284,7 @@ public class BulletMaker : MonoBehaviour {
         //枪林弹雨枪口焰
         playNewGunFire();
         //射击的子弹个数
-        int num = fireNum;
+        int bulletsLeft = fireNum;
 
         //枪口偏移
 
@@ -309,7 +309,7 @@ public class BulletMaker : MonoBehaviour {
         }
 
             //开枪数量为1 不进行角度设置和颗粒射击
-            if (num == 1) {
+            if (bulletsLeft == 1) {
             tempShake.Set(firePoint.transform.position.x, firePoint.transform.position.y + shakey, firePoint.transform.position.z);
 
             addBullet(tempShake, angle_fire);
@@ -345,10 +345,10 @@ public class BulletMaker : MonoBehaviour {
         else {
             float angle = angle_fire + angle_range / 2;
             float angleGap = angle_range / (fireNum - 1);//因为夹角行成的是扇形 因此需要小于子弹数量 2颗子弹不改变角度
-            for (; num > 0; num--) {
+            for (; bulletsLeft > 0; bulletsLeft--) {
                 tempShake.Set(firePoint.transform.position.x, firePoint.transform.position.y, firePoint.transform.position.z);
-                //开枪  angle - angleGap * (fireNum - num)) 为正向射击 向上偏
-                addBullet(tempShake, angle - angleGap * (fireNum - num));
+                //开枪  angle - angleGap * (fireNum - bulletsLeft)) 为正向射击 向上偏
+                addBullet(tempShake, angle - angleGap * (fireNum - bulletsLeft));
             }
             Music.Instance().playGunIDSound(gunID);
             setPlayBulletPos();
