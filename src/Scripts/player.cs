@@ -105,7 +105,7 @@ public class player : MonoBehaviour
     #endregion
 
     #region 上下平台
-    Vector3 v3; Vector3 lockV3;
+    Vector3 screenPos; Vector3 lockV3;
     public Collider collider;
     bool canJumpDown;
     bool isJumpDown;
@@ -114,8 +114,8 @@ public class player : MonoBehaviour
 
     private Vector3 gunFirePosition;
     float angle;
-    float newDL;
-    GameObject e;
+    float enemyDistance;
+    GameObject lockedEnemy;
     int gunListIndex;
     int gunAction;
     int gunIndex;
@@ -154,7 +154,7 @@ public class player : MonoBehaviour
         changeGunID_Item(GameRunSetting.getGunIDs()[0]);
         ChangeKnife(GameRunSetting.getKnifeID());
     }
-    IEnumerator dsadsa()
+    IEnumerator waitOneSecond()
     {
         yield return new WaitForSeconds(1);
     }
@@ -240,7 +240,7 @@ public class player : MonoBehaviour
 
     }
     #endregion
-    float dL = 5.5f; float dLMin = 2;
+    float lockDistance = 5.5f; float lockDistanceMin = 2;
     bool isFirstShowGuide = true;
     float time_playWait = -0.1f;
     private void Update()
@@ -262,12 +262,12 @@ public class player : MonoBehaviour
 
         if (LevelControl.Instance.isBossZone)
         {//是否为boss房 检测两侧是否完整
-            v3 = LevelControl.Instance.getCamera().WorldToScreenPoint(mTransform.position);
-            if (moveState == BulletCode.DIR_LEFT && v3.x > 0 + Screen.width / 20)
+            screenPos = LevelControl.Instance.getCamera().WorldToScreenPoint(mTransform.position);
+            if (moveState == BulletCode.DIR_LEFT && screenPos.x > 0 + Screen.width / 20)
             {
                 tempMove.Set(velocity.x, velocity.y, 0);
             }
-            else if (moveState == BulletCode.DIR_RIGHT && v3.x < Screen.width - Screen.width / 20)
+            else if (moveState == BulletCode.DIR_RIGHT && screenPos.x < Screen.width - Screen.width / 20)
             {
                 tempMove.Set(velocity.x, velocity.y, 0);
             }
@@ -464,17 +464,17 @@ public class player : MonoBehaviour
         time_moveSplitRefresh = 0.1f;
         if (LevelControl.enemyList.Count > 0)
         {
-            bool is_md_step_right = false;
+            bool enemyNear = false;
             for (int i = 0; i < LevelControl.enemyList.Count; i++)
             {
                 if (LevelControl.enemyList[i] && LevelControl.enemyList[i].gameObject.activeSelf &&
                     MyTools.collisions(playerCentre.position, moveSplitBox, LevelControl.enemyList[i].position))
                 {
-                    is_md_step_right = true;
+                    enemyNear = true;
                     break;
                 }
             }
-            if (is_md_step_right)
+            if (enemyNear)
             {
                 setMoveSplit(0.5f);
             }
@@ -845,34 +845,34 @@ public class player : MonoBehaviour
     }
     public GameObject getEnemy(GameObject enemyObj)
     {
-        e = null;
-        dL = 7;
+        lockedEnemy = null;
+        lockDistance = 7;
         angle = 0;
-        newDL = 0;
+        enemyDistance = 0;
         playerAxisObj.position = gun_action[gunAction].fireLookAt.position;
         if (transform.position.x > enemyObj.transform.position.x && moveState == BulletCode.DIR_LEFT)
         {//面朝左
             angle = MyFUNC.getAngle(playerAxisObj.position.x, playerAxisObj.position.y, enemyObj.transform.position.x, enemyObj.transform.position.y);
             angle += 360;
             angle %= 360;
-            newDL = Vector3.Distance(playerAxisObj.position, enemyObj.transform.position);
-            newDL = Mathf.RoundToInt(newDL * 100) / 100f;
-            if (angle > 135 && angle < 225 && newDL <= dL && dLMin <= newDL)
+            enemyDistance = Vector3.Distance(playerAxisObj.position, enemyObj.transform.position);
+            enemyDistance = Mathf.RoundToInt(enemyDistance * 100) / 100f;
+            if (angle > 135 && angle < 225 && enemyDistance <= lockDistance && lockDistanceMin <= enemyDistance)
             {
-                dL = newDL;
-                e = enemyObj;
+                lockDistance = enemyDistance;
+                lockedEnemy = enemyObj;
             }
         }
         else if (transform.position.x < enemyObj.transform.position.x && moveState == BulletCode.DIR_RIGHT)
         {//面朝右
 
             angle = MyFUNC.getAngle(playerAxisObj.position.x, playerAxisObj.position.y, enemyObj.transform.position.x, enemyObj.transform.position.y);
-            newDL = Vector3.Distance(playerAxisObj.position, enemyObj.transform.position);
-            newDL = Mathf.RoundToInt(newDL * 100) / 100f;
-            if (angle < LockRangeAngle && angle > -LockRangeAngle && newDL <= dL && dLMin <= newDL)
+            enemyDistance = Vector3.Distance(playerAxisObj.position, enemyObj.transform.position);
+            enemyDistance = Mathf.RoundToInt(enemyDistance * 100) / 100f;
+            if (angle < LockRangeAngle && angle > -LockRangeAngle && enemyDistance <= lockDistance && lockDistanceMin <= enemyDistance)
             {
-                dL = newDL;
-                e = enemyObj;
+                lockDistance = enemyDistance;
+                lockedEnemy = enemyObj;
             }
         }
         else
@@ -880,7 +880,7 @@ public class player : MonoBehaviour
 
         }
 
-        return e;
+        return lockedEnemy;
     }
     public void setTexture(bool isHighlight)
     {
@@ -1290,16 +1290,16 @@ public class player : MonoBehaviour
         }
 
         currentGunID = GunID;
-        int ga = GameRunSetting.gunReadyData[GunID][0];
-        int gI = GameRunSetting.gunReadyData[GunID][1];
+        int newGunAction = GameRunSetting.gunReadyData[GunID][0];
+        int newGunIndex = GameRunSetting.gunReadyData[GunID][1];
         bMaker = gun_action[gunAction].allGun[gunIndex].GetComponent<BulletMaker>();
         bMaker.setFire(false);
-        if (ga != gunAction)
+        if (newGunAction != gunAction)
         {
             gun_action[gunAction].gameObject.SetActive(false);
-            gunAction = ga;
+            gunAction = newGunAction;
         }
-        gunIndex = gI;
+        gunIndex = newGunIndex;
 
         gun_action[gunAction].gameObject.SetActive(true);
         setAllGunVisible(gunAction);
@@ -1695,15 +1695,15 @@ public class player : MonoBehaviour
             return;
         playerKnife_once = true;
         Debug.Log("近战");
-        RaycastHit[] ha_e = Physics.SphereCastAll(transform.position + Vector3.up / 3, 1, transform.forward, 2, 1 << MyData.getLayerID("Enemy"));
-        RaycastHit[] ha_center = Physics.SphereCastAll(transform.position + Vector3.up / 3, 1, transform.forward, 2, 1 << MyData.getLayerID("Block"));
+        RaycastHit[] enemyHits = Physics.SphereCastAll(transform.position + Vector3.up / 3, 1, transform.forward, 2, 1 << MyData.getLayerID("Enemy"));
+        RaycastHit[] blockHits = Physics.SphereCastAll(transform.position + Vector3.up / 3, 1, transform.forward, 2, 1 << MyData.getLayerID("Block"));
         List<BulletBuff> buffList = getKnifeList();
-        if (ha_e.Length > 0)
+        if (enemyHits.Length > 0)
         {//检测玩家身前是否有敌人
             EnemyBase eBase;
-            for (int i = 0; i < ha_e.Length; i++)
+            for (int i = 0; i < enemyHits.Length; i++)
             {
-                eBase = ha_e[i].transform.GetComponent<EnemyBase>();
+                eBase = enemyHits[i].transform.GetComponent<EnemyBase>();
                 if (eBase != null && !eBase.IsDeath())
                 {
                     eBase.Hit(knifeATK, buffList, EnemyHitType.Sword);
@@ -1724,12 +1724,12 @@ public class player : MonoBehaviour
             }
 
         }
-        if (ha_center.Length > 0)
+        if (blockHits.Length > 0)
         {//检测玩家身前是否有路障
             BlockBase blockBase;
-            for (int i = 0; i < ha_center.Length; i++)
+            for (int i = 0; i < blockHits.Length; i++)
             {
-                blockBase = ha_center[i].transform.GetComponent<BlockBase>();
+                blockBase = blockHits[i].transform.GetComponent<BlockBase>();
                 blockBase.boom();
 
             }
