@@ -691,7 +691,7 @@ public class GameData : MonoBehaviour
 
     public void openTips(string str)
     {
-        GameObject tipsObj = Instantiate(tips, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject tipsObj = Instantiate(tips, Vector3.zero, Quaternion.identity);
         tipsObj.transform.parent = getParent();
         tipsObj.transform.localScale = new Vector3(1, 1, 1);
         tipsObj.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
@@ -701,7 +701,7 @@ public class GameData : MonoBehaviour
     }
     public void openTips1(Transform parent1,string str)
     {
-        GameObject tipsObj = Instantiate(tips, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject tipsObj = Instantiate(tips, Vector3.zero, Quaternion.identity);
         tipsObj.transform.parent = parent1;
         tipsObj.transform.localScale = new Vector3(1, 1, 1);
         tipsObj.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
@@ -711,7 +711,7 @@ public class GameData : MonoBehaviour
     }
     public void openTexingTips(Transform parent, string str)
     {
-        texingObj = Instantiate(texingTips, Vector3.zero, Quaternion.identity) as GameObject;
+        texingObj = Instantiate(texingTips, Vector3.zero, Quaternion.identity);
         texingObj.transform.parent = parent;
         texingObj.transform.localScale = new Vector3(1, 1, 1);
         texingObj.GetComponent<RectTransform>().localPosition = new Vector3(0, 40, 0);

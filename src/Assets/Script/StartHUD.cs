@@ -260,7 +260,7 @@ public class StartHUD : MonoBehaviour
     //...............邮件split.................
     public void addMail(MailData data)
     {
-        GameObject obj = (GameObject)Instantiate(mail, Vector3.zero, Quaternion.identity);
+        GameObject obj = Instantiate(mail, Vector3.zero, Quaternion.identity);
         obj.transform.name = "" + mailParent.childCount;
         obj.transform.parent = mailParent;
         obj.transform.localScale = new Vector3(1, 1, 1);
@@ -399,7 +399,7 @@ public class StartHUD : MonoBehaviour
     {
         DateTime time = DateTime.MinValue;
         DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        time = startTime.AddMilliseconds(Convert.ToDouble(d));
+        time = startTime.AddMilliseconds(d);
         return time;
     }
 

@@ -29,7 +29,7 @@ public class Loading : MonoBehaviour {
         System.Random rd = new System.Random();
         int index = rd.Next(0, str.Length);
         Tips.text = "温馨提示：" + str[index];
-        Debug.Log("Loading Scene Name: " + LoadLevel.sceneName.ToString());
+        Debug.Log("Loading Scene Name: " + LoadLevel.sceneName);
         StartCoroutine(loadScene());
     }
     
@@ -42,7 +42,7 @@ public class Loading : MonoBehaviour {
 
     IEnumerator loadScene()
     {
-        async = SceneManager.LoadSceneAsync(LoadLevel.sceneName.ToString());
+        async = SceneManager.LoadSceneAsync(LoadLevel.sceneName);
         yield return async;
     }
 }

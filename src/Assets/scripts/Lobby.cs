@@ -1972,7 +1972,7 @@ public class Lobby : MonoBehaviour
 	//添加金战预制
 	public void addJinzhanPrefabs(int id)
 	{
-		GameObject trans = Instantiate(jinzhanPrefabs, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject trans = Instantiate(jinzhanPrefabs, Vector3.zero, Quaternion.identity);
 		trans.transform.name = jinzhanPrefabsParent.childCount + "";
 		trans.transform.parent = jinzhanPrefabsParent;
 		trans.transform.localScale = new Vector3(1, 1, 1);
@@ -2006,7 +2006,7 @@ public class Lobby : MonoBehaviour
 	//添加枪械预制
 	public void addQiangxiePrefabs(int id)
 	{
-		GameObject trans = Instantiate(qiangxiePrefabs, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject trans = Instantiate(qiangxiePrefabs, Vector3.zero, Quaternion.identity);
 		trans.transform.name = qiangxiePrefabsParent.childCount + "";
 		trans.transform.parent = qiangxiePrefabsParent;
 		trans.transform.localScale = new Vector3(1, 1, 1);
@@ -2040,7 +2040,7 @@ public class Lobby : MonoBehaviour
 	//添加每日签到预制
 	public void addQiandaoPrefabs(int id)
 	{
-		GameObject trans = Instantiate(qiandaoPrefabs, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject trans = Instantiate(qiandaoPrefabs, Vector3.zero, Quaternion.identity);
 		trans.transform.name = qiandaoPrefabsParent.childCount + "";
 		trans.transform.parent = qiandaoPrefabsParent;
 		trans.transform.localScale = new Vector3(1, 1, 1);
@@ -2059,7 +2059,7 @@ public class Lobby : MonoBehaviour
 	//添加成就预制
 	public void addChengjiuPrefabs(int id)
 	{
-		GameObject trans = Instantiate(chengjiuPrefabs, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject trans = Instantiate(chengjiuPrefabs, Vector3.zero, Quaternion.identity);
 		trans.transform.name = chengjiuPrefabsParent.childCount + "";
 		trans.transform.parent = chengjiuPrefabsParent;
 		trans.transform.localScale = new Vector3(1, 1, 1);

@@ -250,7 +250,7 @@ public class SaveData  {
 
     public static void saveQiandaoTime()
     {
-        GameData.qiandaoTime = System.DateTime.Now.ToShortDateString().ToString();
+        GameData.qiandaoTime = System.DateTime.Now.ToShortDateString();
         PlayerPrefs.SetString("QiandaoTime", GameData.qiandaoTime);
     }
 
