@@ -369,15 +369,15 @@ public class StartHUD : MonoBehaviour
                             GameData.Instance.openTips("钻石" + data.getFujian()[i][1]);
                             break;
                         case 2:
-                            GameData.itemData[0].num += data.getFujian()[i][1];
+                            GameData.itemData[ItemData.ID_Hp].num += data.getFujian()[i][1];
                             GameData.Instance.openTips("医疗包" + data.getFujian()[i][1]);
                             break;
                         case 3:
-                            GameData.itemData[1].num += data.getFujian()[i][1];
+                            GameData.itemData[ItemData.ID_Missile].num += data.getFujian()[i][1];
                             GameData.Instance.openTips("支援包" + data.getFujian()[i][1]);
                             break;
                         case 4:
-                            GameData.itemData[2].num += data.getFujian()[i][1];
+                            GameData.itemData[ItemData.ID_Bomb].num += data.getFujian()[i][1];
                             GameData.Instance.openTips("手雷" + data.getFujian()[i][1]);
                             break;
                     }
@@ -486,13 +486,13 @@ public class StartHUD : MonoBehaviour
                     Diamond.setDiamond(GameData.diamond + GameData.qiandaoData[GameData.qiandaoNum].num);
                     break;
                 case 2:
-                    GameData.itemData[0].num += GameData.qiandaoData[GameData.qiandaoNum].num;
+                    GameData.itemData[ItemData.ID_Hp].num += GameData.qiandaoData[GameData.qiandaoNum].num;
                     break;
                 case 3:
-                    GameData.itemData[1].num += GameData.qiandaoData[GameData.qiandaoNum].num;
+                    GameData.itemData[ItemData.ID_Missile].num += GameData.qiandaoData[GameData.qiandaoNum].num;
                     break;
                 case 4:
-                    GameData.itemData[2].num += GameData.qiandaoData[GameData.qiandaoNum].num;
+                    GameData.itemData[ItemData.ID_Bomb].num += GameData.qiandaoData[GameData.qiandaoNum].num;
                     break;
             }
             Music.Instance().playSound(3);

@@ -1485,13 +1485,13 @@ public class Lobby : MonoBehaviour
 						Diamond.setDiamond(GameData.diamond + GameData.qiandaoData[GameData.qiandaoNum].num);
 						break;
 					case 2:
-						GameData.itemData[0].num += GameData.qiandaoData[GameData.qiandaoNum].num;
+						GameData.itemData[ItemData.ID_Hp].num += GameData.qiandaoData[GameData.qiandaoNum].num;
 						break;
 					case 3:
-						GameData.itemData[1].num += GameData.qiandaoData[GameData.qiandaoNum].num;
+						GameData.itemData[ItemData.ID_Missile].num += GameData.qiandaoData[GameData.qiandaoNum].num;
 						break;
 					case 4:
-						GameData.itemData[2].num += GameData.qiandaoData[GameData.qiandaoNum].num;
+						GameData.itemData[ItemData.ID_Bomb].num += GameData.qiandaoData[GameData.qiandaoNum].num;
 						break;
 				}
 				

@@ -122,15 +122,15 @@ public class Zaixianjiangli : MonoBehaviour {
 				GameData.Instance.openTips("钻石"+GameData.zaixianjiangliData[j].num);
 				break;
 			case 2:
-				GameData.itemData[0].num+=GameData.zaixianjiangliData[j].num;
+				GameData.itemData[ItemData.ID_Hp].num+=GameData.zaixianjiangliData[j].num;
 				GameData.Instance.openTips("医疗包"+GameData.zaixianjiangliData[j].num);
 				break;
 			case 3:
 				GameData.Instance.openTips("手雷"+GameData.zaixianjiangliData[j].num);
-				GameData.itemData[2].num+=GameData.zaixianjiangliData[j].num;
+				GameData.itemData[ItemData.ID_Bomb].num+=GameData.zaixianjiangliData[j].num;
 				break;
 			case 4:
-				GameData.itemData[1].num+=GameData.zaixianjiangliData[j].num;
+				GameData.itemData[ItemData.ID_Missile].num+=GameData.zaixianjiangliData[j].num;
 				GameData.Instance.openTips("援护攻击"+GameData.zaixianjiangliData[j].num);
 				break;
 			}

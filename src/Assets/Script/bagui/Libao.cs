@@ -360,9 +360,9 @@ public class Libao : MonoBehaviour
                 GameHUD.yindaoID = 4;
                 StartCoroutine(GuideControl.Instance.showGuide(4));
 
-                if (GameData.itemData[1].num < 1)
+                if (GameData.itemData[ItemData.ID_Missile].num < 1)
                 {
-                    GameData.itemData[1].num++;
+                    GameData.itemData[ItemData.ID_Missile].num++;
                     GameHUD.Instance.setItemNum();
                 }
             }

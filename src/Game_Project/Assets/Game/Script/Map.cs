@@ -134,9 +134,9 @@ public class Map : MonoBehaviour
 		//设置已拥有道具数
 		void setItemNum ()
 		{
-				yiyongyouNum [0].text = "已拥有" + GameData.itemData [0].num + "个";
-				yiyongyouNum [1].text = "已拥有" + GameData.itemData [2].num + "个";
-				yiyongyouNum [2].text = "已拥有" + GameData.itemData [1].num + "个";
+				yiyongyouNum [0].text = "已拥有" + GameData.itemData [ItemData.ID_Hp].num + "个";
+				yiyongyouNum [1].text = "已拥有" + GameData.itemData [ItemData.ID_Bomb].num + "个";
+				yiyongyouNum [2].text = "已拥有" + GameData.itemData [ItemData.ID_Missile].num + "个";
 		}
 
 		//地图定位到id
@@ -332,9 +332,9 @@ public class Map : MonoBehaviour
 								if (GameData.diamond >= 300) {
 										Diamond.setDiamond (GameData.diamond - 300);
 
-										GameData.itemData [0].num += 5;
+										GameData.itemData [ItemData.ID_Hp].num += 5;
 
-										GameData.Instance.openTips (GameData.itemData [0].name + 5);
+										GameData.Instance.openTips (GameData.itemData [ItemData.ID_Hp].name + 5);
 
 										setItemNum ();
 
@@ -347,9 +347,9 @@ public class Map : MonoBehaviour
 								if (GameData.diamond >= 400) {
 										Diamond.setDiamond (GameData.diamond - 400);
 
-										GameData.itemData [2].num += 5;
+										GameData.itemData [ItemData.ID_Bomb].num += 5;
 
-										GameData.Instance.openTips (GameData.itemData [2].name + 5);
+										GameData.Instance.openTips (GameData.itemData [ItemData.ID_Bomb].name + 5);
 
 										setItemNum ();
 
@@ -362,9 +362,9 @@ public class Map : MonoBehaviour
 								if (GameData.diamond >= 500) {
 										Diamond.setDiamond (GameData.diamond - 500);
 
-										GameData.itemData [1].num += 5;
+										GameData.itemData [ItemData.ID_Missile].num += 5;
 
-										GameData.Instance.openTips (GameData.itemData [1].name + 5);
+										GameData.Instance.openTips (GameData.itemData [ItemData.ID_Missile].name + 5);
 
 										setItemNum ();
 
