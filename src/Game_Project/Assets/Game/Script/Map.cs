@@ -241,7 +241,7 @@ public class Map : MonoBehaviour
 						}
 
 						if (star > 0) {
-								if (GameData.levelData [i].type == 5) {
+								if (GameData.levelData [i].type == (int)MapMode.NormalEnd2) {
 										levelIcon [i].sprite = Instance.levelType [5];
 								} else {
 										levelIcon [i].sprite = Instance.levelType [2];
@@ -258,7 +258,7 @@ public class Map : MonoBehaviour
 								}
 						} else {
 								if (star == 0) {
-										if (GameData.levelData [i].type == 5) {
+										if (GameData.levelData [i].type == (int)MapMode.NormalEnd2) {
 												levelIcon [i].transform.GetComponent<Image> ().sprite = Instance.levelType [5];
 										} else {
 												levelIcon [i].transform.GetComponent<Image> ().sprite = Instance.levelType [2];
@@ -266,7 +266,7 @@ public class Map : MonoBehaviour
 
 										levelIcon [i].transform.GetChild (2).gameObject.SetActive (false);
 								} else {
-										if (GameData.levelData [i].type == 5) {
+										if (GameData.levelData [i].type == (int)MapMode.NormalEnd2) {
 												levelIcon [i].transform.GetComponent<Image> ().sprite = Instance.levelType [3];
 										} else {
 												levelIcon [i].transform.GetComponent<Image> ().sprite = Instance.levelType [0];
@@ -382,35 +382,35 @@ public class Map : MonoBehaviour
 				int mubiao = GameData.levelData [GameData.guanID].mubiao;
 				//目标数字
 				switch (GameData.levelData [GameData.guanID].type) {
-						case 0://打怪
+						case (int)MapMode.QuDiShaShou://打怪
 								levelMubiaoText [0].text = "消灭怪物" + "<color=#0cff00ff>" + mubiao + "</color>" + "只";
 								levelMubiaoText [1].text = "通关时间少于80秒";
 								levelMubiaoText [2].text = "剩余血量大于80%";
 								levelMubiao [2].gameObject.SetActive (true);
 								break;
-						case 1://开宝箱
+						case (int)MapMode.FindKey://开宝箱
 								levelMubiaoText [0].text = "找到" + "<color=#0cff00ff>" + mubiao + "</color>" + "个宝箱";
 								levelMubiaoText [1].text = "通关时间少于80秒";
 								levelMubiaoText [2].text = "剩余血量大于80%";
 								levelMubiao [2].gameObject.SetActive (true);
 								break;
-						case 2://坚持下去
+						case (int)MapMode.QuDiShaShou2://坚持下去
 								levelMubiaoText [0].text = "坚持" + "<color=#0cff00ff>" + mubiao + "</color>" + "秒";
 								levelMubiaoText [1].text = "剩余血量大于80%";
 								levelMubiao [2].gameObject.SetActive (false);
 								break;
-						case 3://杀怪
+						case (int)MapMode.Find3Key://杀怪
 								levelMubiaoText [0].text = "消灭" + "<color=#0cff00ff>" + mubiao + "</color>" + "个通缉怪";
 								levelMubiaoText [1].text = "通关时间少于80秒";
 								levelMubiaoText [2].text = "剩余血量大于80%";
 								levelMubiao [2].gameObject.SetActive (true);
 								break;
-						case 4://找终点
+						case (int)MapMode.NormalEnd://找终点
 								levelMubiaoText [0].text = "倒计时" + "<color=#0cff00ff>" + mubiao + "</color>" + "秒内找到终点";
 								levelMubiaoText [1].text = "剩余血量大于80%";
 								levelMubiao [2].gameObject.SetActive (false);
 								break; 
-						case 5://boss
+						case (int)MapMode.NormalEnd2://boss
 								levelMubiaoText [0].text = "找到首领并成功击杀";
 								levelMubiaoText [1].text = "剩余血量大于80%";
 								levelMubiao [2].gameObject.SetActive (false);
@@ -600,7 +600,7 @@ public class Map : MonoBehaviour
 		{
 				Debug.Log ("进入试用关----------------mapID=" + mapID);
 				LevelControl.levelData = new LevelData ();
-				LevelControl.levelData.type=4;
+				LevelControl.levelData.type=(int)MapMode.NormalEnd;
 			LevelControl.levelData.mubiao = 999999999;
 
 				GameRunSetting.Rest ();

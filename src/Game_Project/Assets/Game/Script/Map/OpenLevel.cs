@@ -28,7 +28,7 @@ public class OpenLevel : MonoBehaviour
         
         if (star > 0)
         {
-            GetComponent<Image>().sprite = ((GameData.levelData[id].type == 5) ? Map.Instance.levelType[5] : Map.Instance.levelType[2]);
+            GetComponent<Image>().sprite = ((GameData.levelData[id].type == (int)MapMode.NormalEnd2) ? Map.Instance.levelType[5] : Map.Instance.levelType[2]);
             mTransform.GetChild(2).gameObject.SetActive(true);
 
             for (int i = 0; i < 3; i++)
@@ -49,13 +49,13 @@ public class OpenLevel : MonoBehaviour
         {
             if (star == 0)
             {
-                GetComponent<Image>().sprite = ((GameData.levelData[id].type == 5) ? Map.Instance.levelType[5] : Map.Instance.levelType[2]);
+                GetComponent<Image>().sprite = ((GameData.levelData[id].type == (int)MapMode.NormalEnd2) ? Map.Instance.levelType[5] : Map.Instance.levelType[2]);
 
                 mTransform.GetChild(2).gameObject.SetActive(false);
             }
             else
             {
-                GetComponent<Image>().sprite = ((GameData.levelData[id].type == 5) ? Map.Instance.levelType[3] : Map.Instance.levelType[0]);
+                GetComponent<Image>().sprite = ((GameData.levelData[id].type == (int)MapMode.NormalEnd2) ? Map.Instance.levelType[3] : Map.Instance.levelType[0]);
 
                 mTransform.GetChild(2).gameObject.SetActive(false);
             }
