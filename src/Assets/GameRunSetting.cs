@@ -56,7 +56,7 @@ public class GameRunSetting
      */
     public static void testSettingGame()
     {
-        Rest();
+        Reset();
         setGameMode(GameMode.GameNormal);
         int[] gnIDs = new int[] { 0, 5 };
         setPlayer(0, 0, 0, 0, gnIDs);
@@ -66,7 +66,7 @@ public class GameRunSetting
      * 重置参数
      * 每关加载前需要清理
      */
-    public static void Rest()
+    public static void Reset()
     {
         mode = GameMode.GameNormal;
         tryOnMapID = -1;
@@ -124,7 +124,7 @@ public class GameRunSetting
      * @param id 宠物ID
      * @param lv 宠物LV
      */
-    public static void setpet(int id, int lv)
+    public static void setPet(int id, int lv)
     {
         petID = id;
         petLv = lv;

@@ -243,7 +243,7 @@ public class EnemyTests
         Play.start();
         GameData.guideProgress = 112;
         LevelControl.levelData = new LevelData { type = 4, mubiao = 999999999 };
-        GameRunSetting.Rest();
+        GameRunSetting.Reset();
         GameRunSetting.setGameMode(GameMode.GameTryOnMap, 4);
         GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 0 });
         LoadLevel.loadLevel("Level005");

@@ -228,7 +228,7 @@ public class LevelTests
     [Fact]
     public void a_pet_burns_a_near_enemy_or_heals_the_player()
     {
-        LevelControl lc = Play.enterLevel(0, () => GameRunSetting.setpet(2, 3));
+        LevelControl lc = Play.enterLevel(0, () => GameRunSetting.setPet(2, 3));
         Assert.Equal(lc.playerObj.petPoint[2].transform.position, lc.LiaoJi.transform.position);
         Target near = target(1.8f), far = target(12);
         Play.run("wait 1");
@@ -238,7 +238,7 @@ public class LevelTests
         Assert.All(near.hits, h => Assert.True(h.atk == atk + atk * lc.playerObj.petAddATK_100 / 100 && h.type == EnemyHitType.Fire));
         Assert.Empty(far.hits);
 
-        lc = Play.enterLevel(0, () => GameRunSetting.setpet(1, 2));
+        lc = Play.enterLevel(0, () => GameRunSetting.setPet(1, 2));
         lc.playerObj.setHit(-200);
         Play.run("wait 0.5");
         Assert.Equal(0.6f, GameHUD.Instance.hp.fillAmount, 2);

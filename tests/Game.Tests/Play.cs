@@ -45,10 +45,10 @@ public static class Play
         GameData.guanID = guan;
         GameData.zhangID = guan / 12;
         LevelControl.levelData = GameData.levelData[guan];
-        GameRunSetting.Rest();
+        GameRunSetting.Reset();
         GameRunSetting.setGameMode(GameMode.GameNormal);
         GameRunSetting.setPlayer(0, 0, 0, 0, new[] { 0 });
-        GameRunSetting.setpet(-1, 0);
+        GameRunSetting.setPet(-1, 0);
         before?.Invoke();
         LoadLevel.loadLevel("Level" + guan / 12 + "_" + guan % 12);
         run("wait 2");

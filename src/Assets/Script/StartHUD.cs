@@ -422,7 +422,7 @@ public class StartHUD : MonoBehaviour
 
         if (GameData.guideProgress < 106)
         {
-            GameRunSetting.Rest();
+            GameRunSetting.Reset();
             GameRunSetting.setPlayer(2, 5, 0, 0, new int[1]{
                 0
             });

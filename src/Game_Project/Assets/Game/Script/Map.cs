@@ -555,7 +555,7 @@ public class Map : MonoBehaviour
 						
 						setGameModeTryOn (temp);
 				} else {
-						GameRunSetting.Rest ();
+						GameRunSetting.Reset ();
 
 						//如果有神秘奖励
 						if(GameData.shenmiIndex > -1)
@@ -603,7 +603,7 @@ public class Map : MonoBehaviour
 				LevelControl.levelData.type=(int)MapMode.NormalEnd;
 			LevelControl.levelData.mubiao = 999999999;
 
-				GameRunSetting.Rest ();
+				GameRunSetting.Reset ();
 				GameRunSetting.setGameMode (GameMode.GameTryOnMap, mapID);
 		
 				int chuangbei = 0;
