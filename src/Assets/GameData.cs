@@ -43,7 +43,7 @@ public class GameData : MonoBehaviour
     public static int[] zhuangbeilanPrice = new int[] { 500,500};
     public static int liaojichouquPrice1=100;
     public static int liaojichouquPrice2=888;
-    public static string severTime="01/01/2016";
+    public static string serverTime="01/01/2016";
     public static bool isNewDay=false;
     public static string oldMailIDs=string.Empty;
     public static int tryOnMapID=0;
@@ -104,11 +104,11 @@ public class GameData : MonoBehaviour
     public static List<Choujiang1Data> winChoujiang1Data = new List<Choujiang1Data>();
     public static List<Choujiang2Data> winChoujiang2Data = new List<Choujiang2Data>();
     public static List<Choujiang2Data> winChoujiang3Data = new List<Choujiang2Data>();
-    public static List<int> enemyStyudyHpData = new List<int>();
+    public static List<int> enemyStudyHpData = new List<int>();
 
     public static float heroLevelNum = 1.5f;
     public static List<MailData> mails=new List<MailData>();
-    public static List<string> noitce=new List<string>();
+    public static List<string> notice=new List<string>();
     public static IDictionary<string, int> mBlock = new Dictionary<string, int>();
 
     public void Awake()  //程序一运行执行
@@ -569,9 +569,9 @@ public class GameData : MonoBehaviour
         {
             string[] val2 = val[i].Trim().Split('\t');
             int intVal = int.Parse(val2[1]);
-            enemyStyudyHpData.Add(intVal);
+            enemyStudyHpData.Add(intVal);
         }
-        Debug.Log("敌人教学HP数据============="+ enemyStyudyHpData.Count);
+        Debug.Log("敌人教学HP数据============="+ enemyStudyHpData.Count);
     }
     public static void setRenwu(int type, int num)
     {

@@ -99,7 +99,7 @@ public class LevelTests
         int atk = (int)BulletData.gunATK[0][GameBean.qiangxieBean[0].lv];
         Assert.True(e.hits.Count >= 4);
         Assert.All(e.hits, h => Assert.True(h.type == EnemyHitType.Gun && h.atk == (h.crit ? 2 * atk : atk)));
-        Assert.Equal(GameData.enemyStyudyHpData[2] - e.hits.Sum(h => h.atk), e.hp);
+        Assert.Equal(GameData.enemyStudyHpData[2] - e.hits.Sum(h => h.atk), e.hp);
         Assert.True(LevelControl.Instance.GetComponentsInChildren<Playerbullet>(true).Count(b => b.name.EndsWith("(Clone)")) <= 2); // spent bullets are used again
 
         GameRunSetting.setGameBuff(0, 100); // the critical-hit buff: every bullet critical, twice the attack

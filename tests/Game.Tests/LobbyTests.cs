@@ -253,7 +253,7 @@ public class LobbyTests
     [Fact]
     public void the_notice_board_shows_paid_packs_are_granted_and_free_packs_give_their_items()
     {
-        enter(() => GameData.noitce.Add("维护公告"));
+        enter(() => GameData.notice.Add("维护公告"));
         Assert.True(Libao.Instance.gonggaoPanel.activeSelf);
         Assert.Contains("维护公告", Play.screen());
         Play.run("click Libao.closeGonggao", "click Lobby.openLibaoButton 0");

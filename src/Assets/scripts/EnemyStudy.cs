@@ -48,7 +48,7 @@ public class EnemyStudy : EnemyBase {
     IEnumerator Init()
     {
         yield return null;
-        hp = GameData.enemyStyudyHpData[id];
+        hp = GameData.enemyStudyHpData[id];
         maxHp = hp;
 
         isDead = false;

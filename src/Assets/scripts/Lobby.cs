@@ -564,12 +564,12 @@ public class Lobby : MonoBehaviour
 			GameData.guideProgress = 107;
 			StartCoroutine(GuideControl.Instance.showGuide(GameData.guideProgress));
 		}
-		else if ((Libao.gonggaoNum > 0) && (GameData.noitce.Count > 0))
+		else if ((Libao.gonggaoNum > 0) && (GameData.notice.Count > 0))
 		{
 			Libao.Instance.gonggaoText.text = "";
-			for (int i = 0; i < GameData.noitce.Count; i++)
+			for (int i = 0; i < GameData.notice.Count; i++)
 			{
-				Libao.Instance.gonggaoText.text += GameData.noitce[i] + "\n";
+				Libao.Instance.gonggaoText.text += GameData.notice[i] + "\n";
 			}
 
 			Libao.Instance.openGonggao();

@@ -11,7 +11,7 @@ public class SaveData  {
         PlayerPrefs.SetString("ram", string.Empty + GameData.ram);
 
         PlayerPrefs.SetString("oldMailIDs", GameData.oldMailIDs);
-        PlayerPrefs.SetString("severTime", GameData.severTime);
+        PlayerPrefs.SetString("severTime", GameData.serverTime);
 
         PlayerPrefs.SetInt("guideProgress", GameData.guideProgress);
         PlayerPrefs.SetInt("zhangID", GameData.zhangID);
@@ -91,7 +91,7 @@ public class SaveData  {
     {
         GameData.ram = long.Parse(PlayerPrefs.GetString("ram", "0")); 
         GameData.oldMailIDs = PlayerPrefs.GetString("oldMailIDs", string.Empty);
-        GameData.severTime = PlayerPrefs.GetString("severTime", GameData.severTime);
+        GameData.serverTime = PlayerPrefs.GetString("severTime", GameData.serverTime);
 
         GameData.guideProgress = PlayerPrefs.GetInt("guideProgress", GameData.guideProgress);
         GameData.zhangID = PlayerPrefs.GetInt("zhangID");
