@@ -699,10 +699,10 @@ public class GameData : MonoBehaviour
         tipsObj.transform.GetChild(0).GetComponent<Text>().text = str;
         Destroy(tipsObj, 2f);
     }
-    public void openTips1(Transform parent1,string str)
+    public void openTips1(Transform parent,string str)
     {
         GameObject tipsObj = Instantiate(tips, Vector3.zero, Quaternion.identity);
-        tipsObj.transform.parent = parent1;
+        tipsObj.transform.parent = parent;
         tipsObj.transform.localScale = new Vector3(1, 1, 1);
         tipsObj.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
         tipsObj.GetComponent<RectTransform>().DOAnchorPosY(300, 1.5f, false).SetEase(Ease.InExpo);
@@ -722,10 +722,10 @@ public class GameData : MonoBehaviour
         Destroy(texingObj);
     }
 
-    public static void setYinyue(Toggle obg)
+    public static void setYinyue(Toggle toggle)
     {
         Music.Instance().playSound(0);
-        if (obg.isOn)
+        if (toggle.isOn)
         {
             yinyue = 1;
             Music.Instance().playMusic(Music.musicID);
@@ -737,10 +737,10 @@ public class GameData : MonoBehaviour
         }
         SaveData.save();
     }
-    public static void setYinxiao(Toggle obg)
+    public static void setYinxiao(Toggle toggle)
     {
         Music.Instance().playSound(0);
-        if (obg.isOn)
+        if (toggle.isOn)
         {
             yinxiao = 1;
         }
