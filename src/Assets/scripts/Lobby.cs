@@ -206,7 +206,7 @@ public class Lobby : MonoBehaviour
 
 	public Scrollbar scrollbar;
 	private int xiangqingID = -1; //0：金战 1：枪械器号
-	private float value;
+	private float scrollbarTarget;
 
 	public GameObject[] qiangxieStar;
 
@@ -235,9 +235,9 @@ public class Lobby : MonoBehaviour
 	public Text qiangxieYijianmanjiPrice;
 	//战力
 	public Text power;
-	private int powerTemp;
-	private int numTemp;
-	private int indexTemp;
+	private int powerTarget;
+	private int powerDiff;
+	private int powerSteps;
 	private int powerAdd;
 	private string[] str = {"金币", "钻石", "医疗包", "支援包", "手雷"};
 	//指示
@@ -436,7 +436,7 @@ public class Lobby : MonoBehaviour
 		}
 
 		qiangxiePanel.SetActive(false);
-		value = -1;
+		scrollbarTarget = -1;
 		//按钮界面
 		if (GameData.kaiguan_1 == 1)
 		{
@@ -471,7 +471,7 @@ public class Lobby : MonoBehaviour
 		if (up)//在编辑界面点击升级返回后，直接弹出相应装备详情
 		{
 			//分析哪个金战气息器枪械升级便宜，则弹出详情
-			int jinzhan = 0;
+			int cheapest = 0;
 			int min = 999999;
 			//判断金战
 			if (GameBean.jinzhanBean[GameBean.zhuangbeiBean[0].id].lv < 5)
@@ -480,7 +480,7 @@ public class Lobby : MonoBehaviour
 				{
 					if (GameData.jinzhanData[GameBean.zhuangbeiBean[0].id].upPrice[GameBean.jinzhanBean[GameBean.zhuangbeiBean[0].id].lv] < min)
 					{
-						jinzhan = 1;
+						cheapest = 1;
 						min = GameData.jinzhanData[GameBean.zhuangbeiBean[0].id].upPrice[GameBean.jinzhanBean[GameBean.zhuangbeiBean[0].id].lv];
 					}
 				}
@@ -488,7 +488,7 @@ public class Lobby : MonoBehaviour
 				{
 					if (GameData.jinzhanData[GameBean.zhuangbeiBean[0].id].upPrice[GameBean.jinzhanBean[GameBean.zhuangbeiBean[0].id].lv] * 10 < min)
 					{
-						jinzhan = 1;
+						cheapest = 1;
 						min = GameData.jinzhanData[GameBean.zhuangbeiBean[0].id].upPrice[GameBean.jinzhanBean[GameBean.zhuangbeiBean[0].id].lv] * 10;
 					}
 				}
@@ -501,7 +501,7 @@ public class Lobby : MonoBehaviour
 				{
 					if (GameData.qiangxieData[GameBean.zhuangbeiBean[1].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[1].id].lv] < min)
 					{
-						jinzhan = 2;
+						cheapest = 2;
 						min = GameData.qiangxieData[GameBean.zhuangbeiBean[1].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[1].id].lv];
 					}
 				}
@@ -509,7 +509,7 @@ public class Lobby : MonoBehaviour
 				{
 					if (GameData.qiangxieData[GameBean.zhuangbeiBean[1].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[1].id].lv] * 10 < min)
 					{
-						jinzhan = 2;
+						cheapest = 2;
 						min = GameData.qiangxieData[GameBean.zhuangbeiBean[1].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[1].id].lv] * 10;
 					}
 				}
@@ -522,7 +522,7 @@ public class Lobby : MonoBehaviour
 				{
 					if (GameData.qiangxieData[GameBean.zhuangbeiBean[2].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[2].id].lv] < min)
 					{
-						jinzhan = 3;
+						cheapest = 3;
 						min = GameData.qiangxieData[GameBean.zhuangbeiBean[2].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[2].id].lv];
 					}
 				}
@@ -530,12 +530,12 @@ public class Lobby : MonoBehaviour
 				{
 					if (GameData.qiangxieData[GameBean.zhuangbeiBean[2].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[2].id].lv] * 10 < min)
 					{
-						jinzhan = 3;
+						cheapest = 3;
 						min = GameData.qiangxieData[GameBean.zhuangbeiBean[2].id].upPrice[GameBean.qiangxieBean[GameBean.zhuangbeiBean[2].id].lv] * 10;
 					}
 				}
 			}
-			switch (jinzhan)
+			switch (cheapest)
 			{
 				case 0:
 					openXiangqing(0);
@@ -701,48 +701,48 @@ public class Lobby : MonoBehaviour
 
 		if (powerAdd == 1)
 		{
-			GameData.power += numTemp / 20;
+			GameData.power += powerDiff / 20;
 			power.text = GameData.power + "";
-			indexTemp--;
-			if (indexTemp <= 0)
+			powerSteps--;
+			if (powerSteps <= 0)
 			{
 				powerAdd = 0;
-				GameData.power = powerTemp;
+				GameData.power = powerTarget;
 				power.text = GameData.power + "";
 			}
 		}
 		else if (powerAdd == 2)
 		{
-			GameData.power -= numTemp / 20;
+			GameData.power -= powerDiff / 20;
 			power.text = GameData.power + "";
-			indexTemp--;
-			if (indexTemp <= 0)
+			powerSteps--;
+			if (powerSteps <= 0)
 			{
 				powerAdd = 0;
-				GameData.power = powerTemp;
+				GameData.power = powerTarget;
 				power.text = GameData.power + "";
 			}
 		}
 
-		if (value > -1)
+		if (scrollbarTarget > -1)
 		{
-			if (scrollbar.value > value)
+			if (scrollbar.value > scrollbarTarget)
 			{
 				scrollbar.value -= 0.1f;
-				if (scrollbar.value <= value)
+				if (scrollbar.value <= scrollbarTarget)
 				{
-					scrollbar.value = value;
-					value = -1;
+					scrollbar.value = scrollbarTarget;
+					scrollbarTarget = -1;
 				}
 			}
 
-			if (scrollbar.value < value)
+			if (scrollbar.value < scrollbarTarget)
 			{
 				scrollbar.value += 0.1f;
-				if (scrollbar.value >= value)
+				if (scrollbar.value >= scrollbarTarget)
 				{
-					scrollbar.value = value;
-					value = -1;
+					scrollbar.value = scrollbarTarget;
+					scrollbarTarget = -1;
 				}
 			}
 		}
@@ -826,15 +826,15 @@ public class Lobby : MonoBehaviour
 					tabQiangxie((GameBean.zhuangbeiBean[1].id > -1) ? GameBean.zhuangbeiBean[1].id : 0);
 					if (GameBean.zhuangbeiBean[1].id < 3)
 					{
-						value = 1;
+						scrollbarTarget = 1;
 					}
 					else if (GameBean.zhuangbeiBean[1].id > 3)
 					{
-						value = 0;
+						scrollbarTarget = 0;
 					}
 					else
 					{
-						value = 0.5f;
+						scrollbarTarget = 0.5f;
 					}
 				}
 			}
@@ -845,15 +845,15 @@ public class Lobby : MonoBehaviour
 					tabQiangxie((GameBean.zhuangbeiBean[2].id > -1) ? GameBean.zhuangbeiBean[2].id : 0);
 					if (GameBean.zhuangbeiBean[2].id < 3)
 					{
-						value = 1;
+						scrollbarTarget = 1;
 					}
 					else if (GameBean.zhuangbeiBean[2].id > 3)
 					{
-						value = 0;
+						scrollbarTarget = 0;
 					}
 					else
 					{
-						value = 0.5f;
+						scrollbarTarget = 0.5f;
 					}
 				}
 			}
@@ -1972,17 +1972,17 @@ public class Lobby : MonoBehaviour
 	//添加金战预制
 	public void addJinzhanPrefabs(int id)
 	{
-		GameObject trans = Instantiate(jinzhanPrefabs, Vector3.zero, Quaternion.identity);
-		trans.transform.name = jinzhanPrefabsParent.childCount + "";
-		trans.transform.parent = jinzhanPrefabsParent;
-		trans.transform.localScale = new Vector3(1, 1, 1);
-		trans.GetComponent<RectTransform>().localPosition = Vector3.zero;
+		GameObject listItem = Instantiate(jinzhanPrefabs, Vector3.zero, Quaternion.identity);
+		listItem.transform.name = jinzhanPrefabsParent.childCount + "";
+		listItem.transform.parent = jinzhanPrefabsParent;
+		listItem.transform.localScale = new Vector3(1, 1, 1);
+		listItem.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-		jinzhanListBg[id] = trans.GetComponent<Image>();
-		jinzhanListIcon[id] = trans.transform.GetChild(0).GetComponent<Image>();
-		jinzhanListPower[id] = trans.transform.GetChild(1).GetComponent<Text>();
-		jinzhanListYizhuangbei[id] = trans.transform.GetChild(2).gameObject;
-		jinzhanListHongdian[id] = trans.transform.GetChild(3).gameObject;
+		jinzhanListBg[id] = listItem.GetComponent<Image>();
+		jinzhanListIcon[id] = listItem.transform.GetChild(0).GetComponent<Image>();
+		jinzhanListPower[id] = listItem.transform.GetChild(1).GetComponent<Text>();
+		jinzhanListYizhuangbei[id] = listItem.transform.GetChild(2).gameObject;
+		jinzhanListHongdian[id] = listItem.transform.GetChild(3).gameObject;
 
 		jinzhanListPower[id].text = "战斗力:" + GameData.jinzhanData[id].power[GameBean.jinzhanBean[id].lv];
 		jinzhanListIcon[id].sprite = jinzhanIconSprite[id];
@@ -2006,17 +2006,17 @@ public class Lobby : MonoBehaviour
 	//添加枪械预制
 	public void addQiangxiePrefabs(int id)
 	{
-		GameObject trans = Instantiate(qiangxiePrefabs, Vector3.zero, Quaternion.identity);
-		trans.transform.name = qiangxiePrefabsParent.childCount + "";
-		trans.transform.parent = qiangxiePrefabsParent;
-		trans.transform.localScale = new Vector3(1, 1, 1);
-		trans.GetComponent<RectTransform>().localPosition = Vector3.zero;
+		GameObject listItem = Instantiate(qiangxiePrefabs, Vector3.zero, Quaternion.identity);
+		listItem.transform.name = qiangxiePrefabsParent.childCount + "";
+		listItem.transform.parent = qiangxiePrefabsParent;
+		listItem.transform.localScale = new Vector3(1, 1, 1);
+		listItem.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-		qiangxieListBg[id] = trans.GetComponent<Image>();
-		qiangxieListIcon[id] = trans.transform.GetChild(0).GetComponent<Image>();
-		qiangxieListPower[id] = trans.transform.GetChild(1).GetComponent<Text>();
-		qiangxieListYizhuangbei[id] = trans.transform.GetChild(2).gameObject;
-		qiangxieListHongdian[id] = trans.transform.GetChild(3).gameObject;
+		qiangxieListBg[id] = listItem.GetComponent<Image>();
+		qiangxieListIcon[id] = listItem.transform.GetChild(0).GetComponent<Image>();
+		qiangxieListPower[id] = listItem.transform.GetChild(1).GetComponent<Text>();
+		qiangxieListYizhuangbei[id] = listItem.transform.GetChild(2).gameObject;
+		qiangxieListHongdian[id] = listItem.transform.GetChild(3).gameObject;
 
 		qiangxieListPower[id].text = "战斗力:" + GameData.qiangxieData[id].power[GameBean.qiangxieBean[id].lv];
 		qiangxieListIcon[id].sprite = qiangxieIconSprite[id];
@@ -2040,17 +2040,17 @@ public class Lobby : MonoBehaviour
 	//添加每日签到预制
 	public void addQiandaoPrefabs(int id)
 	{
-		GameObject trans = Instantiate(qiandaoPrefabs, Vector3.zero, Quaternion.identity);
-		trans.transform.name = qiandaoPrefabsParent.childCount + "";
-		trans.transform.parent = qiandaoPrefabsParent;
-		trans.transform.localScale = new Vector3(1, 1, 1);
-		trans.GetComponent<RectTransform>().localPosition = Vector3.zero;
+		GameObject listItem = Instantiate(qiandaoPrefabs, Vector3.zero, Quaternion.identity);
+		listItem.transform.name = qiandaoPrefabsParent.childCount + "";
+		listItem.transform.parent = qiandaoPrefabsParent;
+		listItem.transform.localScale = new Vector3(1, 1, 1);
+		listItem.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-		qiandaoBg[id] = trans.GetComponent<Image>();
-		qiandaoTian[id] = trans.transform.GetChild(0).GetComponent<Text>();
-		qiandaoIcon[id] = trans.transform.GetChild(1).GetComponent<Image>();
-		qiandaoNum[id] = trans.transform.GetChild(2).GetComponent<Text>();
-		qiandaoYilingqu[id] = trans.transform.GetChild(3).GetComponent<Image>();
+		qiandaoBg[id] = listItem.GetComponent<Image>();
+		qiandaoTian[id] = listItem.transform.GetChild(0).GetComponent<Text>();
+		qiandaoIcon[id] = listItem.transform.GetChild(1).GetComponent<Image>();
+		qiandaoNum[id] = listItem.transform.GetChild(2).GetComponent<Text>();
+		qiandaoYilingqu[id] = listItem.transform.GetChild(3).GetComponent<Image>();
 		
 		qiandaoTian[id].text = "第" + (id + 1) + "天";
 		qiandaoIcon[id].sprite = qiandaoIconType[GameData.qiandaoData[id].type];
@@ -2059,20 +2059,20 @@ public class Lobby : MonoBehaviour
 	//添加成就预制
 	public void addChengjiuPrefabs(int id)
 	{
-		GameObject trans = Instantiate(chengjiuPrefabs, Vector3.zero, Quaternion.identity);
-		trans.transform.name = chengjiuPrefabsParent.childCount + "";
-		trans.transform.parent = chengjiuPrefabsParent;
-		trans.transform.localScale = new Vector3(1, 1, 1);
-		trans.GetComponent<RectTransform>().localPosition = Vector3.zero;
+		GameObject listItem = Instantiate(chengjiuPrefabs, Vector3.zero, Quaternion.identity);
+		listItem.transform.name = chengjiuPrefabsParent.childCount + "";
+		listItem.transform.parent = chengjiuPrefabsParent;
+		listItem.transform.localScale = new Vector3(1, 1, 1);
+		listItem.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-		chengjiuName[id] = trans.transform.GetChild(0).GetComponent<Text>();
-		chengjiuJindutiao[id] = trans.transform.GetChild(1).GetChild(0).GetComponent<Image>();
-		chengjiuJindu[id] = trans.transform.GetChild(1).GetChild(1).GetComponent<Text>();
-		chengjiuJiangliType[id] = trans.transform.GetChild(3).GetComponent<Image>();
-		chengjiuJiangliNum[id] = trans.transform.GetChild(4).GetComponent<Text>();
-		lingqu[id] = trans.transform.GetChild(5).gameObject;
-		jinxingzhong[id] = trans.transform.GetChild(6).gameObject;
-		yilingqu[id] = trans.transform.GetChild(7).gameObject;
+		chengjiuName[id] = listItem.transform.GetChild(0).GetComponent<Text>();
+		chengjiuJindutiao[id] = listItem.transform.GetChild(1).GetChild(0).GetComponent<Image>();
+		chengjiuJindu[id] = listItem.transform.GetChild(1).GetChild(1).GetComponent<Text>();
+		chengjiuJiangliType[id] = listItem.transform.GetChild(3).GetComponent<Image>();
+		chengjiuJiangliNum[id] = listItem.transform.GetChild(4).GetComponent<Text>();
+		lingqu[id] = listItem.transform.GetChild(5).gameObject;
+		jinxingzhong[id] = listItem.transform.GetChild(6).gameObject;
+		yilingqu[id] = listItem.transform.GetChild(7).gameObject;
 		
 		chengjiuName[id].text = GameData.chengjiuData[id].info;
 		chengjiuJindutiao[id].fillAmount = GameBean.chengjiuBean[id].jindu / GameData.chengjiuData[id].xuqiu;
@@ -2243,7 +2243,7 @@ public class Lobby : MonoBehaviour
 	void setPower()
 	{
 		powerAdd = 0;
-		powerTemp = 0;
+		powerTarget = 0;
 		int[] total = new int[3];
 		if (GameBean.zhuangbeiBean[0].id > -1)
 		{
@@ -2267,21 +2267,21 @@ public class Lobby : MonoBehaviour
 
 		for (int i = 0; i < 3; i++)
 		{
-			powerTemp += total[i];
+			powerTarget += total[i];
 		}
 
-		if (powerTemp > GameData.power)
+		if (powerTarget > GameData.power)
 		{
 			powerAdd = 1;
-			indexTemp = 20;
-			numTemp = powerTemp - GameData.power;
+			powerSteps = 20;
+			powerDiff = powerTarget - GameData.power;
 		}
 
-		if (powerTemp < GameData.power)
+		if (powerTarget < GameData.power)
 		{
 			powerAdd = 2;
-			indexTemp = 20;
-			numTemp = GameData.power - powerTemp;
+			powerSteps = 20;
+			powerDiff = GameData.power - powerTarget;
 		}
 
 		if (powerAdd == 0)
