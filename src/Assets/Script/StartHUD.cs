@@ -285,17 +285,17 @@ public class StartHUD : MonoBehaviour
     {
         Music.Instance().playSound(0);
         mailID = id;
-        MailData temp = GameData.mails[id];
+        MailData data = GameData.mails[id];
         mailInfoPanel.SetActive(true);
         mailInfoObj.localScale = new Vector3(0, 0, 0);
         mailInfoObj.DOScale(1, 0.3f).SetEase(Ease.OutBounce);
-        biaoti.text = "" + temp.title;
-        fajianren.text = "" + temp.fromName;
-        info.text = "" + temp.context;
-        DateTime time = ConvertIntDateTime(temp.createDate);
+        biaoti.text = "" + data.title;
+        fajianren.text = "" + data.fromName;
+        info.text = "" + data.context;
+        DateTime time = ConvertIntDateTime(data.createDate);
         shijian.text = "" + time.ToString("MM/dd/yyyy HH:mm:ss");
 
-        if (temp.type == 0)
+        if (data.type == 0)
         {
             mailInfoObj.GetChild(4).gameObject.SetActive(false);
             mailInfoObj.GetChild(5).gameObject.SetActive(true);
@@ -304,7 +304,7 @@ public class StartHUD : MonoBehaviour
         else
         {
             mailInfoObj.GetChild(4).gameObject.SetActive(true);
-            if (temp.lingqu == false)
+            if (data.lingqu == false)
             {
                 mailInfoObj.GetChild(5).gameObject.SetActive(false);
                 mailInfoObj.GetChild(6).gameObject.SetActive(true);
@@ -315,10 +315,10 @@ public class StartHUD : MonoBehaviour
                 mailInfoObj.GetChild(6).gameObject.SetActive(false);
             }
 
-            for (int i = 0; i < temp.getFujian().Count; i++)
+            for (int i = 0; i < data.getFujian().Count; i++)
             {
                 mailInfoObj.GetChild(4).GetChild(i).gameObject.SetActive(true);
-                switch (temp.getFujian()[i][0])
+                switch (data.getFujian()[i][0])
                 {
                     case 0:
                         mailInfoIcon[i].sprite = icon[0];
@@ -337,9 +337,9 @@ public class StartHUD : MonoBehaviour
                         mailInfoIcon[i].sprite = icon[4];
                         break;
                 }
-                mailInfoNum[i].text = "" + temp.getFujian()[i][1];
+                mailInfoNum[i].text = "" + data.getFujian()[i][1];
             }
-            for (int i = temp.getFujian().Count; i < mailInfoIcon.Length; i++)
+            for (int i = data.getFujian().Count; i < mailInfoIcon.Length; i++)
             {
                 mailInfoObj.GetChild(4).GetChild(i).gameObject.SetActive(false);
             }
@@ -448,7 +448,7 @@ public class StartHUD : MonoBehaviour
     Text[] qiandaoNum = new Text[7];
     Image[] qiandaoYilingqu = new Image[7];
     GameObject[] qiandaoLingqu = new GameObject[7];
-    string[] str = new string[] { "金币", "钻石", "医疗包", "支援包", "手雷" };
+    string[] jiangliName = new string[] { "金币", "钻石", "医疗包", "支援包", "手雷" };
     public Sprite[] qiandaoIconType;
     public Sprite[] qiandaoBgType;
     public void initQiandao(int id)
@@ -496,7 +496,7 @@ public class StartHUD : MonoBehaviour
                     break;
             }
             Music.Instance().playSound(3);
-            GameData.Instance.openTips(str[GameData.qiandaoData[GameData.qiandaoNum].type] + "+" + GameData.qiandaoData[GameData.qiandaoNum].num);
+            GameData.Instance.openTips(jiangliName[GameData.qiandaoData[GameData.qiandaoNum].type] + "+" + GameData.qiandaoData[GameData.qiandaoNum].num);
             GameData.qiandaoNum++;
             GameData.jinriqiandao = 1;
             SaveData.save();

@@ -239,7 +239,7 @@ public class Lobby : MonoBehaviour
 	private int powerDiff;
 	private int powerSteps;
 	private int powerAdd;
-	private string[] str = {"金币", "钻石", "医疗包", "支援包", "手雷"};
+	private string[] jiangliName = {"金币", "钻石", "医疗包", "支援包", "手雷"};
 	//指示
 	public Transform yindao_qiangxie;
 	public Transform yindao_shengji;
@@ -1496,7 +1496,7 @@ public class Lobby : MonoBehaviour
 				}
 				
 				Music.Instance().playSound(3);
-				GameData.Instance.openTips(str[GameData.qiandaoData[GameData.qiandaoNum].type] + "+" +
+				GameData.Instance.openTips(jiangliName[GameData.qiandaoData[GameData.qiandaoNum].type] + "+" +
 				                           GameData.qiandaoData[GameData.qiandaoNum].num);
 				GameData.qiandaoNum += 1;
 				if (!isBuqian)
