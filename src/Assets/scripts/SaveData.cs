@@ -263,12 +263,12 @@ public class SaveData  {
             saveZaixianTime();
             for (int i = 0; i < GameData.zaixian.Length; i++)
             {
-                set(i);
+                checkZaixian(i);
             }
         }
     }
 
-    public static void set(int id)
+    public static void checkZaixian(int id)
     {
         if (GameData.zaixian[id] == 0)
         {

@@ -13,7 +13,7 @@ public class Zaixianjiangli : MonoBehaviour {
 	private string fenStr;
 	private string miaoStr;
 	private int fen;
-	private int num;
+	private int lingquNum;
 
 	public static Zaixianjiangli Instance(){
 		return instance;
@@ -23,7 +23,7 @@ public class Zaixianjiangli : MonoBehaviour {
 	void Start () {
 		instance = this;
 		rand = new System.Random();
-		num = 0;
+		lingquNum = 0;
 		for (int i=0; i< time.Length; i++) {
 			if(GameData.zaixianLingqu[i] == 0){
 				icon[i].sprite = iconSprite[0];
@@ -31,7 +31,7 @@ public class Zaixianjiangli : MonoBehaviour {
 				icon[i].sprite = iconSprite[1];
 			}
 			time[i].text = GameData.zaixianTime[i]+"分钟";
-			set(i);
+			checkLingqu(i);
 		}
 		if (GameData.zaixianLingqu [4] > 0) {
 			Tips.text = "今日所有奖励已领取";
@@ -65,13 +65,13 @@ public class Zaixianjiangli : MonoBehaviour {
 			}
 		}
 		for (int i=0;i<GameData.zaixian.Length;i++) {
-			set(i);
+			checkLingqu(i);
 		}
 		if (GameData.zaixianLingqu [4] > 0) {
 			Tips.text = "今日所有奖励已领取";
 		} else {
 			for(int i=0;i<GameData.zaixianLingqu.Length;i++) {
-				if(GameData.zaixianLingqu[i] < 1 && num == 0){
+				if(GameData.zaixianLingqu[i] < 1 && lingquNum == 0){
 					Tips.text = "还需"+(GameData.zaixianTime[i]-fen)+"分钟就可以领取奖励";
 					break;
 				}
@@ -79,19 +79,19 @@ public class Zaixianjiangli : MonoBehaviour {
 		}
 	}
 
-	private void set(int id){
+	private void checkLingqu(int id){
 			if(GameData.zaixian[id] < 2 && fen >= GameData.zaixianTime[id] && GameData.zaixianLingqu[id] < 1){
 				GameData.zaixian[id] = 2;
 				lingqu.SetActive(true);
 				Tips.gameObject.SetActive(false);
-				num ++;
+				lingquNum ++;
 			}
 	}
 
 	public void lingquItem(){
-		if(num > 0){
+		if(lingquNum > 0){
 			Music.Instance ().playSound (1);
-			num --;
+			lingquNum --;
 			for(int i=0;i<GameData.zaixianjiangliData.Count;i++){
 				if(GameData.zaixianLingqu[i] == 0){
 					GameData.zaixianLingqu[i] = 1;
@@ -104,37 +104,37 @@ public class Zaixianjiangli : MonoBehaviour {
 			}
 			int rad = rand.Next (1, 100);
 			int type = 0;
-			int j = 0;
+			int index = 0;
 			for(int i=0;i<GameData.zaixianjiangliData.Count;i++){
 				if(rad <= GameData.zaixianjiangliData[i].jilv){
-					j = i;
+					index = i;
 					type = GameData.zaixianjiangliData[i].type;
 					break;
 				}
 			}
 			switch(type){
 			case 0:
-				Gold.setGold(GameData.gold+GameData.zaixianjiangliData[j].num);
-				GameData.Instance.openTips("金币"+GameData.zaixianjiangliData[j].num);
+				Gold.setGold(GameData.gold+GameData.zaixianjiangliData[index].num);
+				GameData.Instance.openTips("金币"+GameData.zaixianjiangliData[index].num);
 				break;
 			case 1:
-				Diamond.setDiamond(GameData.diamond+GameData.zaixianjiangliData[j].num);
-				GameData.Instance.openTips("钻石"+GameData.zaixianjiangliData[j].num);
+				Diamond.setDiamond(GameData.diamond+GameData.zaixianjiangliData[index].num);
+				GameData.Instance.openTips("钻石"+GameData.zaixianjiangliData[index].num);
 				break;
 			case 2:
-				GameData.itemData[ItemData.ID_Hp].num+=GameData.zaixianjiangliData[j].num;
-				GameData.Instance.openTips("医疗包"+GameData.zaixianjiangliData[j].num);
+				GameData.itemData[ItemData.ID_Hp].num+=GameData.zaixianjiangliData[index].num;
+				GameData.Instance.openTips("医疗包"+GameData.zaixianjiangliData[index].num);
 				break;
 			case 3:
-				GameData.Instance.openTips("手雷"+GameData.zaixianjiangliData[j].num);
-				GameData.itemData[ItemData.ID_Bomb].num+=GameData.zaixianjiangliData[j].num;
+				GameData.Instance.openTips("手雷"+GameData.zaixianjiangliData[index].num);
+				GameData.itemData[ItemData.ID_Bomb].num+=GameData.zaixianjiangliData[index].num;
 				break;
 			case 4:
-				GameData.itemData[ItemData.ID_Missile].num+=GameData.zaixianjiangliData[j].num;
-				GameData.Instance.openTips("援护攻击"+GameData.zaixianjiangliData[j].num);
+				GameData.itemData[ItemData.ID_Missile].num+=GameData.zaixianjiangliData[index].num;
+				GameData.Instance.openTips("援护攻击"+GameData.zaixianjiangliData[index].num);
 				break;
 			}
-			if(num == 0){
+			if(lingquNum == 0){
 				lingqu.SetActive(false);
 				Tips.gameObject.SetActive(true);
 				Lobby.Instance.setHongdian(0);
