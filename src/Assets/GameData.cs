@@ -568,8 +568,7 @@ public class GameData : MonoBehaviour
         for (int i = 1; i < val.Length; i++)
         {
             string[] val2 = val[i].Trim().Split('\t');
-            int intVal = int.Parse(val2[1]);
-            enemyStudyHpData.Add(intVal);
+            enemyStudyHpData.Add(int.Parse(val2[1]));
         }
         Debug.Log("敌人教学HP数据============="+ enemyStudyHpData.Count);
     }

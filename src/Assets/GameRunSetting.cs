@@ -58,8 +58,7 @@ public class GameRunSetting
     {
         Reset();
         setGameMode(GameMode.GameNormal);
-        int[] gnIDs = new int[] { 0, 5 };
-        setPlayer(0, 0, 0, 0, gnIDs);
+        setPlayer(0, 0, 0, 0, new int[] { 0, 5 });
     }
 
     /**

@@ -594,8 +594,7 @@ public class Lobby : MonoBehaviour
 					break;
 				case 3:
 				case 4: //普通礼包
-					int i = rand.Next(0, 3);
-					switch (i)
+					switch (rand.Next(0, 3))
 					{
 						case 0:
 							if (GameBean.pifuBean[2].yongyou == 0)

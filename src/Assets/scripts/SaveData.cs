@@ -199,8 +199,7 @@ public class SaveData  {
         }
 
         GameBean.renwuBean.Clear();
-        int jilu = PlayerPrefs.GetInt("RenwuNum");
-        if (jilu == 3)
+        if (PlayerPrefs.GetInt("RenwuNum") == 3)
         {
             for (int i = 0; i < 3; i++)
             {

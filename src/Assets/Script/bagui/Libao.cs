@@ -673,8 +673,7 @@ public class Libao : MonoBehaviour
 
         if (Lobby.libaoID > 0)
         {
-            int ran = rand.Next(0, 3);
-            switch (ran)
+            switch (rand.Next(0, 3))
             {
                 case 0:
                     if (GameBean.pifuBean[2].yongyou == 0)
