@@ -107,12 +107,12 @@ public class GameBean : MonoBehaviour {
         System.Random ran = new System.Random();
 
         while (true) {
-            int rint = ran.Next(0, GameData.renwuData.Count);
+            int renwuIndex = ran.Next(0, GameData.renwuData.Count);
 
             // 是不是第一个任务
             if (renwuBean.Count == 0) {
                 RenwuBean mbean = new RenwuBean();
-                mbean.index = rint;
+                mbean.index = renwuIndex;
                 mbean.jindu = 0;
                 mbean.lingqu = 0;
                 renwuBean.Add(mbean);
@@ -121,14 +121,14 @@ public class GameBean : MonoBehaviour {
                 // 是否有相同的数据
                 bool isSame = false;
                 for (int i = 0; i < renwuBean.Count; i++) {
-                    if (renwuBean[i].index == rint) {
+                    if (renwuBean[i].index == renwuIndex) {
                         isSame = true;
                         break;
                     }
                 }
                 if (!isSame) {
                     RenwuBean mbean = new RenwuBean();
-                    mbean.index = rint;
+                    mbean.index = renwuIndex;
                     mbean.jindu = 0;
                     mbean.lingqu = 0;
                     renwuBean.Add(mbean); 

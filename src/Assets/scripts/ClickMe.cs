@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ClickMe : MonoBehaviour
 {
-    float xpower;
+    float lastMouseX;
     public bool canUse = true;
     Transform mTransform;
     FaceToForward faceToForward;
@@ -42,7 +42,7 @@ public class ClickMe : MonoBehaviour
         startTimer = true;
 
         faceToForward.enabled = false;
-        xpower = Input.mousePosition.x;
+        lastMouseX = Input.mousePosition.x;
     }
 
     public void OnMouseDrag()
@@ -51,12 +51,12 @@ public class ClickMe : MonoBehaviour
         {
             return;
         }
-        if (xpower != Input.mousePosition.x)
+        if (lastMouseX != Input.mousePosition.x)
         {
-            float value = (xpower - Input.mousePosition.x);
+            float value = (lastMouseX - Input.mousePosition.x);
             mTransform.rotation = Quaternion.Euler(mTransform.rotation.eulerAngles + Vector3.up * value);
         }
-        xpower = Input.mousePosition.x;
+        lastMouseX = Input.mousePosition.x;
     }
 
     public void OnMouseUp()

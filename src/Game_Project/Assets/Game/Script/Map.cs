@@ -70,7 +70,7 @@ public class Map : MonoBehaviour
 		private int guanNum = 0;
 
 		//首次进入的关
-		private bool guanId;
+		private bool foundGuan;
 
 		private int libaoID;
 
@@ -176,7 +176,7 @@ public class Map : MonoBehaviour
 
 				Music.Instance ().playSound (0);
 
-				guanId = false;
+				foundGuan = false;
 				GameData.guanType = id;
 
 				if (GameData.guanType == 0) {
@@ -191,7 +191,7 @@ public class Map : MonoBehaviour
 						for (int i = 0; i < GameData.levelData.Count; i++) {
 								if (GameBean.levelBean [i].star == 0) {
 										guanNum = i;
-										guanId = true;
+										foundGuan = true;
 										break;
 								}
 						}
@@ -199,13 +199,13 @@ public class Map : MonoBehaviour
 						for (int i = 0; i < GameData.levelData.Count; i++) {
 								if (GameBean.levelBean [i].starYX == 0) {
 										guanNum = i;
-										guanId = true;
+										foundGuan = true;
 										break;
 								}
 						}
 				}
 
-				if (!guanId) {
+				if (!foundGuan) {
 						guanNum = GameData.levelData.Count - 1;
 				}
 
@@ -539,21 +539,21 @@ public class Map : MonoBehaviour
 				}
 
 				isTryOn = false;
-				int temp = -1;
+				int mapID = -1;
 				//如果第二步弹窗功能已开启
 				if (GameData.kaiguan_9 == 1) {
 						if (GameData.guanID == 2 && GameBean.pifuBean[1].yongyou == 0) {
 								isTryOn = true;
-								temp = GameData.guanID;
+								mapID = GameData.guanID;
 						} else if (GameData.guanID == 4 && GameBean.pifuBean[2].yongyou == 0) {
 								isTryOn = true;
-								temp = GameData.guanID;
+								mapID = GameData.guanID;
 						}
 				}
 
 				if (isTryOn) {
 						
-						setGameModeTryOn (temp);
+						setGameModeTryOn (mapID);
 				} else {
 						GameRunSetting.Reset ();
 
