@@ -808,8 +808,8 @@ public class GameHUD : MonoBehaviour {
 		case 0:
 			if(GameData.diamond >= 300){
 				GameData.diamond -= 300;
-				GameData.itemData [0].num += 5;
-				GameData.Instance.openTips (GameData.itemData [0].name + 5);
+				GameData.itemData [ItemData.ID_Hp].num += 5;
+				GameData.Instance.openTips (GameData.itemData [ItemData.ID_Hp].name + 5);
 				setItemNum ();
 				SaveData.save ();
 			}else{
@@ -819,8 +819,8 @@ public class GameHUD : MonoBehaviour {
 		case 1:
 			if(GameData.diamond >= 400){
 				GameData.diamond -= 400;
-				GameData.itemData[2].num += 5;
-				GameData.Instance.openTips (GameData.itemData[2].name + 5);
+				GameData.itemData[ItemData.ID_Bomb].num += 5;
+				GameData.Instance.openTips (GameData.itemData[ItemData.ID_Bomb].name + 5);
 				setItemNum ();
 				SaveData.save ();
 			}else{
@@ -830,8 +830,8 @@ public class GameHUD : MonoBehaviour {
 		case 2:
 			if(GameData.diamond >= 500){
 				GameData.diamond -= 500;
-				GameData.itemData[1].num += 5;
-				GameData.Instance.openTips (GameData.itemData[1].name +5);
+				GameData.itemData[ItemData.ID_Missile].num += 5;
+				GameData.Instance.openTips (GameData.itemData[ItemData.ID_Missile].name +5);
 				setItemNum ();
 				SaveData.save ();
 			}else{
