@@ -162,125 +162,125 @@ public class GameData : MonoBehaviour
     private void loadItem(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            ItemData var = new ItemData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.type = int.Parse(val2[2]);
-            var.id = int.Parse(val2[3]);
-            var.useType = int.Parse(val2[4]);
-            var.useNum = int.Parse(val2[5]);
-            itemData.Add(var);
+            ItemData data = new ItemData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.type = int.Parse(cells[2]);
+            data.id = int.Parse(cells[3]);
+            data.useType = int.Parse(cells[4]);
+            data.useNum = int.Parse(cells[5]);
+            itemData.Add(data);
         }
         Debug.Log("道具长度============="+ itemData.Count);
     }
     private void loadZaixianjiangli(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            ZaixianjiangliData var = new ZaixianjiangliData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.type = int.Parse(val2[1]);
-            var.jilv = int.Parse(val2[2]);
-            var.num = int.Parse(val2[3]);
-            zaixianjiangliData.Add(var);
+            ZaixianjiangliData data = new ZaixianjiangliData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.type = int.Parse(cells[1]);
+            data.jilv = int.Parse(cells[2]);
+            data.num = int.Parse(cells[3]);
+            zaixianjiangliData.Add(data);
         }
         Debug.Log("在线奖励长度============="+ zaixianjiangliData.Count);
     }
     private void loadRenwu(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            RenwuData var = new RenwuData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.type = int.Parse(val2[2]);
-            var.id = int.Parse(val2[3]);
-            var.xuqiu = int.Parse(val2[4]);
-            var.jiangliType = int.Parse(val2[5]);
-            var.jiangliID = int.Parse(val2[6]);
-            var.jiangliNum = int.Parse(val2[7]);
-            renwuData.Add(var);
+            RenwuData data = new RenwuData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.type = int.Parse(cells[2]);
+            data.id = int.Parse(cells[3]);
+            data.xuqiu = int.Parse(cells[4]);
+            data.jiangliType = int.Parse(cells[5]);
+            data.jiangliID = int.Parse(cells[6]);
+            data.jiangliNum = int.Parse(cells[7]);
+            renwuData.Add(data);
         }
         Debug.Log("任务长度============="+ renwuData.Count);
     }
     private void loadChengjiu(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            ChengjiuData var = new ChengjiuData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.type = int.Parse(val2[2]);
-            var.id = int.Parse(val2[3]);
-            var.xuqiu = float.Parse(val2[4]);
-            var.jiangliType = int.Parse(val2[5]);
-            var.jiangliID = int.Parse(val2[6]);
-            var.jiangliNum = int.Parse(val2[7]);
-            chengjiuData.Add(var);
+            ChengjiuData data = new ChengjiuData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.type = int.Parse(cells[2]);
+            data.id = int.Parse(cells[3]);
+            data.xuqiu = float.Parse(cells[4]);
+            data.jiangliType = int.Parse(cells[5]);
+            data.jiangliID = int.Parse(cells[6]);
+            data.jiangliNum = int.Parse(cells[7]);
+            chengjiuData.Add(data);
         }
         Debug.Log("成就长度============="+ chengjiuData.Count);
     }
     private void loadGold(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            GoldData var = new GoldData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.num = int.Parse(val2[0]);
-            var.price = int.Parse(val2[1]);
-            var.tuijian = int.Parse(val2[2]);
-            var.info = val2[3];
-            goldData.Add(var);
+            GoldData data = new GoldData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.num = int.Parse(cells[0]);
+            data.price = int.Parse(cells[1]);
+            data.tuijian = int.Parse(cells[2]);
+            data.info = cells[3];
+            goldData.Add(data);
         }
         Debug.Log("金币商城长度============="+ goldData.Count);
     }
     private void loadDiamond(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            DiamondData var = new DiamondData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.num = int.Parse(val2[0]);
-            var.price = int.Parse(val2[1]);
-            var.tuijian = int.Parse(val2[2]);
-            var.info = val2[3];
-            diamondData.Add(var);
+            DiamondData data = new DiamondData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.num = int.Parse(cells[0]);
+            data.price = int.Parse(cells[1]);
+            data.tuijian = int.Parse(cells[2]);
+            data.info = cells[3];
+            diamondData.Add(data);
         }
         Debug.Log("钻石商城长度============="+ diamondData.Count);
     }
     private void loadLevel(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            LevelData var = new LevelData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.type = int.Parse(val2[2]);
-            var.power = int.Parse(val2[3]);
-            var.zhang = int.Parse(val2[4]);
-            var.jie = int.Parse(val2[5]);
-            var.mubiao = int.Parse(val2[6]);
-            levelData.Add(var);
+            LevelData data = new LevelData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.type = int.Parse(cells[2]);
+            data.power = int.Parse(cells[3]);
+            data.zhang = int.Parse(cells[4]);
+            data.jie = int.Parse(cells[5]);
+            data.mubiao = int.Parse(cells[6]);
+            levelData.Add(data);
         }
         Debug.Log("关卡长度============="+ levelData.Count);
 
@@ -288,287 +288,287 @@ public class GameData : MonoBehaviour
     private void loadJinzhan(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            JinzhanData var = new JinzhanData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.pinzhi = int.Parse(val2[2]);
-            var.att = new int[val2[3].Trim().Split(',').Length];
-            for (int j = 0; j < val2[3].Trim().Split(',').Length; j++)
+            JinzhanData data = new JinzhanData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.pinzhi = int.Parse(cells[2]);
+            data.att = new int[cells[3].Trim().Split(',').Length];
+            for (int j = 0; j < cells[3].Trim().Split(',').Length; j++)
             {
-                var.att[j] = int.Parse(val2[3].Trim().Split(',')[j]);
+                data.att[j] = int.Parse(cells[3].Trim().Split(',')[j]);
             }
-            var.texing = int.Parse(val2[4]);
-            var.upPrice = new int[val2[5].Trim().Split(',').Length];
-            for (int j = 0; j < val2[5].Trim().Split(',').Length; j++)
+            data.texing = int.Parse(cells[4]);
+            data.upPrice = new int[cells[5].Trim().Split(',').Length];
+            for (int j = 0; j < cells[5].Trim().Split(',').Length; j++)
             {
-                var.upPrice[j] = int.Parse(val2[5].Trim().Split(',')[j]);
+                data.upPrice[j] = int.Parse(cells[5].Trim().Split(',')[j]);
             }
-            var.buyType = int.Parse(val2[6]);
-            var.buyPrice = int.Parse(val2[7]);
-            var.crit = int.Parse(val2[8]);
-            var.upPriceType = int.Parse(val2[9]);
-            var.power = new int[val2[10].Trim().Split(',').Length];
-            for (int j = 0; j < val2[10].Trim().Split(',').Length; j++)
+            data.buyType = int.Parse(cells[6]);
+            data.buyPrice = int.Parse(cells[7]);
+            data.crit = int.Parse(cells[8]);
+            data.upPriceType = int.Parse(cells[9]);
+            data.power = new int[cells[10].Trim().Split(',').Length];
+            for (int j = 0; j < cells[10].Trim().Split(',').Length; j++)
             {
-                var.power[j] = int.Parse(val2[10].Trim().Split(',')[j]);
+                data.power[j] = int.Parse(cells[10].Trim().Split(',')[j]);
             }
-            jinzhanData.Add(var);
+            jinzhanData.Add(data);
         }
         Debug.Log("近战武器长度============="+ jinzhanData.Count);
     }
     private void loadQiangxie(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            QiangxieData var = new QiangxieData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.pinzhi = int.Parse(val2[2]);
-            var.att = new int[val2[3].Trim().Split(',').Length];
-            for (int j = 0; j < val2[3].Trim().Split(',').Length; j++)
+            QiangxieData data = new QiangxieData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.pinzhi = int.Parse(cells[2]);
+            data.att = new int[cells[3].Trim().Split(',').Length];
+            for (int j = 0; j < cells[3].Trim().Split(',').Length; j++)
             {
-                var.att[j] = int.Parse(val2[3].Trim().Split(',')[j]);
+                data.att[j] = int.Parse(cells[3].Trim().Split(',')[j]);
             }
-            var.texing = int.Parse(val2[4]);
-            var.upPrice = new int[val2[5].Trim().Split(',').Length];
-            for (int j = 0; j < val2[5].Trim().Split(',').Length; j++)
+            data.texing = int.Parse(cells[4]);
+            data.upPrice = new int[cells[5].Trim().Split(',').Length];
+            for (int j = 0; j < cells[5].Trim().Split(',').Length; j++)
             {
-                var.upPrice[j] = int.Parse(val2[5].Trim().Split(',')[j]);
+                data.upPrice[j] = int.Parse(cells[5].Trim().Split(',')[j]);
             }
-            var.shesu = float.Parse(val2[6]);
-            var.buyType = int.Parse(val2[7]);
-            var.buyPrice = int.Parse(val2[8]);
-            var.crit = int.Parse(val2[9]);
-            var.upPriceType = int.Parse(val2[10]);
-            var.power = new int[val2[11].Trim().Split(',').Length];
-            for (int j = 0; j < val2[11].Trim().Split(',').Length; j++)
+            data.shesu = float.Parse(cells[6]);
+            data.buyType = int.Parse(cells[7]);
+            data.buyPrice = int.Parse(cells[8]);
+            data.crit = int.Parse(cells[9]);
+            data.upPriceType = int.Parse(cells[10]);
+            data.power = new int[cells[11].Trim().Split(',').Length];
+            for (int j = 0; j < cells[11].Trim().Split(',').Length; j++)
             {
-                var.power[j] = int.Parse(val2[11].Trim().Split(',')[j]);
+                data.power[j] = int.Parse(cells[11].Trim().Split(',')[j]);
             }
-            qiangxieData.Add(var);
+            qiangxieData.Add(data);
         }
         Debug.Log("枪械长度============="+ qiangxieData.Count);
     }
     private void loadPifu(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            PifuData var = new PifuData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.name = val2[0];
-            var.info = val2[1];
-            var.pinzhi = int.Parse(val2[2]);
-            var.addType = new int[val2[3].Trim().Split(',').Length];
-            for (int j = 0; j < val2[3].Trim().Split(',').Length; j++)
+            PifuData data = new PifuData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.name = cells[0];
+            data.info = cells[1];
+            data.pinzhi = int.Parse(cells[2]);
+            data.addType = new int[cells[3].Trim().Split(',').Length];
+            for (int j = 0; j < cells[3].Trim().Split(',').Length; j++)
             {
-                var.addType[j] = int.Parse(val2[3].Trim().Split(',')[j]);
+                data.addType[j] = int.Parse(cells[3].Trim().Split(',')[j]);
             }
-            var.addNum = new int[val2[4].Trim().Split('~').Length, 6];
+            data.addNum = new int[cells[4].Trim().Split('~').Length, 6];
            
-            for (int j = 0; j < val2[4].Trim().Split('~').Length; j++)
+            for (int j = 0; j < cells[4].Trim().Split('~').Length; j++)
             {
-                string[] str1 = val2[4].Trim().Split('~')[j].Trim().Split(',');
+                string[] str1 = cells[4].Trim().Split('~')[j].Trim().Split(',');
                 for (int k = 0; k < str1.Length; k++)
                 {
-                    var.addNum[j, k] = int.Parse(str1[k]);
+                    data.addNum[j, k] = int.Parse(str1[k]);
                 }
             }
-            var.upPrice = new int[val2[5].Trim().Split(',').Length];
-            for (int j = 0; j < val2[5].Trim().Split(',').Length; j++)
+            data.upPrice = new int[cells[5].Trim().Split(',').Length];
+            for (int j = 0; j < cells[5].Trim().Split(',').Length; j++)
             {
-                var.upPrice[j] = int.Parse(val2[5].Trim().Split(',')[j]);
+                data.upPrice[j] = int.Parse(cells[5].Trim().Split(',')[j]);
             }
-            var.buyType = int.Parse(val2[6]);
-            var.buyPrice = int.Parse(val2[7]);
-            var.upPriceType = int.Parse(val2[8]);
-            var.power = new int[val2[9].Trim().Split(',').Length];
-            for (int j = 0; j < val2[9].Trim().Split(',').Length; j++)
+            data.buyType = int.Parse(cells[6]);
+            data.buyPrice = int.Parse(cells[7]);
+            data.upPriceType = int.Parse(cells[8]);
+            data.power = new int[cells[9].Trim().Split(',').Length];
+            for (int j = 0; j < cells[9].Trim().Split(',').Length; j++)
             {
-                var.power[j] = int.Parse(val2[9].Trim().Split(',')[j]);
+                data.power[j] = int.Parse(cells[9].Trim().Split(',')[j]);
             }
-            pifuData.Add(var);
+            pifuData.Add(data);
         }
         Debug.Log("皮肤长度============="+ pifuData.Count);
     }
     private void loadChoujiang(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            ChoujiangData var = new ChoujiangData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.type = int.Parse(val2[0]);
-            var.id = int.Parse(val2[1]);
-            var.num = int.Parse(val2[2]);
-            var.jilv = int.Parse(val2[3]);
-            choujiangData.Add(var);
+            ChoujiangData data = new ChoujiangData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.type = int.Parse(cells[0]);
+            data.id = int.Parse(cells[1]);
+            data.num = int.Parse(cells[2]);
+            data.jilv = int.Parse(cells[3]);
+            choujiangData.Add(data);
         }
         Debug.Log("抽奖长度============="+ choujiangData.Count);
     }
     private void loadShenmijiangli(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            ShenmijiangliData var = new ShenmijiangliData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.type = int.Parse(val2[0]);
-            var.id = int.Parse(val2[1]);
-            var.info = val2[2];
-            var.num = int.Parse(val2[3]);
-            shenmijiangliData.Add(var);
+            ShenmijiangliData data = new ShenmijiangliData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.type = int.Parse(cells[0]);
+            data.id = int.Parse(cells[1]);
+            data.info = cells[2];
+            data.num = int.Parse(cells[3]);
+            shenmijiangliData.Add(data);
         }
         Debug.Log("神秘奖励长度============="+ shenmijiangliData.Count);
     }
     private void loadQiandao(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            QiandaoData var = new QiandaoData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.type = int.Parse(val2[0]);
-            var.num = int.Parse(val2[1]);
-            qiandaoData.Add(var);
+            QiandaoData data = new QiandaoData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.type = int.Parse(cells[0]);
+            data.num = int.Parse(cells[1]);
+            qiandaoData.Add(data);
         }
         Debug.Log("签到长度============="+ qiandaoData.Count);
     }
     private void loadLianxuqiandao(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            LianxuqiandaoData var = new LianxuqiandaoData();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.type = int.Parse(val2[0]);
-            var.num = int.Parse(val2[1]);
-            lianxuqiandaoData.Add(var);
+            LianxuqiandaoData data = new LianxuqiandaoData();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.type = int.Parse(cells[0]);
+            data.num = int.Parse(cells[1]);
+            lianxuqiandaoData.Add(data);
         }
         Debug.Log("连续签到长度============="+ lianxuqiandaoData.Count);
     }
     private void loadHelp(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            string[] var = new string[2];
-            string[] val2 = val[i].Trim().Split('\t');
-            var[0] = val2[0];
-            var[1] = val2[1];
-            helpData.Add(var);
+            string[] data = new string[2];
+            string[] cells = rows[i].Trim().Split('\t');
+            data[0] = cells[0];
+            data[1] = cells[1];
+            helpData.Add(data);
         }
         Debug.Log("帮助信息长度============="+ helpData.Count);
     }
     private void loadWinChoujiang1(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            Choujiang1Data var = new Choujiang1Data();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.zhang1ID = int.Parse(val2[0]);
-            var.zhang2ID = int.Parse(val2[2]);
-            var.zhang3ID = int.Parse(val2[4]);
-            var.zhang4ID = int.Parse(val2[6]);
-            var.zhang1Num = new int[val2[1].Trim().Split(',').Length];
-            for (int j = 0; j < val2[1].Trim().Split(',').Length; j++)
+            Choujiang1Data data = new Choujiang1Data();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.zhang1ID = int.Parse(cells[0]);
+            data.zhang2ID = int.Parse(cells[2]);
+            data.zhang3ID = int.Parse(cells[4]);
+            data.zhang4ID = int.Parse(cells[6]);
+            data.zhang1Num = new int[cells[1].Trim().Split(',').Length];
+            for (int j = 0; j < cells[1].Trim().Split(',').Length; j++)
             {
-                var.zhang1Num[j] = int.Parse(val2[1].Trim().Split(',')[j]);
+                data.zhang1Num[j] = int.Parse(cells[1].Trim().Split(',')[j]);
             }
-            var.zhang2Num = new int[val2[3].Trim().Split(',').Length];
-            for (int j = 0; j < val2[3].Trim().Split(',').Length; j++)
+            data.zhang2Num = new int[cells[3].Trim().Split(',').Length];
+            for (int j = 0; j < cells[3].Trim().Split(',').Length; j++)
             {
-                var.zhang2Num[j] = int.Parse(val2[3].Trim().Split(',')[j]);
+                data.zhang2Num[j] = int.Parse(cells[3].Trim().Split(',')[j]);
             }
-            var.zhang3Num = new int[val2[5].Trim().Split(',').Length];
-            for (int j = 0; j < val2[5].Trim().Split(',').Length; j++)
+            data.zhang3Num = new int[cells[5].Trim().Split(',').Length];
+            for (int j = 0; j < cells[5].Trim().Split(',').Length; j++)
             {
-                var.zhang3Num[j] = int.Parse(val2[5].Trim().Split(',')[j]);
+                data.zhang3Num[j] = int.Parse(cells[5].Trim().Split(',')[j]);
             }
-            var.zhang4Num = new int[val2[7].Trim().Split(',').Length];
-            for (int j = 0; j < val2[7].Trim().Split(',').Length; j++)
+            data.zhang4Num = new int[cells[7].Trim().Split(',').Length];
+            for (int j = 0; j < cells[7].Trim().Split(',').Length; j++)
             {
-                var.zhang4Num[j] = int.Parse(val2[7].Trim().Split(',')[j]);
+                data.zhang4Num[j] = int.Parse(cells[7].Trim().Split(',')[j]);
             }
-            winChoujiang1Data.Add(var);
+            winChoujiang1Data.Add(data);
         }
         Debug.Log("战斗胜利抽奖数据1============="+ winChoujiang1Data.Count);
     }
     private void loadWinChoujiang2(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            Choujiang2Data var = new Choujiang2Data();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.id = int.Parse(val2[0]);
-            var.pinzhi = int.Parse(val2[1]);
-            var.jiazhi = int.Parse(val2[2]);
-            winChoujiang2Data.Add(var);
+            Choujiang2Data data = new Choujiang2Data();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.id = int.Parse(cells[0]);
+            data.pinzhi = int.Parse(cells[1]);
+            data.jiazhi = int.Parse(cells[2]);
+            winChoujiang2Data.Add(data);
         }
         Debug.Log("战斗胜利抽奖数据2============="+ winChoujiang2Data.Count);
     }
     private void loadWinChoujiang3(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            Choujiang2Data var = new Choujiang2Data();
-            string[] val2 = val[i].Trim().Split('\t');
-            var.id = int.Parse(val2[0]);
-            var.pinzhi = int.Parse(val2[1]);
-            var.jiazhi = int.Parse(val2[2]);
-            winChoujiang3Data.Add(var);
+            Choujiang2Data data = new Choujiang2Data();
+            string[] cells = rows[i].Trim().Split('\t');
+            data.id = int.Parse(cells[0]);
+            data.pinzhi = int.Parse(cells[1]);
+            data.jiazhi = int.Parse(cells[2]);
+            winChoujiang3Data.Add(data);
         }
         Debug.Log("战斗胜利抽奖数据3============="+ winChoujiang3Data.Count);
     }
     private void loadTeshuData(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            string[] val2 = val[i].Trim().Split('\t');
-            heroLevelNum =float.Parse(val2[1]);
+            string[] cells = rows[i].Trim().Split('\t');
+            heroLevelNum =float.Parse(cells[1]);
         }
     }
     private void loadScenesBlockData(string txt)
     {
         mBlock.Clear();
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for(int i=1;i<val.Length;i++)
+        string[] rows = MyTools.splitTxt(str);
+        for(int i=1;i<rows.Length;i++)
         {
-            string[] val2 = val[i].Split('\t');
-            mBlock.Add(val2[0], int.Parse(val2[1]));
+            string[] cells = rows[i].Split('\t');
+            mBlock.Add(cells[0], int.Parse(cells[1]));
         }
     }
     
     private void loadEnemyStudyData(string txt)
     {
         string str = MyTools.loadTxt(txt);
-        string[] val = MyTools.splitTxt(str);
-        for (int i = 1; i < val.Length; i++)
+        string[] rows = MyTools.splitTxt(str);
+        for (int i = 1; i < rows.Length; i++)
         {
-            string[] val2 = val[i].Trim().Split('\t');
-            enemyStudyHpData.Add(int.Parse(val2[1]));
+            string[] cells = rows[i].Trim().Split('\t');
+            enemyStudyHpData.Add(int.Parse(cells[1]));
         }
         Debug.Log("敌人教学HP数据============="+ enemyStudyHpData.Count);
     }

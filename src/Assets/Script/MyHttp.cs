@@ -66,16 +66,16 @@ public class MyHttp
         string[] oldIDs = GameData.oldMailIDs.Split(',');
         foreach (string line in www.downloadHandler.text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
         {
-            string[] val = line.Split('\t');
+            string[] cells = line.Split('\t');
             MailData data = new MailData();
-            data.id = int.Parse(val[0]);
-            data.type = int.Parse(val[1]);
-            data.title = val[2];
-            data.fromName = val[3];
-            data.context = val[4];
-            data.createDate = long.Parse(val[5]);
-            data.fujian = val[6];
-            data.lingqu = System.Array.IndexOf(oldIDs, val[0]) >= 0;
+            data.id = int.Parse(cells[0]);
+            data.type = int.Parse(cells[1]);
+            data.title = cells[2];
+            data.fromName = cells[3];
+            data.context = cells[4];
+            data.createDate = long.Parse(cells[5]);
+            data.fujian = cells[6];
+            data.lingqu = System.Array.IndexOf(oldIDs, cells[0]) >= 0;
             GameData.mails.Add(data);
         }
     }
